@@ -1384,7 +1384,7 @@ public class ExteriorUpgradeState : MenuState
 		if (GameManager.TC < num)
 		{
 			MainMenuState.instance.xForLooping = 0;
-			MainMenuState.instance.DisplayTextPopUp(isPopUp: true, Localization.Get("notEnoughCoins"), isSceneNeedToChange: true);
+			MainMenuState.instance.DisplayTextPopUp(true, Localization.Get("notEnoughCoins"), true, 0);
 			storeOkButton.SetActive(true);
 			CitySelectionState.instance.storeID = 0;
 			SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP_DISABLE);
@@ -1396,7 +1396,7 @@ public class ExteriorUpgradeState : MenuState
 		else if (GameManager.TG < num2)
 		{
 			MainMenuState.instance.xForLooping = 0;
-			MainMenuState.instance.DisplayTextPopUp(isPopUp: true, Localization.Get("notEnoughGems"), isSceneNeedToChange: true);
+			MainMenuState.instance.DisplayTextPopUp(true, Localization.Get("notEnoughGems"), true, 0);
 			storeOkButton.SetActive(true);
 			CitySelectionState.instance.storeID = 1;
 			SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP_DISABLE);
@@ -1653,7 +1653,7 @@ public class ExteriorUpgradeState : MenuState
 			if (GameManager.TG < num)
 			{
 				MainMenuState.instance.xForLooping = 0;
-				MainMenuState.instance.DisplayTextPopUp(isPopUp: true, Localization.Get("notEnoughGems"), isSceneNeedToChange: true);
+				MainMenuState.instance.DisplayTextPopUp(true, Localization.Get("notEnoughGems"), true, 0);
 				CitySelectionState.instance.storeID = 1;
 				SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP_DISABLE);
 				return;

@@ -62,16 +62,16 @@ public partial class InAppPurchaseScript : MonoBehaviour
 
 	#region SKU variables
 
-	public const string SKU_combo_pack = "combo_pack";
-	public const string SKU_starter_coin_pack = "starter_coin_pack";
-	public const string SKU_starter_gem_pack = "starter_gem_pack";
+	public const string SKU_combo_pack = "combo_packn";
+	public const string SKU_starter_coin_pack = "starter_coin_packn";
+	public const string SKU_starter_gem_pack = "starter_gem_packn";
 
-    public const string SKU_starter_coin_pack1 = "starter_coin_pack1";
-    public const string SKU_starter_gem_pack1 = "starter_gem_pack1";
-    public const string SKU_offer_coin_pack1 = "offer_coin_pack1";
-    public const string SKU_offer_coin_pack2 = "offer_coin_pack2";
-    public const string SKU_offer_gem_pack1 = "offer_gem_pack1";
-    public const string SKU_offer_gem_pack2 = "offer_gem_pack2";
+    public const string SKU_starter_coin_pack1 = "starter_coin_pack1n";
+    public const string SKU_starter_gem_pack1 = "starter_gem_pack1n";
+    public const string SKU_offer_coin_pack1 = "offer_coin_pack1n";
+    public const string SKU_offer_coin_pack2 = "offer_coin_pack2n";
+    public const string SKU_offer_gem_pack1 = "offer_gem_pack1n";
+    public const string SKU_offer_gem_pack2 = "offer_gem_pack2n";
 
 
 
@@ -89,23 +89,23 @@ public partial class InAppPurchaseScript : MonoBehaviour
     #region ChineseEventSKU
 
 
-    public const string ChineseOffer_SKU_coinpack2 = "coin_pack1_cny_offer";
-    public const string ChineseOffer_SKU_coinpack3 = "coin_pack2_easter_offer";
-    public const string ChineseOffer_SKU_coinpack4 = "coin_pack3_easter_offer";
-    public const string ChineseOffer_SKU_coinpack5 = "coin_pack4_easter_offer";
-    public const string ChineseOffer_SKU_coinpack6 = "coin_pack6_easter_offer";
+    public const string ChineseOffer_SKU_coinpack2 = "coin_pack1_cny_offern";
+    public const string ChineseOffer_SKU_coinpack3 = "coin_pack2_easter_offern";
+    public const string ChineseOffer_SKU_coinpack4 = "coin_pack3_easter_offern";
+    public const string ChineseOffer_SKU_coinpack5 = "coin_pack4_easter_offern";
+    public const string ChineseOffer_SKU_coinpack6 = "coin_pack6_easter_offern";
 
-    public const string ChineseOffer_SKU_gempack2 = "gem_pack2_cny_offer";
-    public const string ChineseOffer_SKU_gempack3 = "gem_pack3_easter_offer";
-    public const string ChineseOffer_SKU_gempack4 = "gem_pack5_easter_offer";
-    public const string ChineseOffer_SKU_gempack5 = "gem_pack4_easter_offer";
-    public const string ChineseOffer_SKU_gempack6 = "gem_pack6_easter_offer";
+    public const string ChineseOffer_SKU_gempack2 = "gem_pack2_cny_offern";
+    public const string ChineseOffer_SKU_gempack3 = "gem_pack3_easter_offern";
+    public const string ChineseOffer_SKU_gempack4 = "gem_pack5_easter_offern";
+    public const string ChineseOffer_SKU_gempack5 = "gem_pack4_easter_offern";
+    public const string ChineseOffer_SKU_gempack6 = "gem_pack6_easter_offern";
 
     #endregion
 
 
 
-    public const string Easter_SKU_combo_pack = "combo_pack_easter_offer";
+    public const string Easter_SKU_combo_pack = "combo_pack_easter_offern";
 
 
 

@@ -633,7 +633,7 @@ public class MainMenuState : MenuState
 	/// <param name="show"></param>
 	/// <param name="textToDisplay"></param>
 	/// <param name="placeButton"></param>
-	public void DisplayTextPopUp(bool show, string textToDisplay, bool placeButton, int okButtonIndex)
+	public void DisplayTextPopUp(bool show, string textToDisplay, bool placeButton, int okButtonIndex = 0)
 	{
 		// Not-enough-currency messages are recognized by comparing against the localized text and
 		// its Arabic-shaped form. With the mini store enabled, the mini store opens instead of the

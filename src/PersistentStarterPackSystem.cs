@@ -1039,7 +1039,7 @@ public class PersistentStarterPackSystem : MonoBehaviour {
         // picks Cycle2.
         if (dateDiff < 1)
         {
-            if (SwrveManager.GetInstance().starterPackSkuSet == StarterPackSkuSets.var_escalate_cycle_1)
+            if (SwrveManager.GetInstance().starterPackSkuSet == StarterPackSkuSet.var_escalate_cycle_1)
             {
                 if (PersistentStarterPackCycleNumber > 1)
                 {
@@ -1064,7 +1064,7 @@ public class PersistentStarterPackSystem : MonoBehaviour {
         }
         else if (dateDiff < 2)
         {
-            if (SwrveManager.GetInstance().starterPackSkuSet == StarterPackSkuSets.var_escalate_cycle_1)
+            if (SwrveManager.GetInstance().starterPackSkuSet == StarterPackSkuSet.var_escalate_cycle_1)
             {
                 if (PersistentStarterPackCycleNumber > 1)
                 {
@@ -1089,7 +1089,7 @@ public class PersistentStarterPackSystem : MonoBehaviour {
         }
         else
         {
-            if (SwrveManager.GetInstance().starterPackSkuSet == StarterPackSkuSets.var_escalate_cycle_1)
+            if (SwrveManager.GetInstance().starterPackSkuSet == StarterPackSkuSet.var_escalate_cycle_1)
             {
                 if (PersistentStarterPackCycleNumber > 1)
                 {

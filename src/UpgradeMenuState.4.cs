@@ -350,7 +350,7 @@ public partial class UpgradeMenuState : MenuState
 			{
 				// Time is frozen only during gameplay, so customers do not keep moving while the
 				// not-enough-gems popup is open. From menus the popup appears without pausing.
-				if (MenuSystem.instance.CurrentStateID == MenuSystem.StateID.InGameState)
+				if (MenuSystem.instance.CurrentStateID == StateID.InGameState)
 				{
 					Time.timeScale = 0.0f;
 					SoundManager.instance.MuteAllSFXFromList(true);
@@ -385,7 +385,7 @@ public partial class UpgradeMenuState : MenuState
 					
 					// The on-screen tray is refilled only in the in-game state. Elsewhere only the
 					// stored count changes.
-					if(MenuSystem.instance.CurrentStateID == MenuSystem.StateID.InGameState)
+					if(MenuSystem.instance.CurrentStateID == StateID.InGameState)
 					{
 						SpecialItem2.instance.Fill();
 					}
@@ -700,7 +700,7 @@ public partial class UpgradeMenuState : MenuState
 				{
 					// On a failed purchase during gameplay, time is frozen and all listed sound
 					// effects are muted while the top-up popup is shown.
-					if (MenuSystem.instance.CurrentStateID == MenuSystem.StateID.InGameState)
+					if (MenuSystem.instance.CurrentStateID == StateID.InGameState)
 					{
 						Time.timeScale = 0.0f;
 						SoundManager.instance.MuteAllSFXFromList(true);
@@ -726,7 +726,7 @@ public partial class UpgradeMenuState : MenuState
 				// the identical cost expression.
 				Global.ChocolateTruffleCount = UpgradeManager.maxCountChoclateTruffle;
 				
-				if(MenuSystem.instance.CurrentStateID == MenuSystem.StateID.InGameState)
+				if(MenuSystem.instance.CurrentStateID == StateID.InGameState)
 				{
 					SpecialItem2.instance.Fill();
 				}
@@ -788,7 +788,7 @@ public partial class UpgradeMenuState : MenuState
 				/// Not enough gold!
 				if (GameManager.TG < UpgradeManager.refillCostChurros [UpgradeManager.productUpgradePerCity [Global.cityID].productUpgrade [2].upgradeLevel])
 				{
-					if (MenuSystem.instance.CurrentStateID == MenuSystem.StateID.InGameState)
+					if (MenuSystem.instance.CurrentStateID == StateID.InGameState)
 					{
 						Time.timeScale = 0.0f;
 						SoundManager.instance.MuteAllSFXFromList(true);
@@ -811,7 +811,7 @@ public partial class UpgradeMenuState : MenuState
 				
 				Global.ChurrosCount = UpgradeManager.maxCountChurros;
 				
-				if(MenuSystem.instance.CurrentStateID == MenuSystem.StateID.InGameState)
+				if(MenuSystem.instance.CurrentStateID == StateID.InGameState)
 				{
 					SpecialItem2.instance.Fill();
 				}

@@ -15,7 +15,7 @@ public partial class UpgradeMenuState : MenuState
 		if (GameManager.TG < num)
 		{
 			MainMenuState.instance.xForLooping = 0;
-			MainMenuState.instance.DisplayTextPopUp(bShow: true, Localization.Get("notEnoughGems"));
+			MainMenuState.instance.DisplayTextPopUp(true, Localization.Get("notEnoughGems"), true, 0);
 			storeOkButton.SetActive(value: true);
 			CitySelectionState.instance.storeID = 1;
 			Global.ctaSource = "AutoCookerTacoStreet_";
@@ -97,7 +97,7 @@ public partial class UpgradeMenuState : MenuState
 		if (GameManager.TG < num)
 		{
 			MainMenuState.instance.xForLooping = 0;
-			MainMenuState.instance.DisplayTextPopUp(bShow: true, Localization.Get("notEnoughGems"));
+			MainMenuState.instance.DisplayTextPopUp(true, Localization.Get("notEnoughGems"), true, 0);
 			storeOkButton.SetActive(value: true);
 			CitySelectionState.instance.storeID = 1;
 			Global.ctaSource = "AutoCookerBreakfast_";
@@ -161,7 +161,7 @@ public partial class UpgradeMenuState : MenuState
 		if (GameManager.TG < num)
 		{
 			MainMenuState.instance.xForLooping = 0;
-			MainMenuState.instance.DisplayTextPopUp(bShow: true, Localization.Get("notEnoughGems"));
+			MainMenuState.instance.DisplayTextPopUp(true, Localization.Get("notEnoughGems"), true, 0);
 			storeOkButton.SetActive(value: true);
 			CitySelectionState.instance.storeID = 1;
 			Global.ctaSource = "AutoCookerIceCream_";
@@ -225,7 +225,7 @@ public partial class UpgradeMenuState : MenuState
 		if (GameManager.TG < num)
 		{
 			MainMenuState.instance.xForLooping = 0;
-			MainMenuState.instance.DisplayTextPopUp(bShow: true, Localization.Get("notEnoughGems"));
+			MainMenuState.instance.DisplayTextPopUp(true, Localization.Get("notEnoughGems"), true, 0);
 			storeOkButton.SetActive(value: true);
 			CitySelectionState.instance.storeID = 1;
 			Global.ctaSource = "AutoCookerBubbleTea_";
@@ -289,7 +289,7 @@ public partial class UpgradeMenuState : MenuState
 		if (GameManager.TG < num)
 		{
 			MainMenuState.instance.xForLooping = 0;
-			MainMenuState.instance.DisplayTextPopUp(bShow: true, Localization.Get("notEnoughGems"));
+			MainMenuState.instance.DisplayTextPopUp(true, Localization.Get("notEnoughGems"), true, 0);
 			storeOkButton.SetActive(value: true);
 			CitySelectionState.instance.storeID = 1;
 			Global.ctaSource = "AutoCookerAlpine_";
@@ -353,7 +353,7 @@ public partial class UpgradeMenuState : MenuState
 		if (GameManager.TG < num)
 		{
 			MainMenuState.instance.xForLooping = 0;
-			MainMenuState.instance.DisplayTextPopUp(bShow: true, Localization.Get("notEnoughGems"));
+			MainMenuState.instance.DisplayTextPopUp(true, Localization.Get("notEnoughGems"), true, 0);
 			storeOkButton.SetActive(value: true);
 			CitySelectionState.instance.storeID = 1;
 			Global.ctaSource = "AutoCookerTapas_";

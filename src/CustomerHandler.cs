@@ -1,0 +1,154 @@
+/*
+ * Runs the customers of a level: builds them from LevelData when the level starts, keeps the
+ * level clock (time), sends each customer in at its arrival time and lets it leave when its
+ * patience runs out. customerDetails holds the live values and customerDetailsForTotal the
+ * values each customer started with, both indexed by CustomerDetail.Id.
+ */
+using System.Collections.Generic;
+using UnityEngine;
+
+public class CustomerHandler : MonoBehaviour
+{
+	public static CustomerHandler instance;
+
+	/// <summary>The customer objects of the scene, each with a MoveCustomer.</summary>
+	public GameObject[] Customers;
+
+	public List<CustomerDetail> customerDetails = new List<CustomerDetail>();
+	public List<CustomerDetail> customerDetailsForTotal = new List<CustomerDetail>();
+
+	/// <summary>Seconds since the level started, without the time the game was held.</summary>
+	public float time;
+	/// <summary>Time.time at the start of the level, moved on by every hold.</summary>
+	public float startTime;
+
+	void Awake()
+	{
+		instance = this;
+	}
+
+	void OnEnable()
+	{
+		MenuSystem.OnUpdate += CustomerHandlerUpdate;
+	}
+
+	void OnDisable()
+	{
+		MenuSystem.OnUpdate -= CustomerHandlerUpdate;
+	}
+
+	void Start()
+	{
+		LevelData.Load(Global.cityID, Global.levelNumber);
+		customerDetails.Clear();
+		customerDetailsForTotal.Clear();
+		for (int i = 0; i < LevelData.maxCustomer; i++)
+		{
+			CustomerDetail detail = new CustomerDetail();
+			detail.Id = i;
+			detail.SpawnTime = i * LevelData.customerInterval;
+			detail.WaitingTime = LevelData.customerWaitingTime;
+			detail.NumberOfItemOrdered = LevelData.itemsPerCustomer;
+			detail.CoinAmount = LevelData.coinsPerCustomer;
+			customerDetails.Add(detail);
+			customerDetailsForTotal.Add(detail.Copy());
+		}
+		startTime = Time.time;
+		time = 0f;
+	}
+
+	private void CustomerHandlerUpdate()
+	{
+		if (MenuSystem.instance.CurrentStateID != StateID.InGameState || (OnBoarding.instance != null && OnBoarding.instance.disableTimer))
+		{
+			// A held game does not age: the start moves on with the clock.
+			startTime = Time.time - time;
+			return;
+		}
+		time = Time.time - startTime;
+
+		for (int i = 0; i < customerDetails.Count; i++)
+		{
+			CustomerDetail detail = customerDetails[i];
+			if (!detail.IsSpawned)
+			{
+				if (detail.SpawnTime <= time && time < LevelData.levelTimer)
+					SendCustomerIn(detail);
+			}
+			else if (detail.IsOrdered && !detail.IsServed && !detail.IsWaitingTimeOver)
+			{
+				detail.WaitingTime -= Time.deltaTime;
+				if (detail.WaitingTime <= 0f)
+				{
+					detail.WaitingTime = 0f;
+					detail.IsWaitingTimeOver = true;
+					MoveCustomer customer = FindCustomerOf(detail);
+					if (customer != null)
+					{
+						customer.isGoing = true;
+						customer.target = customer.customerGoingTarget[1];
+					}
+				}
+			}
+		}
+	}
+
+	private void SendCustomerIn(CustomerDetail detail)
+	{
+		if (Customers == null)
+			return;
+		for (int i = 0; i < Customers.Length; i++)
+		{
+			MoveCustomer customer = Customers[i].GetComponent<MoveCustomer>();
+			if (customer != null && !customer.enabled)
+			{
+				detail.IsSpawned = true;
+				customer.customerDetail.Clear();
+				customer.customerDetail.Add(detail);
+				customer.customerNumber = i;
+				customer.isGoing = false;
+				customer.target = customer.customerGoingTarget[0];
+				Customers[i].SetActive(true);
+				customer.enabled = true;
+				return;
+			}
+		}
+	}
+
+	private MoveCustomer FindCustomerOf(CustomerDetail detail)
+	{
+		if (Customers == null)
+			return null;
+		for (int i = 0; i < Customers.Length; i++)
+		{
+			MoveCustomer customer = Customers[i].GetComponent<MoveCustomer>();
+			if (customer != null && customer.enabled && customer.customerDetail.Count > 0 && customer.customerDetail[0] == detail)
+				return customer;
+		}
+		return null;
+	}
+
+	/// <summary>The customers that have not come in yet, or null when all have.</summary>
+	public List<CustomerDetail> GetCustomerToBeCome()
+	{
+		List<CustomerDetail> toCome = new List<CustomerDetail>();
+		for (int i = 0; i < customerDetails.Count; i++)
+		{
+			if (!customerDetails[i].IsSpawned)
+				toCome.Add(customerDetails[i]);
+		}
+		return toCome.Count > 0 ? toCome : null;
+	}
+
+	/// <summary>Coins of the customers that were served but whose coins are still on the counter.</summary>
+	public int CoinAmountForServedCustomerWhoDidNotPaid()
+	{
+		int amount = 0;
+		for (int i = 0; i < customerDetails.Count; i++)
+		{
+			if (customerDetails[i].IsServed && !customerDetails[i].IsCoinCollected)
+				amount += customerDetails[i].CoinAmount;
+		}
+		return amount;
+	}
+}

@@ -1,0 +1,287 @@
+/*
+ * The plain static fields of Global: per-city progress arrays, the level and unlock tables that
+ * the game config fills (ConfigResponse), and the scratch values of the running level and of the
+ * analytics events.
+ */
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public partial class Global
+{
+	// 17 cities are playable (scenes City1..City17); the bundle tables keep 24 slots as Game does.
+	public const int totalCities = 17;
+	public const int totalBundleSlots = 24;
+	public const int levelsPerCity = 40;
+	public const int challengeLevelsPerCity = 15;
+	public const int seasonalEventLevels = 15;
+
+	#region City and level progress
+	public static int cityID = 0;
+	public static int levelNumber = 1;
+	public static int challangeLevelNumber = 1;
+	public static int seasonalEventLevelNo = 1;
+	public static int cityIDForEnableChallenge = -1;
+	public static int cityIDForEnableChallengeOnServer = -1;
+	public static int preCityIDForEnableChallenge = -1;
+
+	public static int[] currentLevelNo = new int[totalCities];
+	public static int[] nextLevelNo = new int[totalCities];
+	public static int[] challangeCurrentLevelNo = new int[totalCities];
+	public static int[] challangeNextLevelNo = new int[totalCities];
+	public static int seasonalEventCurrentLevelNo;
+	public static int seasonalEventNextLevelNo;
+
+	/// <summary>Flat per-level stars: city * totalLevelsPerCity[city] + level - 1.</summary>
+	public static int[] starsAchievedPerLevel = new int[totalCities * levelsPerCity];
+	public static int[] starsAchievedPerChallangeLevel = new int[totalCities * challengeLevelsPerCity];
+	public static int[] starsAchievedPerSeasonalEvent = new int[seasonalEventLevels];
+
+	public static bool[] isCityDataLoadedFromCloud = new bool[totalCities];
+	public static bool[] citiesUnlocked = new bool[totalCities];
+	public static bool[] citiesDownloadable = new bool[totalBundleSlots];
+	public static bool[] citiesDownloaded = new bool[totalBundleSlots];
+	public static bool[] lastLevelPopUpShowedPerCity = new bool[totalCities];
+	public static bool[] lastLevelPopUpShowedPerCityWithAll3StarComplete = new bool[totalCities];
+	public static int[] allStarLevelsCountPerCity = new int[totalCities];
+	public static int[] latestLevelUnlocked = new int[totalCities];
+	public static int[] latestChallangeLevelUnlocked = new int[totalCities];
+	public static Dictionary<int, List<string>> levelAllStars = new Dictionary<int, List<string>>();
+	public static Dictionary<int, int[]> levelAttemptCountPerCity = new Dictionary<int, int[]>();
+	public static bool[] seg_container = new bool[35];
+	public static bool[] seg_temp_container = new bool[35];
+	public static List<int> listOfKeysToBePushedtoCloud = new List<int>();
+	public static bool[] isQuestUnlocked = new bool[3];
+	#endregion
+
+	#region Challenge (cook-off) and seasonal event
+	public static bool[] isChallengeEnabled = new bool[totalCities];
+	public static bool[] isChallangeUnlocked = new bool[totalCities];
+	public static bool[] isChallangeCompleted = new bool[totalCities];
+	public static bool[] isChallangeRewardClaimed = new bool[totalCities];
+	public static bool[] isChallengeShownForNewCity = new bool[totalCities];
+	public static int[] randomCitiesChallengeArray = new int[] { -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1 };
+	public static bool[] isChallangedtimerEnd = new bool[totalCities];
+	public static string[] challangeTimer = new string[totalCities];
+	public static string[] notificationDateForChallenge = new string[totalCities];
+	public static int[] challangeRemaingTimeForNotifiInSec = new int[totalCities];
+	public static int challangeStartDate;
+	public static int challangeStartMonth;
+	public static int challangeStartYear;
+	public static string challangeStartTime;
+	public static int challangeElapsedTime = 96;
+	public static bool[] Lfirebase_Unlocked = new bool[totalCities];
+	public static bool[] Lfirebase_Enabled = new bool[totalCities];
+	public static bool[] Lfirebase_Completed = new bool[totalCities];
+	public static int[] totalCoinsEarnedPerChallengeLocation = new int[totalCities];
+	public static int[] totalGemsEarnedPerChallengeLocation = new int[totalCities];
+	public static int challengeCountForAnalytics;
+	public static bool ChallengeFirstTime = true;
+
+	public static bool isSeasonalEventEnabled;
+	public static bool isSeasonalEventUnlocked;
+	public static bool isSeasonalEventCompleted;
+	public static bool isSeasonalEventRewardClaimed;
+	public static bool isSeasonalEventBoughtIn;
+	#endregion
+
+	#region Tables from the game config (ConfigResponse)
+	public static int totalCitiesImplemented = totalCities;
+	public static int totalCitiesImplementedForChallengeMode = totalCities;
+	public static int[] totalLevelsPerCity = new int[totalCities];
+	public static int[] totalChallengeLevelsPerCity = new int[totalCities];
+	public static int numberOfLevelsInSpaceStreet = 30;
+	public static int[] bonusLevel = new int[0];
+	public static int[,] bonusLevelCoinAmount = new int[totalCities, 0];
+	public static int[] bonusLevelIndexPerCity = new int[totalCities];
+	public static int[] dailyBonusAmount = new int[totalCities];
+	public static string[] dailyBonusTimer = new string[totalCities];
+	public static int[] unlockCityExperienceLevel = new int[totalCities];
+	public static int[] unlockCityCoinsRequired = new int[totalCities];
+	public static int[] unlockCityGemsRequired = new int[totalCities];
+	public static int unlockCasinoExperienceLevel;
+	public static int[] challengeCoinCost = new int[totalCities];
+	public static int[] challengeGemCost = new int[totalCities];
+	public static int[] challengeCoinRewarded = new int[totalCities];
+	public static int[] challengeGemRewarded = new int[totalCities];
+	public static float carnivalChallengeRewardMultipierInPercent = 1f;
+	public static int[] Lfirebase_allproductUnlockedIncity = new int[totalCities];
+	public static int[] bundleVersion = new int[totalBundleSlots];
+	public static int noOfAssetBundleNeedsToBeUpdated;
+	/// <summary>Sorting layer of each customer slot (MoveCustomer.customerNumber) when it walks normally.</summary>
+	public static string[] defaultCharacterLayer = { "Customer1", "Customer2", "Customer3", "Customer4", "Customer5", "Customer6", "Customer7", "Customer8" };
+	public static int dishBurnTime = 10;
+	public static int welcomeBackRewardAmount;
+	public static int seasonalEventCoinRewarded;
+	public static int seasonalEventGemRewarded;
+	public static int upgradeCostForMission;
+	public static int persistentStarterPackGapDay;
+	public static string persistentStarterPackData;
+	#endregion
+
+	#region Boot and server switches
+	/// <summary>The game config text; the splash waits for it to be non-empty.</summary>
+	public static string gameData;
+	public static string levelGamedata;
+	public static bool isDemoLevelEnabled = true;
+	public static bool isTPInitialized;
+	public static bool isCustomPermissionPopupShown;
+	public static bool isCyberMondayEnabledOnServer;
+	public static bool isThanksGivingEnabledOnServer;
+	public static bool isUpdateAvailableForAndroid;
+	public static bool isOfferEnableFromServer;
+	public static bool isStarterPackSwitchOn;
+	public static bool isRateEnabledFromServer;
+	public static bool isPersistentStarterPackEnabled;
+	public static bool isDailyQuestEnabledFromSwrve;
+	public static bool isLowPayoutQuestBucket;
+	public static bool isPartyBusDisabled;
+	public static bool isCasinoEnabled;
+	public static bool isCheatEnabled;
+	public static bool isDiscountAvailableForCity;
+	public static bool isBoosterDataAvailableInPB;
+	public static bool setlanguageOnce;
+	public static string previousSceneName = "";
+	public static string bucketID;
+	public static string experimentID;
+	public static string dailyQuestVariant;
+	public static string serverTimeForQuest;
+	public static string currentOfferType;
+	public static string currentOfferTriggerDate;
+	public static string IAPCurrencyCode;
+	public static string IAPPrice;
+	public static double totalUsdSpentOnIap;
+	public static int totalOffersCompleted;
+	public static int tempPurchasesDone;
+	public static List<string> userFBAgeRange = new List<string>();
+	public static string partyBusStatus = "Bus Idle";
+	#endregion
+
+	#region Screen and flow flags
+	public static bool loadCitySelectionState;
+	public static bool loadCitySelectionStateFromIngame;
+	public static bool loadExteriorUpgradeScreen;
+	public static bool loadInteriorUpgradeScreen;
+	public static bool loadLevelSelectionScreen;
+	public static bool isGamePlayState;
+	public static bool isTapped;
+	public static bool isPlayerLevelUp;
+	public static bool isShowingDailyReward;
+	public static bool allLevelComplete;
+	public static bool isGiftBoxClaimed;
+	public static bool isGoogleplayLoggedinOnceFreenCoin;
+	public static bool isSpecialOfferStarterPackAutoPitch;
+	public static bool Enable_count;
+	public static bool m_bIsAchievementOnBoarding;
+	public static bool m_bIsRefreshFromSettings;
+	public static bool autoEnableQuestPopup;
+	public static bool shouldActivateQuestForPlayer;
+	public static bool questFTUE;
+	public static bool questNotification;
+	public static bool isDailyQuestOpenFromOnBoarding;
+	public static bool isDailyQuestGeneralOnBoardingDone;
+	public static bool isLevelUpOnBoardingDone;
+	public static bool isBurnedPastaOnBoardingDone;
+	public static int specificQuestLocationIndex;
+	public static bool ow_engagement_1;
+	public static bool ow_engagement_2;
+	public static bool ow_engagement_3;
+	#endregion
+
+	#region Level run scratch
+	public static int tipEarnedInCurrentLevel;
+	public static bool isMainDishMadeInKitchen;
+	public static bool isEarningDifferenceFromTargetIs200;
+	public static bool isCustomerLost;
+	public static bool isDishBurned;
+	public static bool leaveBurntMealMoreThanAMinute;
+	public static bool isSandwichMadewithAllIngredients;
+	public static bool isDontLeaveAnyDishOrIngredienBehindAtEndOfLevel;
+	public static bool isDontLeaveAnyDishOrIngredienBehindAtEndOfLevelInCity4;
+	public static bool isDontLeaveAnyDishOrIngredienBehindAtEndOfLevelInSpaceStreet;
+	public static int earnedStars;
+	public static int earnedXP;
+	public static float delayInDelivery;
+	public static int totalItemsOrdered;
+	public static int totalItemsServed;
+	public static int noOfCustomersServedInCurrentLevel;
+	public static int totalNoOfCustomers;
+	public static int noOfPastaOrderedInALevel;
+	public static int noOfPastaServedInALevel;
+	public static int noOfCheeseCakeOrderedInALevel;
+	public static int noOfCheeseCakeServedInALevel;
+	public static int totalTipPayableInALevel;
+	public static int totalTipRecievedInALevel;
+	#endregion
+
+	#region Analytics scratch
+	public static string sourceType;
+	public static string sourceName;
+	public static string gcSourced;
+	public static string pcSourced;
+	public static double gcSourcedDouble;
+	public static double pcSourcedDouble;
+	public static string gcSunk;
+	public static string pcSunk;
+	public static double gcSunkDouble;
+	public static double pcSunkDouble;
+	public static int xpSourced;
+	public static string sinkType;
+	public static string currencySunkNameForSwrve;
+	public static string offerID;
+	public static string pitchResult;
+	public static string pitchID;
+	public static string ctaSource;
+	public static string skuOfProduct;
+	public static string sKUGCValue;
+	public static string sKUPCValue;
+	public static string offerNameForSpecialOffer;
+	public static string placementName;
+	public static string invokedFromState = "NullStateID";
+	public static string cancellationMessage = "no_internet_connection";
+	public static string newScreenTab = string.Empty;
+	public static string dismissType = "close_button";
+	public static string nextAction;
+	public static string itemServed = string.Empty;
+	public static string orderedItemsList = string.Empty;
+	public static string missionAchievementID = string.Empty;
+	public static string upgradeName;
+	public static string launchSource;
+	public static string notificationType;
+	public static string writePermissionStatus;
+	public static string analytics_FBID;
+	public static string analytics_playerMode;
+	public static string loadTimeNetworkType;
+	public static string loadTimeScenario;
+	public static string questLoadReason;
+	public static string questSourceScreen;
+	public static string dailyQuestName;
+	public static string dailyQuestSubTitle;
+	public static int dailyQuestID;
+	public static string missionName;
+	public static int missionID;
+	public static string achievementName;
+	public static int achievementID;
+	public static int latestCityUnlocked = 1;
+	public static int tapCount;
+	public static bool tappedInside;
+	public static int tipAmount;
+	public static int itemCurrentUpgradeLevel;
+	public static int upgradeItemID;
+	public static int itemNextUpgradeLevel;
+	public static int inviteCount;
+	public static int missionCompletedCount;
+	public static int achievementCompletedCount;
+	public static int noOfFriendsInvited;
+	public static int levelNoForAnalytics;
+	public static int locationNoForAnalytics;
+	public static float loadDelay;
+	public static float loadTime;
+	public static float totalSecondsForPlayerLevelUp;
+	public static DateTime savedDate = DateTime.Now;
+	public static double udidForAmazonaPart1;
+	public static double udidForAmazonaPart2;
+	public static double udidForAmazonaPart3;
+	public static double udidForAmazonaPart4;
+	#endregion
+}

@@ -1,0 +1,126 @@
+using UnityEngine;
+
+/// <summary>
+/// The kitchen of the pasta city (city 0): its sauce pans (FryingPanDetails), the sauce sprites
+/// they show, the storage counters the white-sauce tutorial locks, and the refill button of the
+/// city's special item. Items of the kitchen unlock as the player reaches the level that
+/// introduces them.
+/// </summary>
+public class KitchenManager : MonoBehaviour
+{
+	public static KitchenManager instance;
+
+	// Sauce sprites by sauce upgrade level (levels 0 to 3).
+	public Sprite[] redSauceCooked = new Sprite[4];
+	public Sprite[] redSauceBurnt = new Sprite[4];
+	public Sprite[] whiteSauceCooked = new Sprite[4];
+	public Sprite[] whiteSauceBurnt = new Sprite[4];
+
+	// Set by the tutorial once the first white sauce lesson is over; the second cook then
+	// shows the food warmer lesson.
+	public bool isWhiteSauceOnBoardingPart1Done;
+
+	// Storage counters, each with a BoxCollider that the white-sauce tutorial turns off and on.
+	public GameObject[] storage = new GameObject[0];
+
+	public GameObject refillSpecialItem2;
+
+	public FryingPanDetails[] fryingPan = new FryingPanDetails[0];
+
+	// Items that a level introduces, with the level (1-based in the city) that unlocks each.
+	// Entry i also sets the unlock flag i of the upgrade screen (see UnlockFlag).
+	public GameObject[] unlockableItems = new GameObject[0];
+	public int[] unlockLevel = new int[0];
+
+	void Awake()
+	{
+		instance = this;
+	}
+
+	/// <summary>
+	/// Clears the kitchen for a new run: every pan is emptied, its effects are off, and the
+	/// storage counters take input again.
+	/// </summary>
+	public void ResetProgress()
+	{
+		for (int i = 0; i < fryingPan.Length; i++)
+		{
+			fryingPan[i].ResetAfterPuttingInRightPlace();
+			fryingPan[i].fryingParticle.Stop();
+			fryingPan[i].fryingParticle.gameObject.SetActive(false);
+		}
+		for (int i = 0; i < storage.Length; i++)
+		{
+			storage[i].GetComponent<BoxCollider>().enabled = true;
+		}
+	}
+
+	/// <summary>
+	/// Stops every effect of the pans (level end): cooking, fried, burnt and flame.
+	/// </summary>
+	public void DisableAllParticles()
+	{
+		for (int i = 0; i < fryingPan.Length; i++)
+		{
+			FryingPanDetails pan = fryingPan[i];
+			pan.fryingAnimation.enabled = false;
+			StopParticle(pan.fryingParticle);
+			StopParticle(pan.friedParticle);
+			StopParticle(pan.burntParticle);
+			if (pan.flameParticle != null)
+			{
+				StopParticle(pan.flameParticle);
+			}
+		}
+	}
+
+	void StopParticle(ParticleSystem particle)
+	{
+		particle.Stop();
+		particle.gameObject.SetActive(false);
+	}
+
+	/// <summary>
+	/// Unlocks the items that the given level introduces.
+	/// </summary>
+	public void CheckForItemUnlocking(int nextLevel)
+	{
+		for (int i = 0; i < unlockLevel.Length; i++)
+		{
+			if (unlockLevel[i] == nextLevel)
+			{
+				UnlockFlag(i);
+				if (i < unlockableItems.Length && unlockableItems[i] != null)
+				{
+					unlockableItems[i].SetActive(true);
+				}
+			}
+		}
+	}
+
+	// The flags the upgrade screen reads for this city (UpgradeMenuState.CheckLockedItemsForPastaStreet).
+	void UnlockFlag(int i)
+	{
+		switch (i)
+		{
+			case 0:
+				Global.Ingredient2Unlocked = 1;
+				break;
+			case 1:
+				Global.Ingredient3Unlocked = 1;
+				break;
+			case 2:
+				Global.WhiteSaucePastaUnlocked = 1;
+				break;
+			case 3:
+				Global.isFoodWarmerUnlocked = true;
+				break;
+			case 4:
+				Global.isBasilUnlocked = true;
+				break;
+			case 5:
+				Global.isAppetizerUnlocked = true;
+				break;
+		}
+	}
+}

@@ -1,0 +1,110 @@
+using UnityEngine;
+
+/// <summary>
+/// The kitchen of the Tex-Mex city (city 2): its pans (FryingPanDetails), the sprite sets the
+/// pans step through for each dish, the churros tray and the refill button of the city's special
+/// item. Items of the kitchen unlock as the player reaches the level that introduces them.
+/// </summary>
+public class MaxiconKitchenManager : MonoBehaviour
+{
+	/// <summary>
+	/// Slots of the city's appliance table. Pans 0-3 cook at the Pan's time, 4-7 at the
+	/// FreezerAndWarmer's and 8-11 at the MicrowaveOven's.
+	/// </summary>
+	public enum Appliances
+	{
+		Pan,
+		FreezerAndWarmer,
+		MicrowaveOven
+	}
+
+	/// <summary>
+	/// Slots of the city's ingredient table: their levels pick the dishes' sprite sets and their
+	/// prices are what the dishes earn.
+	/// </summary>
+	public enum Ingredients
+	{
+		QesadillaShell,
+		FajitaShell,
+		TacoShell
+	}
+
+	/// <summary>
+	/// The IngredientDetails.ID a cooked dish carries.
+	/// </summary>
+	public enum IngredientTypes
+	{
+		Quesadilla,
+		ChickenSteak,
+		Chimichanga
+	}
+
+	public static MaxiconKitchenManager instance;
+
+	public FryingPanDetails[] fryingPan = new FryingPanDetails[0];
+
+	// One sprite set per ingredient upgrade level (levels 0 to 3).
+	public FryingPanCombination[] fryingPanQuesadillaCombination = new FryingPanCombination[4];
+	public FryingPanCombination[] fryingPanChickenSteakCombination = new FryingPanCombination[4];
+	public FryingPanCombination[] fryingPanChickenChimichangaCombination = new FryingPanCombination[4];
+
+	public GameObject refillSpecialItem;
+
+	// The churros tray's collider: on once the churros are unlocked.
+	public BoxCollider churrosTray;
+
+	// Items that a level introduces, with the level (1-based in the city) that unlocks each.
+	public GameObject[] unlockableItems = new GameObject[0];
+	public int[] unlockLevel = new int[0];
+
+	void Awake()
+	{
+		instance = this;
+	}
+
+	/// <summary>
+	/// Clears the kitchen for a new run: every pan is emptied and its effects are off.
+	/// </summary>
+	public void ResetProgress()
+	{
+		for (int i = 0; i < fryingPan.Length; i++)
+		{
+			fryingPan[i].ResetAfterPuttingInRightPlace();
+			fryingPan[i].fryingParticle.Stop();
+			fryingPan[i].fryingParticle.gameObject.SetActive(false);
+		}
+	}
+
+	/// <summary>
+	/// True when no dish or ingredient was left on a pan at the end of the level.
+	/// </summary>
+	public bool CheckForDishRemainAtLevelEnd()
+	{
+		for (int i = 0; i < fryingPan.Length; i++)
+		{
+			if (!fryingPan[i].isEmpty)
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// Unlocks the items that the given level introduces (kept in PlayerPrefs).
+	/// </summary>
+	public void CheckForItemUnlocking(int nextLevel)
+	{
+		for (int i = 0; i < unlockableItems.Length && i < unlockLevel.Length; i++)
+		{
+			if (unlockLevel[i] == nextLevel)
+			{
+				PlayerPrefs.SetInt("TexMexItemUnlocked" + i, 1);
+				if (unlockableItems[i] != null)
+				{
+					unlockableItems[i].SetActive(true);
+				}
+			}
+		}
+	}
+}

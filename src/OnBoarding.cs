@@ -1,0 +1,76 @@
+/*
+ * Shows and hides the in-game tutorial prompts. Each InGameBoardingIDs value is the index of
+ * its prompt object in inGameOnBoardingObjs.
+ */
+using System.Collections;
+using UnityEngine;
+
+public class OnBoarding : MonoBehaviour
+{
+	public static OnBoarding instance;
+
+	public GameObject[] inGameOnBoardingObjs;
+
+	/// <summary>Set while a prompt is on screen.</summary>
+	public bool onBoardingPlaying;
+	/// <summary>Pauses the level timer and the burn timers while a tutorial holds the game.</summary>
+	public bool disableTimer;
+	public InGameBoardingIDs currentBoardingID = InGameBoardingIDs.defaultID;
+	/// <summary>Time.time when the game was held for a prompt; the level clock is moved on by the pause.</summary>
+	public float timeBeforeOnBoarding;
+	public bool orderedPastaFirstTime;
+	public bool burnedPastaFirstTime;
+	/// <summary>The pan whose sauce burnt for the burnt-sauce tutorial.</summary>
+	public int burntPanID = -1;
+
+	void Awake()
+	{
+		instance = this;
+	}
+
+	private GameObject GetObject(InGameBoardingIDs id)
+	{
+		int index = (int)id;
+		if (inGameOnBoardingObjs == null || index < 0 || index >= inGameOnBoardingObjs.Length)
+			return null;
+		return inGameOnBoardingObjs[index];
+	}
+
+	public void DisplayInGameOnBoarding(InGameBoardingIDs id)
+	{
+		currentBoardingID = id;
+		onBoardingPlaying = true;
+		GameObject obj = GetObject(id);
+		if (obj != null)
+		{
+			if (obj.transform.parent != null)
+				obj.transform.parent.gameObject.SetActive(true);
+			obj.SetActive(true);
+		}
+	}
+
+	public void HideInGameOnBoarding(InGameBoardingIDs id)
+	{
+		GameObject obj = GetObject(id);
+		if (obj != null)
+			obj.SetActive(false);
+		if (currentBoardingID == id)
+		{
+			currentBoardingID = InGameBoardingIDs.defaultID;
+			onBoardingPlaying = false;
+		}
+	}
+
+	public IEnumerator DisplayOnBoardingAfterDelay(InGameBoardingIDs id, float delay)
+	{
+		yield return new WaitForSeconds(delay);
+		DisplayInGameOnBoarding(id);
+	}
+
+	/// <summary>Shows the burnt-sauce prompt for the pan whose sauce burnt.</summary>
+	public void DisplayBurntSauceTutorial(int panID)
+	{
+		burntPanID = panID;
+		DisplayInGameOnBoarding(InGameBoardingIDs.sauceBurnedMsg);
+	}
+}

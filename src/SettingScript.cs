@@ -1,0 +1,83 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// The settings screen. It sits on the MenuSystem object; enabling the component opens the
+/// screen and disabling it closes it again.
+/// </summary>
+public class SettingScript : MonoBehaviour
+{
+	/// <summary>
+	/// Set when the game is sent back to the city map through OnClickReset. MainMenuState.OnEnter
+	/// then shows the city map instead of the main menu, and clears it.
+	/// </summary>
+	public static bool isReset;
+
+	/// <summary>
+	/// The language the player chose (AnalyticsManager sets it from the device language once).
+	/// </summary>
+	public static Languages languageSelected = Languages.ENGLISH;
+
+	public GameObject settingsScreen;
+	public GameObject languageSelectPopup;
+
+	void Awake()
+	{
+		// Settings start closed; enabling the component opens them.
+		enabled = false;
+	}
+
+	void OnEnable()
+	{
+		settingsScreen.transform.parent.gameObject.SetActive(true);
+		settingsScreen.SetActive(true);
+	}
+
+	void OnDisable()
+	{
+		languageSelectPopup.SetActive(false);
+		settingsScreen.SetActive(false);
+		settingsScreen.transform.parent.gameObject.SetActive(false);
+	}
+
+	public void OnCloseLanguageSelectionPopUp()
+	{
+		SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP);
+		languageSelectPopup.SetActive(false);
+	}
+
+	/// <summary>
+	/// The back key or the back button of the settings screen: closes settings.
+	/// </summary>
+	public void OnSettingsBack()
+	{
+		SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP);
+		enabled = false;
+	}
+
+	/// <summary>
+	/// The buttons of the settings screen by index. 3 closes settings without a sound (the store
+	/// uses it when it opens over settings).
+	/// </summary>
+	public void OnClickSettingEvents(int index)
+	{
+		switch (index)
+		{
+			case 3:
+				enabled = false;
+				break;
+		}
+	}
+
+	/// <summary>
+	/// Sends the player back to the city map: reloads the MainMenu scene with isReset set, so that
+	/// MainMenuState opens on the map.
+	/// </summary>
+	public void OnClickReset()
+	{
+		isReset = true;
+		enabled = false;
+		Time.timeScale = 1f;
+		SceneManager.LoadScene(SceneNames.MainMenu.ToString());
+	}
+}

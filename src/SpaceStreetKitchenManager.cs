@@ -1,0 +1,126 @@
+using UnityEngine;
+
+/// <summary>
+/// The kitchen of the space city. Its pans (FryingPanDetails ID 0-3), food warmers (4-7) and
+/// microwave ovens (8-11) cook the star steak, the grilled space crab and the astro burrito. Items
+/// of the kitchen unlock as the player reaches the level that introduces them.
+/// </summary>
+public class SpaceStreetKitchenManager : MonoBehaviour
+{
+	public static SpaceStreetKitchenManager instance;
+
+	/// <summary>
+	/// Rows of this city's appliance table in UpgradeManager.
+	/// </summary>
+	public enum Appliances
+	{
+		Pan,
+		FreezerAndWarmer,
+		MicrowaveOven
+	}
+
+	/// <summary>
+	/// Rows of this city's ingredient table in UpgradeManager: the raw shells the dishes are made of.
+	/// </summary>
+	public enum Ingredients
+	{
+		SteakShell,
+		CrabShell,
+		BurritoShell
+	}
+
+	/// <summary>
+	/// The IngredientDetails.ID a dish gets once cooked.
+	/// </summary>
+	public enum IngredientType
+	{
+		StarSteak,
+		GrilledSpaceCrab,
+		AstroBurrito
+	}
+
+	// The sprites each dish goes through on a pan, one set per ingredient upgrade level (0-3).
+	public FryingPanCombination[] fryingPanStarSteakCombination = new FryingPanCombination[4];
+	public FryingPanCombination[] fryingPanGrilledSpaceCrabCombination = new FryingPanCombination[4];
+	public FryingPanCombination[] fryingPanAstroBurritoCombination = new FryingPanCombination[4];
+
+	// Every cooking slot of the kitchen.
+	public FryingPanDetails[] fryingPan = new FryingPanDetails[0];
+	// What the kitchen's plates and counters hold during a level (a dish or ingredient put there):
+	// active while it is there.
+	public GameObject[] stationItems = new GameObject[0];
+
+	// Items that a level introduces, with the level (1-based in the city) that unlocks each.
+	public GameObject[] unlockableItems = new GameObject[0];
+	public int[] unlockLevel = new int[0];
+
+	void Awake()
+	{
+		instance = this;
+	}
+
+	/// <summary>
+	/// Clears the kitchen for a new level: every pan is emptied with its cooking stopped, and
+	/// whatever sits on the plates and counters is put away.
+	/// </summary>
+	public void ResetProgress()
+	{
+		for (int i = 0; i < fryingPan.Length; i++)
+		{
+			if (fryingPan[i] != null)
+			{
+				fryingPan[i].ResetAfterPuttingInRightPlace();
+				fryingPan[i].fryingParticle.Stop();
+				fryingPan[i].fryingParticle.gameObject.SetActive(false);
+			}
+		}
+		for (int i = 0; i < stationItems.Length; i++)
+		{
+			if (stationItems[i] != null)
+			{
+				stationItems[i].SetActive(false);
+			}
+		}
+	}
+
+	/// <summary>
+	/// True when the level ends with no dish or ingredient left behind: every pan is empty and
+	/// nothing sits on the plates and counters.
+	/// </summary>
+	public bool CheckForDishRemainAtLevelEnd()
+	{
+		for (int i = 0; i < fryingPan.Length; i++)
+		{
+			if (fryingPan[i] != null && !fryingPan[i].IsEmpty)
+			{
+				return false;
+			}
+		}
+		for (int i = 0; i < stationItems.Length; i++)
+		{
+			if (stationItems[i] != null && stationItems[i].activeSelf)
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// Unlocks the items that the given level introduces (kept in PlayerPrefs).
+	/// </summary>
+	public void CheckForItemUnlocking(int nextLevel)
+	{
+		for (int i = 0; i < unlockableItems.Length && i < unlockLevel.Length; i++)
+		{
+			if (unlockLevel[i] == nextLevel)
+			{
+				PlayerPrefs.SetInt("SpaceStreetItemUnlocked" + i, 1);
+				if (unlockableItems[i] != null)
+				{
+					unlockableItems[i].SetActive(true);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,45 @@
+// Stands in for the Facebook SDK for Unity (Facebook.Unity): nobody is logged in, and app events are printed as `[Facebook] name {k=v, ...}`.
+using System.Collections.Generic;
+using StandIn;
+
+namespace Facebook.Unity
+{
+	public static class FB
+	{
+		/// <summary>False: the SDK is not initialised here (nothing calls FB.Init), so the game sends it nothing.</summary>
+		public static bool IsInitialized
+		{
+			get { return false; }
+		}
+
+		/// <summary>False: no Facebook user is logged in on this machine.</summary>
+		public static bool IsLoggedIn
+		{
+			get { return false; }
+		}
+
+		public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null)
+		{
+			List<KeyValuePair<string, object>> values = new List<KeyValuePair<string, object>>();
+			if (valueToSum.HasValue) values.Add(new KeyValuePair<string, object>("valueToSum", valueToSum.Value));
+			if (parameters != null) values.AddRange(parameters);
+			VendorEvents.PrintPairs("Facebook", logEvent, values);
+		}
+	}
+
+	public class AccessToken
+	{
+		/// <summary>Null: there is no logged-in user, so there is no token.</summary>
+		public static AccessToken CurrentAccessToken
+		{
+			get { return null; }
+		}
+
+		public string UserId { get; private set; }
+	}
+
+	/// <summary>Named by an alias in the game's analytics file; nothing of it is used.</summary>
+	public sealed class Event
+	{
+	}
+}

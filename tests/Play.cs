@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using StandIn;
+
+// Runs the game as its start does: the start's scene builders, a fresh data folder, typed commands.
+static class Play
+{
+	static bool registered;
+
+	/// <summary>A new player on a fresh (or the given) data folder, the scenes registered as the start registers them.</summary>
+	public static string Fresh(string dataPath = null)
+	{
+		dataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dataPath);
+		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dataPath);
+		if (!registered) { GameStart.RegisterScenes(); registered = true; }
+		Player.Reset();
+		return dataPath;
+	}
+
+	/// <summary>Runs the commands (one frame after each) and returns what the game printed.</summary>
+	public static string Commands(params string[] lines)
+	{
+		TextWriter old = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try
+		{
+			foreach (string line in lines) Player.Command(line);
+		}
+		finally { Console.SetOut(old); }
+		return output.ToString();
+	}
+}
