@@ -4,26 +4,24 @@ using UnityEngine;
 /// The kitchen of the bakery city (city 3): the dishes its stations hold during a level. Items of
 /// the kitchen unlock as the player reaches the level that introduces them.
 /// </summary>
-public class BakeryKitchenManager : MonoBehaviour
+public class BakeryKitchenManager : CityKitchen
 {
 	public static BakeryKitchenManager instance;
 
 	// The dish shown on each station; active while a dish or ingredient sits there.
 	public GameObject[] preparedDishes = new GameObject[0];
 
-	// Items that a level introduces, with the level (1-based in the city) that unlocks each.
-	public GameObject[] unlockableItems = new GameObject[0];
-	public int[] unlockLevel = new int[0];
-
 	void Awake()
 	{
 		instance = this;
 	}
 
+	protected override string ItemUnlockedKey { get { return "BakeryItemUnlocked"; } }
+
 	/// <summary>
 	/// Clears the kitchen for a new run: every station is emptied.
 	/// </summary>
-	public void ResetProgress()
+	public override void ResetProgress()
 	{
 		for (int i = 0; i < preparedDishes.Length; i++)
 		{
@@ -44,23 +42,5 @@ public class BakeryKitchenManager : MonoBehaviour
 			}
 		}
 		return true;
-	}
-
-	/// <summary>
-	/// Unlocks the items that the given level introduces (kept in PlayerPrefs).
-	/// </summary>
-	public void CheckForItemUnlocking(int nextLevel)
-	{
-		for (int i = 0; i < unlockableItems.Length && i < unlockLevel.Length; i++)
-		{
-			if (unlockLevel[i] == nextLevel)
-			{
-				PlayerPrefs.SetInt("BakeryItemUnlocked" + i, 1);
-				if (unlockableItems[i] != null)
-				{
-					unlockableItems[i].SetActive(true);
-				}
-			}
-		}
 	}
 }

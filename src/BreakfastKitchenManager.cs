@@ -5,7 +5,7 @@ using UnityEngine;
 /// they step through for each dish. Items of the kitchen unlock as the player reaches the level
 /// that introduces them.
 /// </summary>
-public class BreakfastKitchenManager : MonoBehaviour
+public class BreakfastKitchenManager : CityKitchen
 {
 	/// <summary>
 	/// Slots of the city's appliance table. Pans 0-3 cook at the Pan's time, 4-7 at the
@@ -41,50 +41,15 @@ public class BreakfastKitchenManager : MonoBehaviour
 
 	public static BreakfastKitchenManager instance;
 
-	public FryingPanDetails[] fryingPan = new FryingPanDetails[0];
-
 	// One sprite set per ingredient upgrade level (levels 0 to 3).
 	public FryingPanCombination[] fryingPanBaconCombination = new FryingPanCombination[4];
 	public FryingPanCombination[] fryingPanEggCombination = new FryingPanCombination[4];
 	public FryingPanCombination[] fryingPanSausageCombination = new FryingPanCombination[4];
-
-	// Items that a level introduces, with the level (1-based in the city) that unlocks each.
-	public GameObject[] unlockableItems = new GameObject[0];
-	public int[] unlockLevel = new int[0];
 
 	void Awake()
 	{
 		instance = this;
 	}
 
-	/// <summary>
-	/// Clears the kitchen for a new run: every pan is emptied and its effects are off.
-	/// </summary>
-	public void ResetProgress()
-	{
-		for (int i = 0; i < fryingPan.Length; i++)
-		{
-			fryingPan[i].ResetAfterPuttingInRightPlace();
-			fryingPan[i].fryingParticle.Stop();
-			fryingPan[i].fryingParticle.gameObject.SetActive(false);
-		}
-	}
-
-	/// <summary>
-	/// Unlocks the items that the given level introduces (kept in PlayerPrefs).
-	/// </summary>
-	public void CheckForItemUnlocking(int nextLevel)
-	{
-		for (int i = 0; i < unlockableItems.Length && i < unlockLevel.Length; i++)
-		{
-			if (unlockLevel[i] == nextLevel)
-			{
-				PlayerPrefs.SetInt("BreakfastItemUnlocked" + i, 1);
-				if (unlockableItems[i] != null)
-				{
-					unlockableItems[i].SetActive(true);
-				}
-			}
-		}
-	}
+	protected override string ItemUnlockedKey { get { return "BreakfastItemUnlocked"; } }
 }

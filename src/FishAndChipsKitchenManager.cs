@@ -4,7 +4,7 @@ using UnityEngine;
 /// The kitchen of the fish and chips city. Its pans (FryingPanDetails) fry the cod. Items of the
 /// kitchen unlock as the player reaches the level that introduces them.
 /// </summary>
-public class FishAndChipsKitchenManager : MonoBehaviour
+public class FishAndChipsKitchenManager : CityKitchen
 {
 	public static FishAndChipsKitchenManager instance;
 
@@ -35,61 +35,10 @@ public class FishAndChipsKitchenManager : MonoBehaviour
 	// The sprites the cod goes through on a pan, one set per ingredient upgrade level (0-3).
 	public FryingPanCombination[] fryingPanCodCombination = new FryingPanCombination[4];
 
-	// Every cooking slot of the kitchen.
-	public FryingPanDetails[] fryingPan = new FryingPanDetails[0];
-
-	// What the kitchen's stations, plates and counters hold during a level (a dish or ingredient
-	// put there): active while it is there.
-	public GameObject[] stationItems = new GameObject[0];
-
-	// Items that a level introduces, with the level (1-based in the city) that unlocks each.
-	public GameObject[] unlockableItems = new GameObject[0];
-	public int[] unlockLevel = new int[0];
-
 	void Awake()
 	{
 		instance = this;
 	}
 
-	/// <summary>
-	/// Clears the kitchen for a new level: every pan is emptied with its cooking stopped, and
-	/// whatever sits on the plates and counters is put away.
-	/// </summary>
-	public void ResetProgress()
-	{
-		for (int i = 0; i < fryingPan.Length; i++)
-		{
-			if (fryingPan[i] != null)
-			{
-				fryingPan[i].ResetAfterPuttingInRightPlace();
-				fryingPan[i].fryingParticle.Stop();
-				fryingPan[i].fryingParticle.gameObject.SetActive(false);
-			}
-		}
-		for (int i = 0; i < stationItems.Length; i++)
-		{
-			if (stationItems[i] != null)
-			{
-				stationItems[i].SetActive(false);
-			}
-		}
-	}
-
-	/// <summary>
-	/// Unlocks the items that the given level introduces (kept in PlayerPrefs).
-	/// </summary>
-	public void CheckForItemUnlocking(int nextLevel)
-	{
-		for (int i = 0; i < unlockableItems.Length && i < unlockLevel.Length; i++)
-		{
-			if (unlockLevel[i] == nextLevel)
-			{
-				PlayerPrefs.SetInt("FishAndChipsItemUnlocked" + i, 1);
-				if (unlockableItems[i] != null)
-				{
-					unlockableItems[i].SetActive(true);
-				}
-			}
-		}
-	}
+	protected override string ItemUnlockedKey { get { return "FishAndChipsItemUnlocked"; } }
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 /// city's special item. Items of the kitchen unlock as the player reaches the level that
 /// introduces them.
 /// </summary>
-public class KitchenManager : MonoBehaviour
+public class KitchenManager : CityKitchen
 {
 	public static KitchenManager instance;
 
@@ -25,13 +25,6 @@ public class KitchenManager : MonoBehaviour
 
 	public GameObject refillSpecialItem2;
 
-	public FryingPanDetails[] fryingPan = new FryingPanDetails[0];
-
-	// Items that a level introduces, with the level (1-based in the city) that unlocks each.
-	// Entry i also sets the unlock flag i of the upgrade screen (see UnlockFlag).
-	public GameObject[] unlockableItems = new GameObject[0];
-	public int[] unlockLevel = new int[0];
-
 	void Awake()
 	{
 		instance = this;
@@ -41,14 +34,9 @@ public class KitchenManager : MonoBehaviour
 	/// Clears the kitchen for a new run: every pan is emptied, its effects are off, and the
 	/// storage counters take input again.
 	/// </summary>
-	public void ResetProgress()
+	public override void ResetProgress()
 	{
-		for (int i = 0; i < fryingPan.Length; i++)
-		{
-			fryingPan[i].ResetAfterPuttingInRightPlace();
-			fryingPan[i].fryingParticle.Stop();
-			fryingPan[i].fryingParticle.gameObject.SetActive(false);
-		}
+		base.ResetProgress();
 		for (int i = 0; i < storage.Length; i++)
 		{
 			storage[i].GetComponent<BoxCollider>().enabled = true;
@@ -80,26 +68,8 @@ public class KitchenManager : MonoBehaviour
 		particle.gameObject.SetActive(false);
 	}
 
-	/// <summary>
-	/// Unlocks the items that the given level introduces.
-	/// </summary>
-	public void CheckForItemUnlocking(int nextLevel)
-	{
-		for (int i = 0; i < unlockLevel.Length; i++)
-		{
-			if (unlockLevel[i] == nextLevel)
-			{
-				UnlockFlag(i);
-				if (i < unlockableItems.Length && unlockableItems[i] != null)
-				{
-					unlockableItems[i].SetActive(true);
-				}
-			}
-		}
-	}
-
 	// The flags the upgrade screen reads for this city (UpgradeMenuState.CheckLockedItemsForPastaStreet).
-	void UnlockFlag(int i)
+	protected override void UnlockFlag(int i)
 	{
 		switch (i)
 		{

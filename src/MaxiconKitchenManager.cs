@@ -5,7 +5,7 @@ using UnityEngine;
 /// pans step through for each dish, the churros tray and the refill button of the city's special
 /// item. Items of the kitchen unlock as the player reaches the level that introduces them.
 /// </summary>
-public class MaxiconKitchenManager : MonoBehaviour
+public class MaxiconKitchenManager : CityKitchen
 {
 	/// <summary>
 	/// Slots of the city's appliance table. Pans 0-3 cook at the Pan's time, 4-7 at the
@@ -41,8 +41,6 @@ public class MaxiconKitchenManager : MonoBehaviour
 
 	public static MaxiconKitchenManager instance;
 
-	public FryingPanDetails[] fryingPan = new FryingPanDetails[0];
-
 	// One sprite set per ingredient upgrade level (levels 0 to 3).
 	public FryingPanCombination[] fryingPanQuesadillaCombination = new FryingPanCombination[4];
 	public FryingPanCombination[] fryingPanChickenSteakCombination = new FryingPanCombination[4];
@@ -53,27 +51,12 @@ public class MaxiconKitchenManager : MonoBehaviour
 	// The churros tray's collider: on once the churros are unlocked.
 	public BoxCollider churrosTray;
 
-	// Items that a level introduces, with the level (1-based in the city) that unlocks each.
-	public GameObject[] unlockableItems = new GameObject[0];
-	public int[] unlockLevel = new int[0];
-
 	void Awake()
 	{
 		instance = this;
 	}
 
-	/// <summary>
-	/// Clears the kitchen for a new run: every pan is emptied and its effects are off.
-	/// </summary>
-	public void ResetProgress()
-	{
-		for (int i = 0; i < fryingPan.Length; i++)
-		{
-			fryingPan[i].ResetAfterPuttingInRightPlace();
-			fryingPan[i].fryingParticle.Stop();
-			fryingPan[i].fryingParticle.gameObject.SetActive(false);
-		}
-	}
+	protected override string ItemUnlockedKey { get { return "TexMexItemUnlocked"; } }
 
 	/// <summary>
 	/// True when no dish or ingredient was left on a pan at the end of the level.
@@ -88,23 +71,5 @@ public class MaxiconKitchenManager : MonoBehaviour
 			}
 		}
 		return true;
-	}
-
-	/// <summary>
-	/// Unlocks the items that the given level introduces (kept in PlayerPrefs).
-	/// </summary>
-	public void CheckForItemUnlocking(int nextLevel)
-	{
-		for (int i = 0; i < unlockableItems.Length && i < unlockLevel.Length; i++)
-		{
-			if (unlockLevel[i] == nextLevel)
-			{
-				PlayerPrefs.SetInt("TexMexItemUnlocked" + i, 1);
-				if (unlockableItems[i] != null)
-				{
-					unlockableItems[i].SetActive(true);
-				}
-			}
-		}
 	}
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 /// city's special item (the chocolate truffle). Toppings and bases unlock as the player reaches
 /// the level that introduces them.
 /// </summary>
-public class PizzaKitchenManager : MonoBehaviour
+public class PizzaKitchenManager : CityKitchen
 {
 	public static PizzaKitchenManager instance;
 
@@ -13,11 +13,6 @@ public class PizzaKitchenManager : MonoBehaviour
 
 	// Every effect of the kitchen's stations (baking, ready, burnt).
 	public ParticleSystem[] ovenParticles = new ParticleSystem[0];
-
-	// Items that a level introduces, with the level (1-based in the city) that unlocks each.
-	// Entry i also sets the unlock flag i of the upgrade screen (see UnlockFlag).
-	public GameObject[] unlockableItems = new GameObject[0];
-	public int[] unlockLevel = new int[0];
 
 	void Awake()
 	{
@@ -27,7 +22,7 @@ public class PizzaKitchenManager : MonoBehaviour
 	/// <summary>
 	/// Clears the kitchen for a new run: the station effects are off.
 	/// </summary>
-	public void ResetProgress()
+	public override void ResetProgress()
 	{
 		DisableAllParticles();
 	}
@@ -44,26 +39,8 @@ public class PizzaKitchenManager : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// Unlocks the items that the given level introduces.
-	/// </summary>
-	public void CheckForItemUnlocking(int nextLevel)
-	{
-		for (int i = 0; i < unlockLevel.Length; i++)
-		{
-			if (unlockLevel[i] == nextLevel)
-			{
-				UnlockFlag(i);
-				if (i < unlockableItems.Length && unlockableItems[i] != null)
-				{
-					unlockableItems[i].SetActive(true);
-				}
-			}
-		}
-	}
-
 	// The flags the upgrade screen reads for this city (UpgradeMenuState.CheckLockedItemsForPizzaStreet).
-	void UnlockFlag(int i)
+	protected override void UnlockFlag(int i)
 	{
 		switch (i)
 		{

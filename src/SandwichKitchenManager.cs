@@ -6,7 +6,7 @@ using UnityEngine;
 /// and the offsets the layers are stacked with. Items of the kitchen unlock as the player reaches
 /// the level that introduces them.
 /// </summary>
-public class SandwichKitchenManager : MonoBehaviour
+public class SandwichKitchenManager : CityKitchen
 {
 	/// <summary>
 	/// A sandwich layer's IngredientDetails.ID. Bread to Onion are also slots 0 to 6 of the city's
@@ -33,8 +33,6 @@ public class SandwichKitchenManager : MonoBehaviour
 	}
 
 	public static SandwichKitchenManager instance;
-
-	public FryingPanDetails[] fryingPan = new FryingPanDetails[0];
 
 	// Raw layer sprites by ingredient upgrade level (levels 0 to 3).
 	public Sprite[] downBreadSprites = new Sprite[4];
@@ -71,27 +69,12 @@ public class SandwichKitchenManager : MonoBehaviour
 	public float[] sandwich_Item_OffsetForY = new float[8];
 	public float[] sandwich_Item_OffsetForX = new float[8];
 
-	// Items that a level introduces, with the level (1-based in the city) that unlocks each.
-	public GameObject[] unlockableItems = new GameObject[0];
-	public int[] unlockLevel = new int[0];
-
 	void Awake()
 	{
 		instance = this;
 	}
 
-	/// <summary>
-	/// Clears the kitchen for a new run: every grill is emptied and its effects are off.
-	/// </summary>
-	public void ResetProgress()
-	{
-		for (int i = 0; i < fryingPan.Length; i++)
-		{
-			fryingPan[i].ResetAfterPuttingInRightPlace();
-			fryingPan[i].fryingParticle.Stop();
-			fryingPan[i].fryingParticle.gameObject.SetActive(false);
-		}
-	}
+	protected override string ItemUnlockedKey { get { return "SandwichItemUnlocked"; } }
 
 	/// <summary>
 	/// Puts every sandwich that is being carried back on its grill (level end).
@@ -103,24 +86,6 @@ public class SandwichKitchenManager : MonoBehaviour
 			if (fryingPan[i].isIngredientInHand)
 			{
 				fryingPan[i].ResetAfterPuttingInWrongPlace();
-			}
-		}
-	}
-
-	/// <summary>
-	/// Unlocks the items that the given level introduces (kept in PlayerPrefs).
-	/// </summary>
-	public void CheckForItemUnlocking(int nextLevel)
-	{
-		for (int i = 0; i < unlockableItems.Length && i < unlockLevel.Length; i++)
-		{
-			if (unlockLevel[i] == nextLevel)
-			{
-				PlayerPrefs.SetInt("SandwichItemUnlocked" + i, 1);
-				if (unlockableItems[i] != null)
-				{
-					unlockableItems[i].SetActive(true);
-				}
 			}
 		}
 	}

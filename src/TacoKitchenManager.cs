@@ -5,7 +5,7 @@ using UnityEngine;
 /// makers, each cooking with a TacoCooking. Items of the kitchen unlock as the player reaches
 /// the level that introduces them.
 /// </summary>
-public class TacoKitchenManager : MonoBehaviour
+public class TacoKitchenManager : CityKitchen
 {
 	public static TacoKitchenManager instance;
 
@@ -13,19 +13,17 @@ public class TacoKitchenManager : MonoBehaviour
 	public GameObject[] appliance_HardShellTacoMaker = new GameObject[4];
 	public GameObject[] appliance_BowlTacoMaker = new GameObject[4];
 
-	// Items that a level introduces, with the level (1-based in the city) that unlocks each.
-	public GameObject[] unlockableItems = new GameObject[0];
-	public int[] unlockLevel = new int[0];
-
 	void Awake()
 	{
 		instance = this;
 	}
 
+	protected override string ItemUnlockedKey { get { return "TacoItemUnlocked"; } }
+
 	/// <summary>
 	/// Ends the level's cooking: every cooker stops.
 	/// </summary>
-	public void ResetProgress()
+	public override void ResetProgress()
 	{
 		if (autoCooker != null)
 		{
@@ -45,24 +43,6 @@ public class TacoKitchenManager : MonoBehaviour
 			if (makers[i] != null && makers[i].GetComponent<TacoCooking>() != null)
 			{
 				makers[i].GetComponent<TacoCooking>().StopTimers();
-			}
-		}
-	}
-
-	/// <summary>
-	/// Unlocks the items that the given level introduces (kept in PlayerPrefs).
-	/// </summary>
-	public void CheckForItemUnlocking(int nextLevel)
-	{
-		for (int i = 0; i < unlockableItems.Length && i < unlockLevel.Length; i++)
-		{
-			if (unlockLevel[i] == nextLevel)
-			{
-				PlayerPrefs.SetInt("TacoItemUnlocked" + i, 1);
-				if (unlockableItems[i] != null)
-				{
-					unlockableItems[i].SetActive(true);
-				}
 			}
 		}
 	}
