@@ -927,7 +927,7 @@ public class GameManager : MonoBehaviour {
         currentCustomerDetails.Clear();
         // previousSceneName is cleared before the menu scene loads.
         Global.previousSceneName = "";
-        SceneManager.LoadScene("menu");
+        SceneManager.LoadScene("MainMenu");
     }
 
 	/// <summary>

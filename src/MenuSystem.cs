@@ -84,6 +84,9 @@ public class MenuSystem : MonoBehaviour
 			next.backID = previousID;
 		currentState = next;
 		currentStateID = stateID;
+		// Reaching the next state ends the transition that held back and taps; its OnEnter may
+		// hold them again.
+		isBackDisabled = false;
 		next.OnEnter();
 	}
 
@@ -142,6 +145,16 @@ public class MenuSystem : MonoBehaviour
 		yield return new WaitForSecondsRealtime(1f);
 
 		string activeScene = SceneManager.GetActiveScene().name;
+		// Leaving a level for the city map (result screen or pause menu): gameplay ends and the
+		// menu scene opens on the map, not on a screen chosen before the level.
+		if (Global.loadCitySelectionStateFromIngame && activeScene.StartsWith("City"))
+		{
+			Global.loadCitySelectionStateFromIngame = false;
+			Global.isGamePlayState = false;
+			Global.loadLevelSelectionScreen = false;
+			Global.loadInteriorUpgradeScreen = false;
+			Global.loadExteriorUpgradeScreen = false;
+		}
 		if (Global.isGamePlayState)
 		{
 			isBackDisabled = false;

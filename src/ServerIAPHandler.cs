@@ -31,7 +31,7 @@ public class ServerIAPHandler : MonoBehaviour
 
 	public Coroutine coroutine;
 	public bool isDownloadDone;
-	public PersistentStarterPack psp;
+	public PersistentStarterPack psp = new PersistentStarterPack();
 	/// <summary>The USD price of each SKU.</summary>
 	public Dictionary<string, float> originalPriceInUsd = new Dictionary<string, float>();
 	/// <summary>The offer name of each SKU for the analytics ("-1" when none).</summary>

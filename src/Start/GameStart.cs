@@ -10,6 +10,14 @@ public static class GameStart
 	/// <summary>Registers the builder of every scene the game loads.</summary>
 	public static void RegisterScenes()
 	{
+		SceneKit.Register("Splash", SplashScene.Build);
+		SceneKit.Register("MainMenu", MainMenuScene.Build);
+		// City1..City17: the level scenes, one per city (CitySelectionState.LoadNextScene, LevelResultState.Retry).
+		for (int i = 0; i < SceneServices.CityCount; i++)
+		{
+			int cityID = i;
+			SceneKit.Register("City" + (cityID + 1), () => CityScene.Build(cityID));
+		}
 	}
 
 	public static void Main(string[] args)

@@ -1,0 +1,185 @@
+/*
+ * The scene "MainMenu": the main menu, the city map with one tappable city per street, each
+ * city's stat screen, and the level map whose buttons start a level. Its menu system starts in
+ * MainMenuState.
+ */
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class MainMenuScene
+{
+	/// <summary>The localization key of each street's name, by city id.</summary>
+	public static readonly string[] CityKeys = { "pastaStreet", "pizzaStreet", "texMexStreet", "bakerStreet",
+		"sandwichStreet", "orientalStreet", "bbqStreet", "breakfastStreet", "waffleStreet", "icecreamStreet",
+		"bubbleteaStreet", "fishAndChipsStreet", "bratwurststreet", "tapasStreet", "spaceStreet", "ramenStreet", "tacoStreet" };
+
+	/// <summary>Level buttons on the level map (the config's levels per city).</summary>
+	public const int LevelsPerCity = 40;
+
+	public static void Build()
+	{
+		SceneServices.Build();
+		MenuSystem menu = MenuObjects.Build(StateID.MainMenuState);
+		MainMenuState mainMenu = menu.GetComponent<MainMenuState>();
+		// The main menu's Play opens the city map (the menu also goes there by itself once the
+		// bundles are checked).
+		Button play = SceneKit.Obj<Button>("PlayButton", mainMenu.mainMenuScreen);
+		play.onClick.AddListener(() => mainMenu.StartCoroutine(mainMenu.OnClickPlayButton(0f)));
+		SceneKit.Label("PlayText", play.gameObject, "Play");
+
+		CityMap(menu.GetComponent<CitySelectionState>(), mainMenu);
+		LevelMap(menu.GetComponent<LevelSelection>());
+	}
+
+	private static void CityMap(CitySelectionState map, MainMenuState mainMenu)
+	{
+		map.CityMapScreenCanvas = SceneKit.Screen("CityMapScreen");
+		mainMenu.CityMapCanvas = map.CityMapScreenCanvas;
+		map.menuHUD = MenuObjects.hud;
+		map.cityKeys = (string[])CityKeys.Clone();
+		map.cityNames = (string[])CityKeys.Clone();
+		map.defaultDailyBonusAmount = new int[] { 100, 150, 200, 250, 300, 350, 400, 450, 500, 550, 600, 650, 700, 750, 800, 850, 900 };
+		map.citiesEligibleForChallengeArray = new int[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16 };
+
+		// One city per street: "City_N" (N 1-based) holds its unlocked and locked look, each a
+		// container with an Animator three levels above the tappable Play or Lock object.
+		map.cities = new CitySelectionState.CityObjects[SceneServices.CityCount];
+		for (int i = 0; i < map.cities.Length; i++)
+		{
+			GameObject city = SceneKit.Obj("City_" + (i + 1), map.CityMapScreenCanvas);
+			CitySelectionState.CityObjects c = new CitySelectionState.CityObjects();
+			c.itemUnlocked = Sign(city, "Unlocked", "Play", out c.unlockedCityName, out c.unlockedStreetName, CityKeys[i]);
+			c.itemLocked = Sign(city, "Locked", "Lock", out c.lockedCityName, out c.lockedStreetName, CityKeys[i]);
+			GameObject count = SceneKit.Obj("LevelsCount", c.itemUnlocked);
+			c.totalLevelsText = SceneKit.Label("TotalLevels", count);
+			c.cityHighlight = SceneKit.Obj("Highlight", city, false);
+			c.challangeButton = SceneKit.Obj("ChallengeButton", city, false);
+			c.challangeImage = SceneKit.Obj("ChallengeImage", city, false);
+			c.challangeModepopup = SceneKit.Screen("ChallengeModePopup", city);
+			map.cities[i] = c;
+		}
+
+		// The stat screen of the chosen city; its Play opens the city's level map.
+		map.stats = new CitySelectionState.StatScreenObjects();
+		map.stats.statScreen = SceneKit.Screen("StatScreen");
+		map.stats.statsScreenHeading = SceneKit.Label("StatHeading", map.stats.statScreen);
+		map.stats.challangestatScreen = SceneKit.Obj("ChallengeStatScreen", map.stats.statScreen, false);
+		map.stats.infoText = SceneKit.Label("InfoText", map.stats.statScreen);
+		map.stats.levelRewardPopUp = SceneKit.Screen("LevelRewardPopUp");
+		map.stats.dailyBonusClaimButton = SceneKit.Obj<Button>("DailyBonusClaimButton", map.stats.statScreen).gameObject;
+		map.stats.dailyBonusClaimButton.GetComponent<Button>().onClick.AddListener(map.OnClickDailyBonusClaimButton);
+		map.stats.dailyBonusTimer = SceneKit.Label("DailyBonusTimer", map.stats.statScreen);
+		map.stats.dailyBonusTimerProgressBar = SceneKit.Obj<Image>("DailyBonusTimerBar", map.stats.statScreen);
+		map.stats.dailyBonusTimerProgressBarBG = SceneKit.Obj<Image>("DailyBonusTimerBarBG", map.stats.statScreen);
+		map.stats.exteriorUpgradeIndicator = SceneKit.Obj("ExteriorUpgradeIndicator", map.stats.statScreen, false);
+		map.stats.foodUpgradeIndicator = SceneKit.Obj("FoodUpgradeIndicator", map.stats.statScreen, false);
+		Button play = SceneKit.Obj<Button>("StatPlayButton", map.stats.statScreen);
+		play.onClick.AddListener(() => map.SetIsPlayButtonClicked(true));
+		play.onClick.AddListener(map.OnClickStatPlayButton);
+		SceneKit.Label("PlayText", play.gameObject, "Play");
+		Button close = SceneKit.Obj<Button>("StatCloseButton", map.stats.statScreen);
+		close.onClick.AddListener(map.OnClickHideStatButton);
+
+		map.cityUnlockInfoObjects = new CitySelectionState.CityUnlockInfoObjects();
+		map.cityUnlockInfoObjects.cityLockedPopUp = SceneKit.Screen("CityLockedPopUp");
+		map.cityUnlockInfoObjects.cityNameText = SceneKit.Label("CityName", map.cityUnlockInfoObjects.cityLockedPopUp);
+		map.cityUnlockInfoObjects.coinsRequiredText = SceneKit.Label("CoinsRequired", map.cityUnlockInfoObjects.cityLockedPopUp);
+		map.cityUnlockInfoObjects.gemsRequiredText = SceneKit.Label("GemsRequired", map.cityUnlockInfoObjects.cityLockedPopUp);
+		map.cityNotUnlockedPopUp = SceneKit.Screen("CityNotUnlockedPopUp");
+		map.cityNotImplementedName = SceneKit.Label("CityName", map.cityNotUnlockedPopUp);
+		map.cityNotImplementedDesc = SceneKit.Label("Description", map.cityNotUnlockedPopUp);
+
+		map.downloadCityPopup = SceneKit.Screen("DownloadCityPopup");
+		map.internetDownloadCityPopup = SceneKit.Obj("WithInternet", map.downloadCityPopup, false);
+		map.noInternetDownloadCityPopup = SceneKit.Obj("NoInternet", map.downloadCityPopup, false);
+		map.downloadPopupHeader = SceneKit.Label("Header", map.downloadCityPopup);
+		SceneServices.game.progressBar = SceneKit.Obj<Image>("ProgressBar", map.internetDownloadCityPopup);
+		SceneServices.game.progressText = SceneKit.Label("ProgressText", map.internetDownloadCityPopup);
+
+		map.ChallangeModeFineshPopup = SceneKit.Screen("ChallengeModeFinishPopup");
+		map.carnivalAnouncementTimerPopup = SceneKit.Screen("CarnivalAnnouncementTimerPopup");
+		map.carnivalAnouncementTimerButton = SceneKit.Obj("CarnivalAnnouncementTimerButton", map.CityMapScreenCanvas, false);
+		map.SeasonalEventAnnouncementPopUp = SceneKit.Screen("SeasonalEventAnnouncementPopUp");
+		map.allLevelsCompletedPopUp = SceneKit.Screen("AllLevelsCompletedPopUp");
+		map.allLevelsCompletePopUpText = SceneKit.Label("Text", map.allLevelsCompletedPopUp);
+		map.allLevelsCompletePopUpStars = SceneKit.Many("Star", 3, map.allLevelsCompletedPopUp, false);
+		map.customerSupportPopup = SceneKit.Screen("CustomerSupportPopup");
+		map.welcomeBackRewardPopUp = SceneKit.Screen("WelcomeBackRewardPopUp");
+		map.loadingScreen = SceneKit.Screen("CityLoadingScreen");
+		map.fortuneWheelGameObject = SceneKit.Screen("FortuneWheel", map.CityMapScreenCanvas);
+		map.cruiseRoyalShip = SceneKit.Obj("CruiseRoyalShip", map.CityMapScreenCanvas, false);
+		map.cruiseRoyaltext = new Text[] { SceneKit.Label("CruiseRoyalText1", map.cruiseRoyalShip), SceneKit.Label("CruiseRoyalText2", map.cruiseRoyalShip) };
+		map.forSaleDiscountTag = SceneKit.Obj("ForSaleDiscountTag", map.CityMapScreenCanvas, false);
+		map.cityUnlockPopUpDiscountTimerObject = SceneKit.Obj("DiscountTimer", map.cityUnlockInfoObjects.cityLockedPopUp, false);
+		map.discountTagOffText = SceneKit.Localized("DiscountOffText", map.forSaleDiscountTag, "");
+		map.underConstructiontext = SceneKit.Localized("UnderConstructionText", map.cityNotUnlockedPopUp, "");
+		map.newQuestAvailableText = SceneKit.Localized("NewQuestAvailableText", map.CityMapScreenCanvas, "");
+		map.menuHUDCoinOfferLabel = SceneKit.Localized("CoinOfferLabel", MenuObjects.hud, "");
+		map.menuHUDGemOfferLabel = SceneKit.Localized("GemOfferLabel", MenuObjects.hud, "");
+		map.thanksgivingBestValue = SceneKit.Localized("ThanksgivingBestValue", MenuObjects.hud, "");
+		map.chineseOfferBestValue = SceneKit.Localized("ChineseOfferBestValue", MenuObjects.hud, "");
+		map.cyberMondayBestValue = SceneKit.Localized("CyberMondayBestValue", MenuObjects.hud, "");
+		map.christmasOfferBestValue = SceneKit.Localized("ChristmasOfferBestValue", MenuObjects.hud, "");
+	}
+
+	// city/container/Signboard/Frame/button: the container holds the name labels and has the
+	// Animator that a tap plays.
+	private static GameObject Sign(GameObject city, string container, string button, out UiLocalize cityName, out UiLocalize streetName, string key)
+	{
+		GameObject holder = SceneKit.Obj(container, city, false);
+		SceneKit.Add<Animator>(holder);
+		GameObject frame = SceneKit.Obj("Frame", SceneKit.Obj("Signboard", holder));
+		SceneKit.Obj<SelectCity>(button, frame);
+		cityName = SceneKit.Localized("CityName", holder, key);
+		streetName = SceneKit.Localized("StreetName", holder, string.Empty);
+		return holder;
+	}
+
+	private static void LevelMap(LevelSelection levels)
+	{
+		levels.menuHUD = MenuObjects.hud;
+		levels.dailyQuestSystemScreen = MenuObjects.dailyQuestPanel;
+		levels.levelSelectScreen = SceneKit.Screen("LevelSelectScreen");
+		levels.levelSelectChallangeScreen = SceneKit.Screen("LevelSelectChallengeScreen");
+		levels.scrollGrid = SceneKit.Obj("LevelGrid", levels.levelSelectScreen).GetComponent<RectTransform>();
+		levels.levelSelectionScrollRect = SceneKit.Add<ScrollRect>(levels.levelSelectScreen);
+
+		// "Level_N" (N 1-based) holds the tappable button and the level's stars and truck.
+		levels.levelDetails = new LevelDetails[LevelsPerCity];
+		for (int i = 0; i < LevelsPerCity; i++)
+		{
+			GameObject level = SceneKit.Obj("Level_" + (i + 1), levels.scrollGrid.gameObject);
+			GameObject button = SceneKit.Obj("LevelButton", level);
+			button.tag = "Level Button City 1";
+			SceneKit.Add<Image>(button);
+			SceneKit.Add<Animator>(button);
+			button.AddComponent<SelectLevel>();
+			SceneKit.Label("LevelNumber", button, (i + 1).ToString());
+			LevelDetails details = new LevelDetails();
+			details.disabledStars = SceneKit.Obj("DisabledStars", level, false);
+			SceneKit.Obj<Image>("StarsBG", details.disabledStars);
+			SceneKit.Obj<Image>("Stars", details.disabledStars);
+			details.truckObj = SceneKit.Obj<Image>("Truck", level, false).gameObject;
+			details.starsAchieved = SceneKit.Many("Star", 3, level, false);
+			levels.levelDetails[i] = details;
+		}
+		levels.challengeLevelDetails = new LevelDetails[15];
+		for (int i = 0; i < levels.challengeLevelDetails.Length; i++)
+		{
+			levels.challengeLevelDetails[i] = new LevelDetails();
+			levels.challengeLevelDetails[i].starsAchieved = new GameObject[3];
+		}
+
+		levels.itemUnlockDetails = new ItemUnlockDetails();
+		levels.itemUnlockDetails.itemUnlockParent = new Transform[12];
+		levels.itemUnlockDetails.itemUnlockImage = new Image[12];
+		levels.itemUnlockDetails.itemSprites = new Sprite[12];
+		levels.itemUnlockDetails.itemSpritesName = new string[0];
+		levels.levelButtonSpriteForEvent = new LevelButtonSpriteForEvent();
+		levels.levelButtonSpriteForEvent.disableButtonName = "EventLevelDisabled";
+		levels.levelButtonSpriteForEvent.enableButtonName = "EventLevelEnabled";
+		levels.levelButtonSpriteForEvent.unlockButtonName = "EventLevelUnlocked";
+		levels.SeasonalEventCandyGreyName = "CandyGrey";
+		levels.SeasonalEventCandyColName = "CandyColoured";
+	}
+}

@@ -1,0 +1,99 @@
+/*
+ * The game's managers that the menu scene and the city scenes both hold, each on an object of
+ * its own: sound, tutorial prompts, upgrades, ads, achievements, missions, quests, events, offers
+ * and the store, the phone bridges, and Game with the city bundles' download addresses.
+ */
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using CompleteProject;
+
+public static class SceneServices
+{
+	/// <summary>Cities on the map and city scenes (City1..City17).</summary>
+	public const int CityCount = 17;
+
+	/// <summary>The starter pack offer of the scene being built.</summary>
+	public static PersistentStarterPackSystem starterPacks;
+
+	/// <summary>The daily quest panel of the scene being built.</summary>
+	public static DailyQuestUIHandler quests;
+
+	/// <summary>The Game of the scene being built.</summary>
+	public static Game game;
+
+	/// <summary>The download address of a bundle file shipped in Resources/Bundles.</summary>
+	public static string BundleURL(string fileName)
+	{
+		return new Uri(Path.Combine(AppContext.BaseDirectory, "Resources", "Bundles", fileName)).AbsoluteUri;
+	}
+
+	public static void Build()
+	{
+		SceneKit.Obj<EventSystem>("EventSystem");
+		SceneKit.Obj<AndroidNative>("AndroidNative");
+		SceneKit.Obj<FacebookManager>("FacebookManager");
+		SceneKit.Obj<GooglePlayServices>("GooglePlayServices");
+		SceneKit.Obj<SoundManager>("SoundManager");
+
+		// One prompt object per InGameBoardingIDs value (the level map reads index 263), all
+		// hidden until a tutorial step shows one.
+		OnBoarding onBoarding = SceneKit.Obj<OnBoarding>("OnBoarding");
+		GameObject prompts = SceneKit.Canvas("OnBoardingPrompts", onBoarding.gameObject);
+		onBoarding.inGameOnBoardingObjs = new GameObject[264];
+		for (int i = 0; i < onBoarding.inGameOnBoardingObjs.Length; i++)
+			onBoarding.inGameOnBoardingObjs[i] = SceneKit.Obj("OnBoarding" + i, prompts, false);
+
+		SceneKit.Obj<UpgradeManager>("UpgradeManager");
+		SceneKit.Obj<AdManager>("AdManager");
+		SceneKit.Obj<GPAchievementManager>("GPAchievementManager");
+		SceneKit.Obj<CustomAchievementsManager>("CustomAchievementsManager");
+		SceneKit.Obj<NewMissionManager>("NewMissionManager");
+		SceneKit.Obj<MissionSystemManager>("MissionSystemManager");
+		SceneKit.Obj<CustomQuestManager>("CustomQuestManager");
+		SceneKit.Obj<DailyQuestManager>("DailyQuestManager");
+		SceneKit.Obj<DailyQuestServerHandler>("DailyQuestServerHandler");
+		quests = SceneKit.Obj<DailyQuestUIHandler>("DailyQuestUIHandler");
+		quests.go_QuestUI = SceneKit.Screen("QuestUI", quests.gameObject);
+		SceneKit.Obj<Button>("QuestCloseButton", quests.go_QuestUI).onClick.AddListener(quests.OnBack);
+		quests.achievementsProgressText = SceneKit.Label("AchievementsProgress", quests.go_QuestUI);
+		quests.go_UnClaimedQuestUI = SceneKit.Screen("UnClaimedQuestUI", quests.gameObject);
+		quests.go_partyBusRewardpopUp = SceneKit.Screen("PartyBusRewardPopUp", quests.gameObject);
+		quests.go_GrandRewardPopUp = SceneKit.Screen("GrandRewardPopUp", quests.gameObject);
+		quests.go_PopUpEffect = SceneKit.Obj("PopUpEffect", quests.gameObject, false);
+		SceneKit.Obj<SeasonalEventManager>("SeasonalEventManager");
+		SceneKit.Obj<GenerateCollectableCoins>("GenerateCollectableCoins");
+		SceneKit.Obj<CoinToGemConverter>("CoinToGemConverter");
+		DailyRewardSystem dailyReward = SceneKit.Obj<DailyRewardSystem>("DailyRewardSystem");
+		dailyReward.dailyRewardPopUp = SceneKit.Screen("DailyRewardPopUp", dailyReward.gameObject);
+
+		// The seasonal event's art comes from a bundle of its own.
+		BundleScript bundles = SceneKit.Obj<BundleScript>("BundleScript");
+		bundles.seasonalBundleURL = BundleURL("seasonalEvent");
+
+		// Offers and the store.
+		GameObject iap = SceneKit.Obj("InAppPurchaseScript");
+		InAppPurchaseScript purchase = iap.AddComponent<InAppPurchaseScript>();
+		purchase.thanksGivingEvent = iap.AddComponent<ThanksGivingEvent>();
+		SceneKit.Obj<Purchaser>("Purchaser");
+		starterPacks = SceneKit.Obj<PersistentStarterPackSystem>("PersistentStarterPackSystem");
+		starterPacks.starterPack = SceneKit.Screen("StarterPackPopup", starterPacks.gameObject);
+		starterPacks.starterPackTimerText = SceneKit.Label("Timer", starterPacks.starterPack);
+		GameObject events = SceneKit.Obj("SeasonalOffers");
+		events.AddComponent<ChristmasOffer>();
+		events.AddComponent<ChineseNewYearEvent>();
+		SceneKit.Obj<PitchSystem>("PitchSystem");
+		SceneKit.Obj<MiniStoreScript>("MiniStoreScript");
+		SceneKit.Obj<InitPlugins>("InitPlugins");
+
+		// The city art: one bundle file per city, downloaded into persistentDataPath.
+		game = SceneKit.Obj<Game>("Game");
+		game.bundleURL = new string[CityCount];
+		for (int i = 0; i < CityCount; i++)
+			game.bundleURL[i] = BundleURL(game.bundleFileName[i]);
+		game.exteriorPrefab = new GameObject[CityCount];
+		game.gameplayPrefab = new GameObject[CityCount];
+	}
+}
