@@ -15,6 +15,8 @@ static class Play
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dataPath);
 		if (!registered) { GameStart.RegisterScenes(); registered = true; }
 		Player.Reset();
+		// The splash loads the next scene once per process: a new player starts without that flag.
+		ServerDataHandler.sceneLoadCalled = false;
 		return dataPath;
 	}
 
