@@ -267,6 +267,8 @@ public partial class CitySelectionState : MenuState
         isDailyBonustimerEnd = new bool[Global.citiesUnlocked.Length];
         isDailyBonustimerRunning = new bool[Global.citiesUnlocked.Length];
         isDailyBonustimerstarted = new bool[Global.citiesUnlocked.Length];
+        // The claim times saved by OnClickDailyBonusClaimButton, so a countdown outlives a restart.
+        Global.LoadDailyBonus();
     }
 
     public override void OnEnter()
@@ -280,6 +282,8 @@ public partial class CitySelectionState : MenuState
         MainMenuState.instance.UpdateTreasury();
         SoundManager.instance.PlayBGSound(SoundState.BG_MUSIC_MAIN);
 
+        // The level counts read the saved stars, as the level map loads them on entry.
+        Global.LoadStarsAchievedPerLevel();
         CheckCities();
         CheckRamenStreetAbTest();
         CheckTacoStreetAbTest();

@@ -71,13 +71,18 @@ public class SettingScript : MonoBehaviour
 
 	/// <summary>
 	/// Sends the player back to the city map: reloads the MainMenu scene with isReset set, so that
-	/// MainMenuState opens on the map.
+	/// MainMenuState opens on the map. Its caller is the end of the demo level
+	/// (LevelResultState.GotoLevelSection): the demo counts as done and gameplay ends, so the map
+	/// and the next start take the normal path.
 	/// </summary>
 	public void OnClickReset()
 	{
 		isReset = true;
 		enabled = false;
 		Time.timeScale = 1f;
+		Global.IsDemoLevelCompleted = true;
+		ServerDataHandler.OpenDemoLevel = false;
+		Global.isGamePlayState = false;
 		SceneManager.LoadScene(SceneNames.MainMenu.ToString());
 	}
 }

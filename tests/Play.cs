@@ -17,6 +17,13 @@ static class Play
 		Player.Reset();
 		// The splash loads the next scene once per process: a new player starts without that flag.
 		ServerDataHandler.sceneLoadCalled = false;
+		// Nor in a level, nor bound for a screen: the main menu opens the city map by itself only
+		// outside gameplay and with no load flag left by a level.
+		Global.isGamePlayState = false;
+		Global.loadCitySelectionStateFromIngame = false;
+		Global.loadLevelSelectionScreen = false;
+		Global.loadInteriorUpgradeScreen = false;
+		Global.loadExteriorUpgradeScreen = false;
 		return dataPath;
 	}
 

@@ -23,4 +23,25 @@ public class StartTests
 		Assert.Contains("MenuHUD/TotalCoins: 0", menu);
 		Assert.DoesNotContain("EXCEPTION", login + menu);
 	}
+
+	[Fact]
+	public void AFreshProfilePlaysTheDemoLevelAndStartsAsAReturningPlayerNextTime()
+	{
+		string data = Play.Fresh();
+		Player.Boot("Splash");
+
+		string demo = Play.Commands("wait 5", "click GuestButton", "wait 8", "show");
+		Assert.Contains("scene: City1", demo);
+		Assert.Contains("state: InGameState", demo);
+
+		string after = Play.Commands("wait 90", "click ResultHandButton", "wait 3", "show", "quit");
+		Assert.Contains("scene: MainMenu", after);
+		Assert.DoesNotContain("EXCEPTION", demo + after);
+
+		Play.Fresh(data);
+		Player.Boot("Splash");
+		string again = Play.Commands("wait 5", "click GuestButton", "wait 2", "show");
+		Assert.Contains("scene: MainMenu", again);
+		Assert.Contains("state: CitySelectionState", again);
+	}
 }

@@ -25,6 +25,23 @@ public static class CityScene
 		MenuSystem menu = MenuObjects.Build(StateID.InGameState);
 		InGameState inGame = menu.GetComponent<InGameState>();
 		GameObject hud = inGame.inGameHUD;
+		// The demo level's result hand: tapping it leaves the demo (LevelResultState.ExitInGame).
+		GameObject hand = SceneServices.onBoarding.inGameOnBoardingObjs[(int)InGameBoardingIDs.LevelResultHandOnBoarding];
+		SceneKit.Obj<Button>("ResultHandButton", hand).onClick.AddListener(menu.GetComponent<LevelResultState>().ExitInGame);
+		// The level map, where the result's Next leaves to.
+		MainMenuScene.LevelMap(menu.GetComponent<LevelSelection>());
+
+		// The pause button opens the pause menu; its buttons are resume, restart, settings, quit
+		// and the dimmer behind it (OnClickPauseScreenEvents 0-4).
+		PauseMenuState pause = menu.GetComponent<PauseMenuState>();
+		SceneKit.Add<Animator>(pause.pauseMenu);
+		inGame.pauseBtn.GetComponent<Button>().onClick.AddListener(() => menu.changeState(StateID.PauseMenuState, true));
+		string[] pauseButtons = { "ResumeButton", "RestartButton", "SettingsButton", "QuitButton", "PauseDimmer" };
+		for (int i = 0; i < pauseButtons.Length; i++)
+		{
+			int index = i;
+			SceneKit.Obj<Button>(pauseButtons[i], pause.pauseMenu).onClick.AddListener(() => pause.OnClickPauseScreenEvents(index));
+		}
 
 		// The street: customers walk from the street to the counter and leave by the exit.
 		GameObject street = SceneKit.Obj("Street");
@@ -69,6 +86,13 @@ public static class CityScene
 			game.coins[i] = SceneKit.Obj<CoinValue>("Coin", place, false).gameObject;
 		}
 
+		// The result screen's bonus help button opens the bonus info popup; its close button shuts it.
+		LevelResultState result = menu.GetComponent<LevelResultState>();
+		result.bonusHelpButton.GetComponent<Button>().onClick.AddListener(() => result.OnClickBonusHelp(1));
+		SceneKit.Obj<Button>("BonusInfoCloseButton", result.bonusInfoPopup).onClick.AddListener(() => result.OnClickBonusHelp(0));
+		// The space street's reward screen, closed until all its levels are done.
+		result.city15RewardScreen = SceneKit.Screen("City15RewardScreen");
+
 		SceneKit.Obj<BoostUIHandler>("BoostUIHandler").BoostPopUp = SceneKit.Screen("BoostPopUp");
 		SceneKit.Obj<SpecialItem2>("SpecialItem2");
 
@@ -77,6 +101,64 @@ public static class CityScene
 			PastaKitchen((KitchenManager)kitchen);
 		else if (kitchen is TacoKitchenManager)
 			TacoKitchen((TacoKitchenManager)kitchen);
+		else if (kitchen is SandwichKitchenManager)
+			SandwichKitchen((SandwichKitchenManager)kitchen);
+		else if (kitchen is AlpineKitchenManager)
+			AlpineKitchen((AlpineKitchenManager)kitchen);
+	}
+
+	// Two stoves: each stove's child 0 is the sausage or rosti it cooks, with the cheese that melts
+	// on a rosti above it.
+	private static void AlpineKitchen(AlpineKitchenManager kitchen)
+	{
+		kitchen.fryingPan = new FryingPanDetails[2];
+		for (int i = 0; i < kitchen.fryingPan.Length; i++)
+		{
+			GameObject stove = SceneKit.Obj("Stove" + (i + 1), kitchen.gameObject);
+			GameObject item = SceneKit.Obj("Cooking Ingredient", stove, false);
+			SceneKit.Add<SpriteRenderer>(item);
+			item.AddComponent<IngredientDetails>();
+			FryingPanDetails pan = stove.AddComponent<FryingPanDetails>();
+			pan.ID = i;
+			pan.item = item.transform;
+			pan.cheese = SceneKit.Obj<SpriteRenderer>("Cheese", item, false).gameObject;
+			pan.fryingPanRenderer = SceneKit.Add<SpriteRenderer>(stove);
+			pan.panCollider = SceneKit.Add<BoxCollider>(stove);
+			pan.fryingAnimation = SceneKit.Add<Animator>(stove);
+			kitchen.fryingPan[i] = pan;
+		}
+	}
+
+	// Two grills: each grill's item is the sandwich, eight layers stacked from child 7 (the bottom
+	// bread) up to child 0 (the top bread), each layer's IngredientDetails.ID naming it.
+	private static void SandwichKitchen(SandwichKitchenManager kitchen)
+	{
+		int[] layers = { (int)SandwichKitchenManager.Ingredients.Bread, (int)SandwichKitchenManager.Ingredients.Onion,
+			(int)SandwichKitchenManager.Ingredients.Ham, (int)SandwichKitchenManager.Ingredients.Lettuce,
+			(int)SandwichKitchenManager.Ingredients.Tomato, (int)SandwichKitchenManager.Ingredients.Avocado,
+			(int)SandwichKitchenManager.Ingredients.Cheese, (int)SandwichKitchenManager.Ingredients.DownBread };
+		kitchen.fryingPan = new FryingPanDetails[2];
+		for (int i = 0; i < kitchen.fryingPan.Length; i++)
+		{
+			GameObject grill = SceneKit.Obj("Grill" + (i + 1), kitchen.gameObject);
+			GameObject item = SceneKit.Obj("Item", grill, false);
+			SceneKit.Add<SpriteRenderer>(item);
+			SceneKit.Add<BoxCollider>(item).enabled = false;
+			item.AddComponent<ProductManager>();
+			for (int j = 0; j < layers.Length; j++)
+			{
+				GameObject layer = SceneKit.Obj(((SandwichKitchenManager.Ingredients)layers[j]).ToString(), item, false);
+				SceneKit.Add<SpriteRenderer>(layer);
+				layer.AddComponent<IngredientDetails>().ID = layers[j];
+			}
+			FryingPanDetails pan = grill.AddComponent<FryingPanDetails>();
+			pan.ID = i;
+			pan.item = item.transform;
+			pan.fryingPanRenderer = SceneKit.Add<SpriteRenderer>(grill);
+			pan.panCollider = SceneKit.Add<BoxCollider>(grill);
+			pan.fryingAnimation = SceneKit.Add<Animator>(grill);
+			kitchen.fryingPan[i] = pan;
+		}
 	}
 
 	// The taco makers: four hard-shell and four bowl makers, and the auto cooker whose children

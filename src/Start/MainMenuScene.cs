@@ -38,7 +38,9 @@ public static class MainMenuScene
 		map.menuHUD = MenuObjects.hud;
 		map.cityKeys = (string[])CityKeys.Clone();
 		map.cityNames = (string[])CityKeys.Clone();
-		map.defaultDailyBonusAmount = new int[] { 100, 150, 200, 250, 300, 350, 400, 450, 500, 550, 600, 650, 700, 750, 800, 850, 900 };
+		// What Global.dailyBonusAmount holds before the config is read (zeros): until the amounts
+		// arrive, an ended countdown keeps the claim button hidden.
+		map.defaultDailyBonusAmount = new int[SceneServices.CityCount];
 		map.citiesEligibleForChallengeArray = new int[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16 };
 
 		// One city per street: "City_N" (N 1-based) holds its unlocked and locked look, each a
@@ -64,9 +66,11 @@ public static class MainMenuScene
 		map.stats.statScreen = SceneKit.Screen("StatScreen");
 		map.stats.statsScreenHeading = SceneKit.Label("StatHeading", map.stats.statScreen);
 		map.stats.challangestatScreen = SceneKit.Obj("ChallengeStatScreen", map.stats.statScreen, false);
-		map.stats.infoText = SceneKit.Label("InfoText", map.stats.statScreen);
+		// The help popup over the stat screen and its text.
 		map.stats.levelRewardPopUp = SceneKit.Screen("LevelRewardPopUp");
+		map.stats.infoText = SceneKit.Label("InfoText", map.stats.levelRewardPopUp);
 		map.stats.dailyBonusClaimButton = SceneKit.Obj<Button>("DailyBonusClaimButton", map.stats.statScreen).gameObject;
+		SceneKit.Label("ClaimText", map.stats.dailyBonusClaimButton, "Claim");
 		map.stats.dailyBonusClaimButton.GetComponent<Button>().onClick.AddListener(map.OnClickDailyBonusClaimButton);
 		map.stats.dailyBonusTimer = SceneKit.Label("DailyBonusTimer", map.stats.statScreen);
 		map.stats.dailyBonusTimerProgressBar = SceneKit.Obj<Image>("DailyBonusTimerBar", map.stats.statScreen);
@@ -79,15 +83,26 @@ public static class MainMenuScene
 		SceneKit.Label("PlayText", play.gameObject, "Play");
 		Button close = SceneKit.Obj<Button>("StatCloseButton", map.stats.statScreen);
 		close.onClick.AddListener(map.OnClickHideStatButton);
+		// The "?" buttons of the stat screen (0 the daily reward, 1 upgrades, 2 buying) and the
+		// help popup's close.
+		for (int i = 0; i < 3; i++)
+		{
+			int index = i;
+			SceneKit.Obj<Button>("HelpButton" + (i + 1), map.stats.statScreen).onClick.AddListener(() => map.OnClickShowHelpPopUp(index));
+		}
+		SceneKit.Obj<Button>("HelpCloseButton", map.stats.levelRewardPopUp).onClick.AddListener(map.OnClickCloseHelpPopUp);
 
 		map.cityUnlockInfoObjects = new CitySelectionState.CityUnlockInfoObjects();
 		map.cityUnlockInfoObjects.cityLockedPopUp = SceneKit.Screen("CityLockedPopUp");
 		map.cityUnlockInfoObjects.cityNameText = SceneKit.Label("CityName", map.cityUnlockInfoObjects.cityLockedPopUp);
 		map.cityUnlockInfoObjects.coinsRequiredText = SceneKit.Label("CoinsRequired", map.cityUnlockInfoObjects.cityLockedPopUp);
 		map.cityUnlockInfoObjects.gemsRequiredText = SceneKit.Label("GemsRequired", map.cityUnlockInfoObjects.cityLockedPopUp);
+		SceneKit.Obj<Button>("UnlockCityButton", map.cityUnlockInfoObjects.cityLockedPopUp).onClick.AddListener(map.OnClickUnlockCityButton);
+		SceneKit.Obj<Button>("CityLockedCloseButton", map.cityUnlockInfoObjects.cityLockedPopUp).onClick.AddListener(map.OnClickCloseCityNotUnlockedPopUp);
 		map.cityNotUnlockedPopUp = SceneKit.Screen("CityNotUnlockedPopUp");
 		map.cityNotImplementedName = SceneKit.Label("CityName", map.cityNotUnlockedPopUp);
 		map.cityNotImplementedDesc = SceneKit.Label("Description", map.cityNotUnlockedPopUp);
+		SceneKit.Obj<Button>("NotUnlockedCloseButton", map.cityNotUnlockedPopUp).onClick.AddListener(map.OnClickCloseCityNotUnlockedPopUp);
 
 		map.downloadCityPopup = SceneKit.Screen("DownloadCityPopup");
 		map.internetDownloadCityPopup = SceneKit.Obj("WithInternet", map.downloadCityPopup, false);
@@ -111,6 +126,7 @@ public static class MainMenuScene
 		map.cruiseRoyaltext = new Text[] { SceneKit.Label("CruiseRoyalText1", map.cruiseRoyalShip), SceneKit.Label("CruiseRoyalText2", map.cruiseRoyalShip) };
 		map.forSaleDiscountTag = SceneKit.Obj("ForSaleDiscountTag", map.CityMapScreenCanvas, false);
 		map.cityUnlockPopUpDiscountTimerObject = SceneKit.Obj("DiscountTimer", map.cityUnlockInfoObjects.cityLockedPopUp, false);
+		map.cityUnlockPopUpDiscountTimer = SceneKit.Label("Timer", map.cityUnlockPopUpDiscountTimerObject);
 		map.discountTagOffText = SceneKit.Localized("DiscountOffText", map.forSaleDiscountTag, "");
 		map.underConstructiontext = SceneKit.Localized("UnderConstructionText", map.cityNotUnlockedPopUp, "");
 		map.newQuestAvailableText = SceneKit.Localized("NewQuestAvailableText", map.CityMapScreenCanvas, "");
@@ -135,7 +151,7 @@ public static class MainMenuScene
 		return holder;
 	}
 
-	private static void LevelMap(LevelSelection levels)
+	public static void LevelMap(LevelSelection levels)
 	{
 		levels.menuHUD = MenuObjects.hud;
 		levels.dailyQuestSystemScreen = MenuObjects.dailyQuestPanel;

@@ -21,6 +21,9 @@ public static class SceneServices
 	/// <summary>The daily quest panel of the scene being built.</summary>
 	public static DailyQuestUIHandler quests;
 
+	/// <summary>The tutorial prompts of the scene being built.</summary>
+	public static OnBoarding onBoarding;
+
 	/// <summary>The Game of the scene being built.</summary>
 	public static Game game;
 
@@ -40,7 +43,7 @@ public static class SceneServices
 
 		// One prompt object per InGameBoardingIDs value (the level map reads index 263), all
 		// hidden until a tutorial step shows one.
-		OnBoarding onBoarding = SceneKit.Obj<OnBoarding>("OnBoarding");
+		onBoarding = SceneKit.Obj<OnBoarding>("OnBoarding");
 		GameObject prompts = SceneKit.Canvas("OnBoardingPrompts", onBoarding.gameObject);
 		onBoarding.inGameOnBoardingObjs = new GameObject[264];
 		for (int i = 0; i < onBoarding.inGameOnBoardingObjs.Length; i++)
@@ -85,7 +88,9 @@ public static class SceneServices
 		events.AddComponent<ChristmasOffer>();
 		events.AddComponent<ChineseNewYearEvent>();
 		SceneKit.Obj<PitchSystem>("PitchSystem");
-		SceneKit.Obj<MiniStoreScript>("MiniStoreScript");
+		// The mini store: its first child is the popup panel that DisplayMiniStore opens.
+		MiniStoreScript miniStore = SceneKit.Canvas("MiniStoreScript").AddComponent<MiniStoreScript>();
+		SceneKit.Obj("MiniStorePopup", miniStore.gameObject, false);
 		SceneKit.Obj<InitPlugins>("InitPlugins");
 
 		// The city art: one bundle file per city, downloaded into persistentDataPath.

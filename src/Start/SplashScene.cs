@@ -76,8 +76,9 @@ public static class SplashScene
 		handler.notificationTitleText = SceneKit.Label("NotificationTitleText", handler.notificationPopUp);
 		handler.notificationText = SceneKit.Label("NotificationText", handler.notificationPopUp);
 
-		// The clouds that open the demo level.
+		// The clouds that open the demo level (the first one's animation loads it).
 		handler.cloudObj = SceneKit.Many("Cloud", 2, canvas, false);
+		handler.cloudObj[0].AddComponent<DemoLevelCloud>();
 	}
 
 	// A link text with its underline (child 0) and the button that opens the page.

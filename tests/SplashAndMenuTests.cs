@@ -1,0 +1,274 @@
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+// Issue 5: the splash, the main menu's screens and popups, saved progress.
+public class SplashAndMenuTests
+{
+	/// <summary>A returning player (demo and welcome tutorial done) on the city map after guest login.</summary>
+	static string OnTheCityMap(string data = null)
+	{
+		data = Play.Fresh(data);
+		// A level left earlier in this process leaves a load flag that routes the menu's Play to that screen.
+		Global.loadInteriorUpgradeScreen = Global.loadExteriorUpgradeScreen = Global.loadLevelSelectionScreen = false;
+		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
+		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
+		PlayerPrefs.Save();
+		Play.Fresh(data);
+		Player.Boot("Splash");
+		Play.Commands("wait 5", "click GuestButton", "wait 2");
+		return data;
+	}
+
+	[Fact]
+	public void TheMainMenuOpensAndItsPlayButtonRoutesToTheCityMapOrTheLevelMap()
+	{
+		OnTheCityMap();
+
+		string menu = Play.Commands("MenuSystem.changeState MainMenuState", "show");
+		Assert.Contains("state: MainMenuState", menu);
+		Assert.Contains("MainMenuScreen/PlayButton/PlayText: Play", menu);
+
+		string map = Play.Commands("click PlayButton", "wait 1", "show");
+		Assert.Contains("state: CitySelectionState", map);
+		Assert.DoesNotContain("MainMenuScreen/PlayButton", map);
+		Assert.Contains("CityMapScreen/City_1/Unlocked/CityName: Pasta Street", map);
+
+		string levels = Play.Commands("CitySelectionState.LoadLevelSelectionScreen", "MenuSystem.changeState MainMenuState",
+			"click PlayButton", "wait 1", "show");
+		Assert.Contains("state: LevelSelectionState", levels);
+		Assert.Contains("LevelSelectScreen/LevelGrid/Level_1/LevelButton/LevelNumber: 1", levels);
+		Assert.DoesNotContain("EXCEPTION", menu + map + levels);
+	}
+
+	[Fact]
+	public void TheTextPopUpShowsItsTextAndOneOkButtonAndClosesWithNoOfferToPitch()
+	{
+		OnTheCityMap();
+
+		string shown = Play.Commands("MainMenuState.DisplayTextPopUp true \"Hello there\" true 1", "show");
+		Assert.Contains("TextPopUp/PopupText: Hello there", shown);
+		GameObject[] ok = MainMenuState.instance.textPopUpOkButtons;
+		Assert.True(ok[1].activeSelf);
+		Assert.False(ok[0].activeSelf);
+
+		string closed = Play.Commands("MainMenuState.DisplayTextPopUp true \"Not enough coins\" false 2",
+			"MainMenuState.DisableTextPopUp", "show");
+		Assert.DoesNotContain("TextPopUp/PopupText", closed);
+		Assert.False(MainMenuState.instance.isNotEnoughCurrencyPitch);
+		Assert.DoesNotContain("EXCEPTION", shown + closed);
+	}
+
+	[Fact]
+	public void WithTheMiniStoreOnANotEnoughCoinsMessageOpensTheMiniStoreInstead()
+	{
+		OnTheCityMap();
+		SessionHandler.isMiniStoreEnabled = true;
+		try
+		{
+			string store = Play.Commands("MainMenuState.DisplayTextPopUp true \"Not enough coins\" true 0");
+			Assert.False(MainMenuState.instance.textPopUp.activeSelf);
+			Assert.True(MiniStoreScript.instance.transform.GetChild(0).gameObject.activeSelf);
+			Assert.DoesNotContain("EXCEPTION", store);
+		}
+		finally { SessionHandler.isMiniStoreEnabled = false; }
+	}
+
+	[Fact]
+	public void OfflineTheNotEnoughCoinsPopUpPlacesTheFirstOkButtonOnce()
+	{
+		OnTheCityMap();
+
+		string shown = Play.Commands("network off", "MainMenuState.DisplayTextPopUp true \"Not enough coins\" false 2", "show");
+		Assert.Contains("TextPopUp/PopupText: Not enough coins", shown);
+		Assert.True(MainMenuState.instance.textPopUpOkButtons[0].activeSelf);
+		Assert.False(MainMenuState.instance.textPopUpOkButtons[2].activeSelf);
+		Assert.Equal(1, MainMenuState.instance.xForLooping);
+
+		Play.Commands("MainMenuState.DisableTextPopUp");
+		Assert.Equal(0, MainMenuState.instance.xForLooping);
+	}
+
+	[Fact]
+	public void TheNotificationPresetsShowOopsAndAMaintenanceTitleReloadsTheSplash()
+	{
+		OnTheCityMap();
+
+		string noInternet = Play.Commands("MainMenuState.ShowNoInternetPopup", "show", "MainMenuState.DisableNotificationPopUp");
+		Assert.Contains("NotificationPopUp/NotificationTitleText: Oops", noInternet);
+		Assert.Contains("NotificationPopUp/NotificationText: Check internet connection 2", noInternet);
+		string server = Play.Commands("MainMenuState.ShowServerIssuePopUp", "show", "MainMenuState.DisableNotificationPopUp");
+		Assert.Contains("NotificationPopUp/NotificationText: Server connection failed", server);
+		string iap = Play.Commands("MainMenuState.ShowIAPServerIssuePopUp", "show", "MainMenuState.DisableNotificationPopUp", "show");
+		Assert.Contains("NotificationPopUp/NotificationText: Server connection failed iap", iap);
+		Assert.Contains("scene: MainMenu", iap);
+
+		string maintenance = Play.Commands("MainMenuState.DisplayNotificationPopUp true \"Maintenance time\" \"Back soon\"",
+			"MainMenuState.DisableNotificationPopUp", "wait 3", "show");
+		Assert.Contains("scene: Splash", maintenance);
+		Assert.True(Global.m_bIsRefreshFromSettings);
+		Assert.DoesNotContain("EXCEPTION", noInternet + server + iap + maintenance);
+	}
+
+	[Fact]
+	public void RefreshOnTheMainMenuReloadsTheSplashToItsLoginScreen()
+	{
+		OnTheCityMap();
+
+		string reload = Play.Commands("MainMenuState.OnClickRefresh", "wait 5", "show");
+		Assert.Contains("scene: Splash", reload);
+		Assert.Contains("GuestButton/GuestText: Play as Guest", reload);
+		Assert.Equal(string.Empty, Global.previousSceneName);
+		Assert.DoesNotContain("EXCEPTION", reload);
+	}
+
+	[Fact]
+	public void TheAdConfigIsWrittenToItsSavedFileOnceAndThenReadFromIt()
+	{
+		string data = Play.Fresh();
+		MenuSystem.isOnlinePlayer = false; // not logged in yet: the bundled copy is the source
+		Player.Boot("Splash");
+
+		string first = Play.Commands("wait 1", "ServerDataHandler.checkToDownloadAdConfig", "wait 3",
+			"ServerDataHandler.IsFileExists ServerDataForAd");
+		Assert.EndsWith("true", first.Trim());
+		string saved = System.IO.File.ReadAllText(System.IO.Path.Combine(data, "ServerDataForAd.txt"));
+		Assert.Contains("\"ads\"", saved);
+		Assert.True(ServerDataHandler.IsAdDataLoaded);
+
+		AdAssemblyCSharp.AdConfigResponse.adData = null;
+		ServerDataHandler.reachedCounter = string.Empty;
+		Play.Commands("ServerDataHandler.checkToDownloadAdConfig");
+		Assert.Equal("10 15 19 ", ServerDataHandler.reachedCounter);
+		Assert.Equal(saved, AdAssemblyCSharp.AdConfigResponse.adData);
+	}
+
+	[Fact]
+	public void CoinsGemsCitiesLevelsStarsAndTutorialFlagsSurviveARestart()
+	{
+		string data = Play.Fresh();
+		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
+		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
+		Global.LoadCityDetails();
+		GameManager.TC = 777;
+		GameManager.TG = 33;
+		Global.citiesUnlocked[1] = true;
+		Global.latestLevelUnlocked[0] = 4;
+		Global.starsAchievedPerLevel[0] = 3;
+		Global.starsAchievedPerLevel[1] = 2;
+		Global.starsAchievedPerLevel[2] = 1;
+		Global.SaveCityDetails();
+		Global.SaveStarsAchievedPerLevel();
+		PlayerPrefs.Save();
+		Assert.NotEqual(4, PlayerPrefs.GetInt("latestLevelUnlocked0"));
+		// A new process starts with empty arrays.
+		System.Array.Clear(Global.citiesUnlocked, 0, Global.citiesUnlocked.Length);
+		System.Array.Clear(Global.latestLevelUnlocked, 0, Global.latestLevelUnlocked.Length);
+		System.Array.Clear(Global.starsAchievedPerLevel, 0, Global.starsAchievedPerLevel.Length);
+
+		Play.Fresh(data);
+		Player.Boot("Splash");
+		string map = Play.Commands("wait 5", "click GuestButton", "wait 2", "show");
+		Assert.Contains("MenuHUD/TotalCoins: 777", map);
+		Assert.Contains("MenuHUD/TotalGems: 33", map);
+		Assert.Contains("City_1/Unlocked/LevelsCount/TotalLevels: 3/40", map);
+		Assert.Contains("City_2/Unlocked/CityName: Pizza Street", map);
+
+		string level = Play.Commands("click City_1/Unlocked/Signboard/Frame/Play", "wait 1", "click StatPlayButton", "wait 2",
+			"click Level_4/LevelButton", "wait 3", "show");
+		Assert.Contains("scene: City1", level);
+		Assert.Equal(3, Global.starsAchievedPerLevel[0]);
+		Assert.DoesNotContain("EXCEPTION", map + level);
+	}
+
+	[Fact]
+	public void TheSplashOpensTheStoreAndLegalLinksAndABackPressTwiceWithin2_5SecondsExits()
+	{
+		string data = Play.Fresh();
+		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
+		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
+		PlayerPrefs.Save();
+		Play.Fresh(data);
+		Player.Boot("Splash");
+
+		string update = Play.Commands("wait 5", "ServerDataHandler.ShowUpdatePopUp", "show", "key Escape");
+		Assert.Contains("NotificationPopUp/NotificationTitleText: Update available", update);
+		Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=", update);
+		string links = Play.Commands("ServerDataHandler.DisableUpdatePopUp", "click TermsText", "click PrivacyText");
+		Assert.Contains("OpenURL: https://www.dravario.com/terms-of-service/", links);
+		Assert.Contains("OpenURL: https://dravario.com/privacy-policy/", links);
+
+		ServerDataHandler splash = ServerDataHandler.instance;
+		Play.Commands("key Escape");
+		Assert.True(splash.pressAgainToExit.activeSelf);
+		Play.Commands("wait 3");
+		Assert.False(splash.pressAgainToExit.activeSelf);
+		Play.Commands("key Escape", "wait 1", "key Escape");
+		Assert.False(splash.pressAgainToExit.activeSelf);
+		// ExitGame kills the process after 1 s: the test stops short of it.
+		Assert.True(splash.IsInvoking("ExitGame"));
+		splash.CancelInvoke("ExitGame");
+		Assert.DoesNotContain("EXCEPTION", update + links);
+	}
+
+	[Fact]
+	public void OfflineTheSplashRotatesTipsAndTheNoInternetPopupShowsItsTextAndTheBackKeyQuits()
+	{
+		Play.Fresh();
+		Global.gameData = string.Empty; // as in a new process: the splash loads the config again
+		Player.Boot("Splash");
+
+		string popup = Play.Commands("network off", "wait 1", "ServerDataHandler.ShowInternetConnectionPopup", "show");
+		Assert.Contains("LoadingAnimator/LoadingText: Check internet connection 1", popup);
+		Assert.True(ServerDataHandler.instance.internetConnectionPopup.activeSelf);
+		Assert.Equal(System.DateTime.Now.Date.AddDays(-1), ServerDataHandler.savedDate.Date);
+
+		// The tips change every 3 s, none twice in a row (the text holds them while hidden too).
+		string tip1 = ServerDataHandler.instance.tiptxt.text;
+		Play.Commands("wait 3.1");
+		string tip2 = ServerDataHandler.instance.tiptxt.text;
+		string[] tips = { Localization.Get("tip1"), Localization.Get("tip2"), Localization.Get("tip3"), Localization.Get("tip4"), Localization.Get("tip5") };
+		Assert.Contains(tip1, tips);
+		Assert.Contains(tip2, tips);
+		Assert.NotEqual(tip1, tip2);
+
+		Play.Commands("key Escape");
+		Assert.True(Player.QuitRequested);
+	}
+
+	[Fact]
+	public void ThePermissionAdditionalPopUpClosesOnBackAndOpensTheAppSettings()
+	{
+		Play.Fresh();
+		Player.Boot("Splash");
+		ServerDataHandler splash = ServerDataHandler.instance;
+
+		Play.Commands("wait 5", "ServerDataHandler.EnablePermisisonAdditionalPopup");
+		Assert.True(splash.additionalPermissionPopup.activeSelf);
+		Play.Commands("key Escape");
+		Assert.False(splash.additionalPermissionPopup.activeSelf);
+		Assert.False(splash.pressAgainToExit.activeSelf);
+
+		string settings = Play.Commands("ServerDataHandler.EnablePermisisonAdditionalPopup", "ServerDataHandler.OpenAppSettings");
+		Assert.False(splash.additionalPermissionPopup.activeSelf);
+		Assert.Contains("android.net.Uri.fromParts(package", settings);
+		Assert.Contains("currentActivity.startActivity", settings);
+	}
+
+	[Fact]
+	public void TheErrorPopUpStaysOnRetryWhileOfflineAndClosesToTheLoginScreenOnline()
+	{
+		Play.Fresh();
+		Player.Boot("Splash");
+		ServerDataHandler splash = ServerDataHandler.instance;
+		int shown = Global.NumberOfTimesErrorPopUpShown;
+
+		Play.Commands("wait 5", "ServerDataHandler.ShowErrorPopUp", "network off", "ServerDataHandler.OnClickRetry");
+		Assert.True(splash.errorPopUp.activeSelf);
+		Assert.Equal(shown + 1, Global.NumberOfTimesErrorPopUpShown);
+
+		string login = Play.Commands("network on", "ServerDataHandler.OnClickRetry", "show");
+		Assert.False(splash.errorPopUp.activeSelf);
+		Assert.Contains("GuestButton/GuestText: Play as Guest", login);
+	}
+}
