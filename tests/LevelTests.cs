@@ -1,0 +1,270 @@
+using System;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+// Issue 8: a level played from the start, its payout, the pause menu and the result buttons.
+public class LevelTests
+{
+	// A returning player (demo level and welcome done, the given levels of the pasta city starred)
+	// who logs in as a guest and opens level levelNo of the pasta city.
+	static string StartLevel(int levelNo, params int[] starredLevels)
+	{
+		string data = Play.Fresh();
+		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
+		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
+		foreach (int level in starredLevels)
+			PlayerPrefs.SetInt("starsAchievedPerLevel" + (level - 1), Global.Shuffle(3));
+		PlayerPrefs.Save();
+		Play.Fresh(data);
+		Player.Boot("Splash");
+		return Play.Commands("wait 5", "click GuestButton", "wait 2", "click City_1/Unlocked/Signboard/Frame/Play", "wait 1",
+			"click StatPlayButton", "wait 2", "click DailyQuestButton", "click QuestCloseButton",
+			"click Level_" + levelNo + "/LevelButton", "wait 2", "show");
+	}
+
+	// Coins left on the counter as paying customers leave them.
+	static void CoinsOnCounter(params int[] amounts)
+	{
+		GameManager game = UnityEngine.Object.FindObjectOfType<GameManager>();
+		for (int i = 0; i < amounts.Length; i++)
+		{
+			game.coins[i].transform.parent.gameObject.SetActive(true);
+			game.coins[i].SetActive(true);
+			game.coins[i].GetComponent<CoinValue>().amount = amounts[i];
+			game.coins[i].GetComponent<CoinValue>().placeID = i;
+		}
+	}
+
+	[Fact]
+	public void ALevelCountsDownBringsItsCustomersAndFailsWhenNoneIsServed()
+	{
+		string start = StartLevel(1);
+		Assert.Contains("scene: City1", start);
+		Assert.Contains("state: InGameState", start);
+		Assert.Matches(@"InGameHUD/Timer: 01:(2\d|30)\n", start);
+		Assert.Contains("InGameHUD/CustomersLeft: 4", start);
+
+		string later = Play.Commands("wait 10", "show");
+		Assert.Matches(@"InGameHUD/Timer: 01:(1\d|20)\n", later);
+		Assert.Contains("InGameHUD/CustomersLeft: 3", later);
+
+		string end = Play.Commands("wait 90", "show");
+		Assert.Contains("state: LevelResultState", end);
+		Assert.Contains("ResultScreen/Ribbon/LevelStatus: Level failed", end);
+		Assert.Contains("ResultScreen/TotalEarnings/TotalBalance: 0", end);
+
+		string home = Play.Commands("click HomeButton", "wait 3", "show");
+		Assert.Contains("scene: MainMenu", home);
+		Assert.Contains("state: CitySelectionState", home);
+		Assert.DoesNotContain("EXCEPTION", start + later + end + home);
+	}
+
+	[Fact]
+	public void CoinsLeftOnTheCounterArePaidWithTheBonusOfABonusLevel()
+	{
+		string start = StartLevel(4, 1, 2, 3);
+		Assert.Contains("scene: City1", start);
+		Assert.Equal(0, GameManager.TC);
+		CoinsOnCounter(200, 100);
+
+		string end = Play.Commands("wait 100", "show");
+		// 300 coins against the targets 180/270/360 light two stars; level 4 is the city's first
+		// bonus level (200 coins).
+		Assert.Contains("state: LevelResultState", end);
+		Assert.Contains("content.level.won {location_name=Pasta Street, location_id=1, level_number=4, mode=campaign, stars_earned=2, coins_earned=500}", end);
+		Assert.Contains("ResultScreen/Ribbon/LevelStatus: Level 4 Completed", end);
+		Assert.Contains("ResultScreen/Earning/Score: 300", end);
+		Assert.Contains("ResultScreen/Bonus/BonusAmount: 200", end);
+		Assert.Contains("ResultScreen/TotalEarnings/TotalBalance: 500", end);
+		Assert.Contains("MenuHUD/TotalCoins: 500", end);
+		Assert.Equal(500, GameManager.TC);
+		Assert.Equal(2, Global.starsAchievedPerLevel[3]);
+		Assert.DoesNotContain("EXCEPTION", start + end);
+	}
+
+	[Fact]
+	public void PauseStopsTheClockAndItsButtonsResumeRestartOnceAndQuit()
+	{
+		StartLevel(1);
+		string paused = Play.Commands("click PauseButton", "show", "wait 3", "show");
+		Assert.Contains("state: PauseMenuState", paused);
+		string[] timers = Array.FindAll(paused.Split('\n'), l => l.Contains("InGameHUD/Timer: "));
+		Assert.Equal(timers[0], timers[1]);
+
+		string back = Play.Commands("key Escape", "show");
+		Assert.Contains("state: InGameState", back);
+		string settings = Play.Commands("click PauseButton", "click SettingsButton", "key Escape", "show");
+		Assert.Contains("state: PauseMenuState", settings);
+		string resumed = Play.Commands("key Escape", "show", "click PauseButton", "click ResumeButton", "show");
+		Assert.DoesNotContain("state: PauseMenuState", resumed);
+
+		// With the achievement and mission tutorials done, the pause shows the quest panel: a new
+		// day's quests open the quest list there, and back closes it before the pause.
+		PlayerPrefsX.SetBool("isAchievementOnBoardingDone", true);
+		PlayerPrefsX.SetBool("isMissionOnBoardingDone", true);
+		Play.Commands("click PauseButton", "PlayerPrefs.SetString DailyQuestDate 2000-01-01", "DailyQuestManager.SetQuestDataOnGameStart");
+		Assert.True(DailyQuestUIHandler.Instance.isUIActive);
+		string quests = Play.Commands("key Escape", "show");
+		Assert.False(DailyQuestUIHandler.Instance.isUIActive);
+		Assert.Contains("state: PauseMenuState", quests);
+		Assert.Contains("state: InGameState", Play.Commands("key Escape", "show"));
+
+		string restart = Play.Commands("click PauseButton", "click RestartButton", "wait 3", "show");
+		Assert.Contains("[Swrve] content.level.abandoned {location_name=Pasta Street, location_id=1, level_number=1, mode=campaign}", restart);
+		Assert.Contains("state: InGameState", restart);
+		Assert.Matches(@"InGameHUD/Timer: 01:(2\d|3\d)\n", restart);
+
+		string quit = Play.Commands("click PauseButton", "click QuitButton", "wait 3", "show");
+		Assert.Contains("scene: MainMenu", quit);
+		Assert.Contains("state: CitySelectionState", quit);
+		Assert.DoesNotContain("EXCEPTION", paused + back + settings + resumed + restart + quit);
+	}
+
+	[Fact]
+	public void GoToMenuLeavesTheLevelForTheMainMenu()
+	{
+		StartLevel(1);
+		string menu = Play.Commands("GameManager.GoToMenu", "wait 3", "show");
+		Assert.Contains("scene: MainMenu", menu);
+		Assert.Contains("state: MainMenuState", menu);
+		Assert.DoesNotContain("EXCEPTION", menu);
+	}
+
+	[Fact]
+	public void TheResultScreensButtonsShowTheBonusInfoRetryAndGoOnToTheLevelMap()
+	{
+		StartLevel(1);
+		string info = Play.Commands("wait 90", "click BonusHelpButton", "show");
+		Assert.Contains("ResultScreen/Bonus/BonusInfoPopup/Text: Earn a reward every 5 levels", info);
+		string closed = Play.Commands("key Escape", "show");
+		Assert.Contains("state: LevelResultState", closed);
+		Assert.DoesNotContain("BonusInfoPopup", closed);
+		Assert.Contains("MenuHUD/TotalCoins: 0", closed);
+
+		string retry = Play.Commands("click RetryButton", "wait 3", "show");
+		Assert.Contains("scene: City1", retry);
+		Assert.Contains("state: InGameState", retry);
+
+		// Next is enabled once the achievement onboarding is done; Escape leaves the same way.
+		PlayerPrefsX.SetBool("isAchievementOnBoardingDone", true);
+		string next = Play.Commands("wait 95", "click NextButton", "wait 3", "show");
+		Assert.Contains("state: LevelSelectionState", next);
+		Assert.Contains("LevelGrid/Level_1/LevelButton/LevelNumber: 1", next);
+		Assert.DoesNotContain("EXCEPTION", info + closed + retry + next);
+	}
+
+	[Fact]
+	public void ARawSauceOnAPanCooksAfterThePansPreparationTimeAndBurnsAfterTheBurnTime()
+	{
+		// Level 16: its customers keep the level going past the burnt minute.
+		StartLevel(16, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15);
+		// A tomato sauce put raw on the first pan, named as the kitchen names it while it cooks.
+		FryingPanDetails pan = KitchenManager.instance.fryingPan[0];
+		Transform sauce = pan.transform.GetChild(0);
+		int red = UpgradeManager.ingredientUpgardePerCity[0].ingredientUpgrade[(int)PastaKitchenManager.Ingredients.raw_redSauce].upgradeLevel;
+		ApplianceUpgrade pot = UpgradeManager.applianceUpgradePerCity[0].applianceUpgrade[(int)PastaKitchenManager.Appliances.Pan];
+		float preparation = pot.preprationTime[pot.upgradeLevel];
+		sauce.name = "Ingredient1_Raw" + red + "Cooking";
+		sauce.GetComponent<SpriteRenderer>().sprite = KitchenManager.instance.redSauceCooked[red];
+		Assert.NotNull(sauce.GetComponent<SpriteRenderer>().sprite);
+		// A player past the burnt-sauce tutorial (it would hold the pans' clocks) and without the
+		// burnt-meal achievement yet.
+		Global.isBurnedPastaOnBoardingDone = true;
+		Global.leaveBurntMealMoreThanAMinute = false;
+		pan.startNow();
+
+		Play.Commands("wait " + (preparation - 0.5f));
+		Assert.Equal("Ingredient1_Raw" + red + "Cooking", sauce.name);
+		string cooked = Play.Commands("wait 1");
+		Assert.Equal("Ingredient1_Cooked" + red, sauce.name);
+		Assert.Equal((int)PastaKitchenManager.Ingredients.Ingredient1, sauce.GetComponent<IngredientDetails>().ID);
+
+		string burnt = Play.Commands("wait " + Global.dishBurnTime);
+		Assert.Equal("Ingredient1_Burn" + red, sauce.name);
+		Assert.Equal(-1, sauce.GetComponent<IngredientDetails>().ID);
+
+		// Left burnt on the pan for a minute (60 ticks a little over a second apart): the custom
+		// achievement.
+		string minute = Play.Commands("wait 65");
+		Assert.True(Global.leaveBurntMealMoreThanAMinute);
+		Assert.Contains("[Firebase] achievement_cleared", minute);
+
+		// Thrown away: the pan is empty again.
+		string reset = Play.Commands("FryingPanDetails.ResetAfterPuttingInRightPlace", "wait 1");
+		FryingPanDetails emptied = Array.Find(KitchenManager.instance.fryingPan, p => p.isEmpty);
+		Assert.NotNull(emptied);
+		Assert.Equal("Cooking Ingredient", emptied.transform.GetChild(0).name);
+		Assert.False(emptied.transform.GetChild(0).gameObject.activeSelf);
+		Global.isBurnedPastaOnBoardingDone = false;
+		Assert.DoesNotContain("EXCEPTION", cooked + burnt + minute + reset);
+	}
+
+	[Fact]
+	public void ASandwichOnTheGrillGrillsAfterThePreparationTimeAndBurnsAfterTheBurnTime()
+	{
+		string data = Play.Fresh();
+		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
+		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
+		Global.LoadCityDetails();
+		Global.citiesUnlocked[4] = true;
+		Global.SaveCityDetails();
+		PlayerPrefs.Save();
+		Play.Fresh(data);
+		Player.Boot("Splash");
+		string start = Play.Commands("wait 5", "click GuestButton", "wait 2", "click City_5/Unlocked/Signboard/Frame/Play", "wait 1",
+			"click StatPlayButton", "wait 2", "click DailyQuestButton", "click QuestCloseButton", "click Level_1/LevelButton", "wait 2", "show");
+		Assert.Contains("scene: City5", start);
+
+		// Bread and cheese on a grill (the key ends with a comma, as the kitchen writes it).
+		string grill = Play.Commands("FryingPanDetails.StartSandwichGrill 0,1,");
+		FryingPanDetails pan = Array.Find(SandwichKitchenManager.instance.fryingPan, p => p.item.gameObject.activeSelf);
+		Assert.NotNull(pan);
+		Transform bread = pan.item.GetChild(0), cheese = pan.item.GetChild(6), bottom = pan.item.GetChild(7);
+		Assert.True(bread.gameObject.activeSelf && cheese.gameObject.activeSelf && bottom.gameObject.activeSelf);
+		Assert.False(pan.item.GetChild(1).gameObject.activeSelf);
+		ApplianceUpgrade appliance = UpgradeManager.applianceUpgradePerCity[4].applianceUpgrade[(int)PastaKitchenManager.Appliances.Pan];
+		float preparation = appliance.preprationTime[appliance.upgradeLevel];
+		int breadLevel = UpgradeManager.ingredientUpgardePerCity[4].ingredientUpgrade[0].upgradeLevel;
+
+		Play.Commands("wait " + (preparation - 0.5f));
+		Assert.False(pan.item.GetComponent<ProductManager>().isItemPrepared);
+		string grilled = Play.Commands("wait 1");
+		Assert.True(pan.item.GetComponent<ProductManager>().isItemPrepared);
+		Assert.Same(SandwichKitchenManager.instance.breadSpritesCooked[breadLevel], bread.GetComponent<SpriteRenderer>().sprite);
+
+		string burnt = Play.Commands("wait " + Global.dishBurnTime);
+		Assert.False(pan.item.GetComponent<ProductManager>().isItemPrepared);
+		Assert.Same(SandwichKitchenManager.instance.cheeseSpritesBurnt[0], cheese.GetComponent<SpriteRenderer>().sprite);
+		Assert.DoesNotContain("EXCEPTION", start + grill + grilled + burnt);
+	}
+
+	[Fact]
+	public void CheeseOnARostiMeltsAndMakesItReady()
+	{
+		string data = Play.Fresh();
+		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
+		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
+		Global.LoadCityDetails();
+		Global.citiesUnlocked[12] = true;
+		Global.SaveCityDetails();
+		PlayerPrefs.Save();
+		Play.Fresh(data);
+		Player.Boot("Splash");
+		string start = Play.Commands("wait 5", "click GuestButton", "wait 2", "click City_13/Unlocked/Signboard/Frame/Play", "wait 1",
+			"click StatPlayButton", "wait 2", "click DailyQuestButton", "click QuestCloseButton", "click Level_1/LevelButton", "wait 2", "show");
+		Assert.Contains("scene: City13", start);
+
+		string melt = Play.Commands("FryingPanDetails.MeltCheese");
+		FryingPanDetails pan = Array.Find(AlpineKitchenManager.instance.fryingPan, p => p.cheese.activeSelf);
+		Assert.NotNull(pan);
+		Assert.Equal("Cooking Ingredient", pan.transform.GetChild(0).name);
+
+		string melted = Play.Commands("wait 2");
+		int rosti = UpgradeManager.ingredientUpgardePerCity[12].ingredientUpgrade[(int)AlpineKitchenManager.Ingredients.Rosti].upgradeLevel;
+		Assert.False(pan.cheese.activeSelf);
+		Assert.Equal("RostiReady", pan.transform.GetChild(0).name);
+		Assert.Same(AlpineKitchenManager.instance.fryingPanRostiCombination[rosti].sprite[2], pan.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite);
+		Assert.DoesNotContain("EXCEPTION", start + melt + melted);
+	}
+}
