@@ -269,6 +269,11 @@ public partial class CitySelectionState : MenuState
         isDailyBonustimerstarted = new bool[Global.citiesUnlocked.Length];
         // The claim times saved by OnClickDailyBonusClaimButton, so a countdown outlives a restart.
         Global.LoadDailyBonus();
+        // The challenge's saved state (unlocked, bought into, completed, ended, its timers), so a
+        // challenge outlives a restart.
+        Global.LoadChallengeCityDetails();
+        Global.LoadChallangedtimerEnd();
+        Global.LoadChallangeTimer();
     }
 
     public override void OnEnter()
@@ -644,7 +649,9 @@ public partial class CitySelectionState : MenuState
 
     /// <summary>
     /// Called once the popups that held the map back have closed: the carnival participation
-    /// popup may surface now.
+    /// popup may surface now. With a challenge city picked and no challenge scheduled, it also
+    /// triggers the week's challenge: it starts on the coming Friday at midnight by the server
+    /// clock, announced three days before.
     /// </summary>
     public void CheckChallengeTrigger()
     {
@@ -652,6 +659,28 @@ public partial class CitySelectionState : MenuState
         if (carnivalSurfacingCoroutine == null && MenuSystem.instance.CurrentStateID == StateID.CitySelectionState)
         {
             carnivalSurfacingCoroutine = StartCoroutine(SurfacingCarnivalParticipationPopup());
+        }
+
+        if (Global.cityIDForEnableChallenge != -1 && string.IsNullOrEmpty(Global.ChallengeTriggerTime) && MenuSystem.CheckInternetConnection())
+        {
+            DateTime now = SessionHandler.instance.currentTimeFromServer;
+            DateTime start = now.Date.AddDays(((int)DayOfWeek.Friday - (int)now.DayOfWeek + 6) % 7 + 1);
+            Global.challangeStartDate = start.Day;
+            Global.challangeStartMonth = start.Month;
+            Global.challangeStartYear = start.Year;
+            Global.challangeStartTime = start.ToString("HH:mm:ss");
+            Global.SaveDate();
+            Global.SaveMonth();
+            Global.SaveYear();
+            Global.SaveTime();
+            Global.ChallengeTriggerTime = start.ToString();
+            // A date built before the start was known is stale.
+            Global.notificationDateForChallenge[Global.cityIDForEnableChallenge] = string.Empty;
+            CalculateChallengeEnableDate();
+            if (!canShowAnnouncementTimer)
+            {
+                LoadAnnouncementStartTime();
+            }
         }
     }
 

@@ -53,6 +53,8 @@ public class CustomerHandler : MonoBehaviour
 			customerDetails.Add(detail);
 			customerDetailsForTotal.Add(detail.Copy());
 		}
+		// The level's customers: the result screen shows the served ones against this.
+		Global.totalNoOfCustomers = LevelData.maxCustomer;
 		startTime = Time.time;
 		time = 0f;
 	}

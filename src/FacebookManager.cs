@@ -25,6 +25,7 @@ public class FacebookManager : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
+		Facebook.Unity.FB.Init();
 	}
 
 	/// <summary>The login is answered as cancelled.</summary>

@@ -252,7 +252,7 @@ public partial class Global
 	public static string analytics_FBID;
 	public static string analytics_playerMode;
 	public static string loadTimeNetworkType;
-	public static string loadTimeScenario;
+	public static string loadTimeScenario = string.Empty;
 	public static string questLoadReason;
 	public static string questSourceScreen;
 	public static string dailyQuestName;

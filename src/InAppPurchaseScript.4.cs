@@ -142,6 +142,7 @@ public partial class InAppPurchaseScript : MonoBehaviour
             InAppPurchaseScript.errorCode = errorCode.ToString();
             SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP_DISABLE);
             isOperationTimerStart = false;
+            iAPMenuUIElements.isOperationTimerStart = false;
             thanksGivingEvent.loadingScreen.SetActive(false);
             Global.skuOfProduct = "null";
             if (!PitchSystem.IsStarterPackTimerEnded)

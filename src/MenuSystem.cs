@@ -125,7 +125,8 @@ public class MenuSystem : MonoBehaviour
 	/// <summary>
 	/// Closes the clouds over the screen, then goes where the Global flags say: into the city
 	/// scene when a level is being played, back to the menu scene from a city, or, inside the
-	/// menu scene, to the screen chosen by the Global.load* flags (or the given layer).
+	/// menu scene, to the level map for the LEVELSELECTION layer, else to the upgrade screen its
+	/// Global.load* flag names, else to the city map (the level map's back and its city-map button).
 	/// </summary>
 	public void CloudStateTransition(CityUILayer layer)
 	{
@@ -168,7 +169,7 @@ public class MenuSystem : MonoBehaviour
 			yield break;
 		}
 
-		if (layer == CityUILayer.LEVELSELECTION || Global.loadLevelSelectionScreen)
+		if (layer == CityUILayer.LEVELSELECTION)
 			changeState(StateID.LevelSelectionState, true);
 		else if (Global.loadInteriorUpgradeScreen)
 			changeState(StateID.UpgradeMenuState, true);

@@ -1,7 +1,7 @@
 /*
  * The IAP catalogue from the game's server: packs, offers and their texts. The server is this
  * machine: the "download" reads the catalogue of the game config ("iapServerControl" and
- * "iapServerControlLocalized") and completes at once.
+ * "iapServerControlLocalized", the starter pack lists "persistentStarterPack") and completes at once.
  */
 using System;
 using System.Collections;
@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using SimpleJSON;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using UnityEngine.SceneManagement;
 
 public class ServerIAPHandler : MonoBehaviour
 {
@@ -46,6 +47,30 @@ public class ServerIAPHandler : MonoBehaviour
 		}
 		Instance = this;
 		DontDestroyOnLoad(gameObject);
+		SceneManager.sceneLoaded += OnSceneLoaded;
+	}
+
+	void OnDestroy()
+	{
+		if (Instance == this)
+			SceneManager.sceneLoaded -= OnSceneLoaded;
+	}
+
+	/// <summary>
+	/// The handler outlives the scenes: once the catalogue is read, each scene's store objects
+	/// (which subscribe in their Start) are handed it again after the scene has loaded.
+	/// </summary>
+	private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+	{
+		if (isDownloadDone)
+			StartCoroutine(SendDataAgain());
+	}
+
+	private IEnumerator SendDataAgain()
+	{
+		yield return null;
+		if (GetData != null)
+			GetData(JSON.Parse(serverControlJSONData), AssetBundleSprites);
 	}
 
 	void Start()
@@ -80,6 +105,10 @@ public class ServerIAPHandler : MonoBehaviour
 		serverControlFullJSON = catalogue != null ? catalogue.ToString() : "{}";
 		serverControlJSONData = serverControlFullJSON;
 		serverControlLocalizedJSON = texts != null ? texts.ToString() : "{}";
+		// The 3-day starter pack lists (PersistentStarterPackSystem patches their prices later).
+		JSONNode starterPack = config["persistentStarterPack"];
+		Global.persistentStarterPackData = starterPack != null ? starterPack.ToString() : JsonUtility.ToJson(new PersistentStarterPack());
+		psp = JsonUtility.FromJson<PersistentStarterPack>(Global.persistentStarterPackData);
 
 		originalPriceInUsd.Clear();
 		popupIdsForMonetizationSwrve.Clear();

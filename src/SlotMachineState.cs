@@ -49,6 +49,15 @@ public class SlotMachineState : MenuState
 		slotMachineScreen.transform.parent.gameObject.SetActive(false);
 	}
 
+	void Update()
+	{
+		// Escape is the Android back key; it is ignored while a Swrve in-app message shows.
+		if (Input.GetKeyDown(KeyCode.Escape) && !SwrveManager.GetInstance().IsIamEnabled)
+		{
+			OnBack();
+		}
+	}
+
 	public override void OnBack()
 	{
 		SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP);

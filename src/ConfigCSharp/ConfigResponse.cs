@@ -43,6 +43,9 @@ namespace ConfigCSharp
 			Global.seasonalEventGemRewarded = ReadInt(config, "seasonalEventGemRewarded", Global.seasonalEventGemRewarded);
 			Global.upgradeCostForMission = ReadInt(config, "upgradeCostForMission", Global.upgradeCostForMission);
 			Global.persistentStarterPackGapDay = ReadInt(config, "persistentStarterPackGapDay", Global.persistentStarterPackGapDay);
+			// The seconds a cooked dish waits on its pan before it burns (Global.dishBurnTime).
+			if (config["BurnTime"] != null)
+				FryingPanDetails.ParseDishBurnTime(text);
 			if (config["carnivalChallengeRewardMultipierInPercent"] != null)
 				Global.carnivalChallengeRewardMultipierInPercent = config["carnivalChallengeRewardMultipierInPercent"].AsFloat;
 

@@ -57,7 +57,25 @@ public static class MainMenuScene
 			c.cityHighlight = SceneKit.Obj("Highlight", city, false);
 			c.challangeButton = SceneKit.Obj("ChallengeButton", city, false);
 			c.challangeImage = SceneKit.Obj("ChallengeImage", city, false);
-			c.challangeModepopup = SceneKit.Screen("ChallengeModePopup", city);
+			// The cook-off popup hides the map while it shows, so it lies outside it.
+			c.challangeModepopup = SceneKit.Screen("ChallengeModePopup");
+			// The weekly challenge: the cook-off button with its countdown, and its popup with the
+			// buy-in, the reward and the participate buttons.
+			int cityIndex = i;
+			SceneKit.Add<Button>(c.challangeButton).onClick.AddListener(() => map.OnClickCookOffButton(cityIndex));
+			c.TimeText = SceneKit.Label("TimeText", c.challangeButton);
+			c.challangeModepopupProducts = SceneKit.Obj("Products", c.challangeModepopup, false);
+			c.coincost = SceneKit.Label("CoinCost", c.challangeModepopup);
+			c.gemcost = SceneKit.Label("GemCost", c.challangeModepopup);
+			c.coinreward = SceneKit.Label("CoinReward", c.challangeModepopup);
+			c.gemreward = SceneKit.Label("GemReward", c.challangeModepopup);
+			c.complete15LevelText = SceneKit.Label("Complete15Levels", c.challangeModepopup);
+			Button participate = SceneKit.Obj<Button>("ParticipateButton", c.challangeModepopup, false);
+			participate.onClick.AddListener(map.OnClickPaticipate);
+			c.challangeModeParticipateButtonEnabled = participate.gameObject;
+			c.challangeModeParticipateButtonDisabled = SceneKit.Obj("ParticipateDisabled", c.challangeModepopup, false);
+			c.challangeModeParticipateButtonDisabledText = SceneKit.Label("Requirement", c.challangeModeParticipateButtonDisabled);
+			SceneKit.Obj<Button>("ChallengeCloseButton", c.challangeModepopup).onClick.AddListener(map.closechallangeModepopup);
 			map.cities[i] = c;
 		}
 
@@ -114,6 +132,26 @@ public static class MainMenuScene
 		map.ChallangeModeFineshPopup = SceneKit.Screen("ChallengeModeFinishPopup");
 		map.carnivalAnouncementTimerPopup = SceneKit.Screen("CarnivalAnnouncementTimerPopup");
 		map.carnivalAnouncementTimerButton = SceneKit.Obj("CarnivalAnnouncementTimerButton", map.CityMapScreenCanvas, false);
+		// The challenge announcement: its countdown on the map button and in the popup, the reward,
+		// and the challenge's countdown on the stat screen and its finish popup.
+		SceneKit.Add<Button>(map.carnivalAnouncementTimerButton).onClick.AddListener(map.DisplayCarnivalAnnouncementPopup);
+		map.carnivalAnouncementTimerText = SceneKit.Label("Timer", map.carnivalAnouncementTimerButton);
+		map.carnivalAnouncementTimerTextForPopup = SceneKit.Label("Timer", map.carnivalAnouncementTimerPopup);
+		map.obj_NormalRewardOnChallengeAnnouncement = SceneKit.Obj("Reward", map.carnivalAnouncementTimerPopup);
+		map.challengeCoinRewardText = SceneKit.Label("CoinReward", map.obj_NormalRewardOnChallengeAnnouncement);
+		map.challengeGemRewardText = SceneKit.Label("GemReward", map.obj_NormalRewardOnChallengeAnnouncement);
+		map.obj_ExtraRewardOnChallengeAnnouncement = SceneKit.Obj("ExtraReward", map.carnivalAnouncementTimerPopup, false);
+		map.ChallengeCoinReward_MultiplierText = SceneKit.Label("CoinReward", map.obj_ExtraRewardOnChallengeAnnouncement);
+		map.ChallengeGemReward_MultiplierText = SceneKit.Label("GemReward", map.obj_ExtraRewardOnChallengeAnnouncement);
+		map.txt_carnivalAnouncementPercentage = SceneKit.Label("Percentage", map.obj_ExtraRewardOnChallengeAnnouncement);
+		SceneKit.Obj<Button>("AnnouncementCloseButton", map.carnivalAnouncementTimerPopup).onClick.AddListener(map.CloseCarnivalAnnouncementPopup);
+		map.stats.challangeTimer = SceneKit.Label("ChallengeTimer", map.stats.challangestatScreen);
+		map.stats.challangeTimerProgressBar = SceneKit.Obj<Image>("ChallengeTimerBar", map.stats.challangestatScreen);
+		// The challenge stat screen's Play opens the city's challenge levels.
+		Button challengePlay = SceneKit.Obj<Button>("ChallengePlayButton", map.stats.challangestatScreen);
+		challengePlay.onClick.AddListener(() => map.SetIsPlayButtonClicked(false));
+		challengePlay.onClick.AddListener(map.OnClickStatPlayButton);
+		SceneKit.Obj<Button>("ChallengeFinishCloseButton", map.ChallangeModeFineshPopup).onClick.AddListener(map.closeChallengeOverPopUp);
 		map.SeasonalEventAnnouncementPopUp = SceneKit.Screen("SeasonalEventAnnouncementPopUp");
 		map.allLevelsCompletedPopUp = SceneKit.Screen("AllLevelsCompletedPopUp");
 		map.allLevelsCompletePopUpText = SceneKit.Label("Text", map.allLevelsCompletedPopUp);
@@ -179,16 +217,38 @@ public static class MainMenuScene
 			details.starsAchieved = SceneKit.Many("Star", 3, level, false);
 			levels.levelDetails[i] = details;
 		}
+		// The challenge (and seasonal-event) map: 15 levels laid out as on the regular map, the
+		// star slot's second child the candy image the seasonal map swaps.
+		GameObject challengeGrid = SceneKit.Obj("ChallengeLevelGrid", levels.levelSelectChallangeScreen);
 		levels.challengeLevelDetails = new LevelDetails[15];
 		for (int i = 0; i < levels.challengeLevelDetails.Length; i++)
 		{
-			levels.challengeLevelDetails[i] = new LevelDetails();
-			levels.challengeLevelDetails[i].starsAchieved = new GameObject[3];
+			GameObject level = SceneKit.Obj("ChallengeLevel_" + (i + 1), challengeGrid);
+			GameObject button = SceneKit.Obj("LevelButton", level);
+			button.tag = "Challange Level Button City 1";
+			SceneKit.Add<Image>(button);
+			SceneKit.Add<Animator>(button);
+			button.AddComponent<SelectLevel>();
+			SceneKit.Label("LevelNumber", button, (i + 1).ToString());
+			LevelDetails details = new LevelDetails();
+			details.disabledStars = SceneKit.Obj("DisabledStars", level, false);
+			SceneKit.Obj<Image>("StarsBG", details.disabledStars);
+			SceneKit.Obj<Image>("Stars", details.disabledStars);
+			details.truckObj = SceneKit.Obj<Image>("Truck", level, false).gameObject;
+			details.starsAchieved = SceneKit.Many("Star", 3, level, false);
+			levels.challengeLevelDetails[i] = details;
 		}
 
 		levels.itemUnlockDetails = new ItemUnlockDetails();
 		levels.itemUnlockDetails.itemUnlockParent = new Transform[12];
 		levels.itemUnlockDetails.itemUnlockImage = new Image[12];
+		// Item call-outs (a background with the item's image), hidden until hung over a level button.
+		for (int i = 0; i < 12; i++)
+		{
+			Image callOut = SceneKit.Obj<Image>("ItemCallOut" + (i + 1), levels.scrollGrid.gameObject, false);
+			levels.itemUnlockDetails.itemUnlockParent[i] = callOut.transform;
+			levels.itemUnlockDetails.itemUnlockImage[i] = SceneKit.Obj<Image>("ItemImage", callOut.gameObject);
+		}
 		levels.itemUnlockDetails.itemSprites = new Sprite[12];
 		levels.itemUnlockDetails.itemSpritesName = new string[0];
 		levels.levelButtonSpriteForEvent = new LevelButtonSpriteForEvent();
@@ -197,5 +257,9 @@ public static class MainMenuScene
 		levels.levelButtonSpriteForEvent.unlockButtonName = "EventLevelUnlocked";
 		levels.SeasonalEventCandyGreyName = "CandyGrey";
 		levels.SeasonalEventCandyColName = "CandyColoured";
+		// The discount offered on a locked street, with its 8-hour countdown and its close button.
+		levels.locationDiscountPopUp = SceneKit.Screen("LocationDiscountPopUp");
+		levels.locationDiscountPopUpTimer = SceneKit.Label("Timer", levels.locationDiscountPopUp);
+		SceneKit.Obj<Button>("LocationDiscountCloseButton", levels.locationDiscountPopUp).onClick.AddListener(levels.DisableLocationDiscountPopUp);
 	}
 }

@@ -52,7 +52,7 @@ public static class MenuObjects
 		SceneKit.Obj<Animator>("Arrow", levels.spaceStreetToolTip);
 		levels.txt_ToolTipInSpaceSreetDescription = SceneKit.Label("Description", levels.spaceStreetToolTip);
 		Upgrades(go.AddComponent<UpgradeMenuState>());
-		go.AddComponent<ExteriorUpgradeState>();
+		Exterior(go.AddComponent<ExteriorUpgradeState>());
 		Store(go.AddComponent<StoreMenuState>());
 		Achievements(go.AddComponent<AchievementsState>());
 		go.AddComponent<SlotMachineState>();
@@ -61,6 +61,7 @@ public static class MenuObjects
 		go.AddComponent<PauseMenuState>().pauseMenu = SceneKit.Screen("PauseMenu");
 		LevelResult(go.AddComponent<LevelResultState>());
 		go.AddComponent<SettingScript>().settingsScreen = SceneKit.Screen("SettingsScreen");
+		RewardObjects.Build(go);
 
 		// The city banners of the city-unlock popup, one per city.
 		EnableCityBanner banner = SceneKit.Obj<EnableCityBanner>("EnableCityBanner");
@@ -108,16 +109,17 @@ public static class MenuObjects
 		SceneKit.Add<Animator>(state.upgradeScreen);
 		state.appliancesGrid = SceneKit.Obj("AppliancesGrid", state.upgradeScreen).GetComponent<RectTransform>();
 		state.ingredientsGrid = SceneKit.Obj("IngredientsGrid", state.upgradeScreen).GetComponent<RectTransform>();
-		GameObject productsGrid = SceneKit.Obj("ProductsGrid", state.upgradeScreen);
-		// Tabs: 0 equipment, 1 ingredients, 2 products.
+		// The products sit in the ingredients row, after the ingredients.
+		GameObject productsGrid = state.ingredientsGrid.gameObject;
+		// Tabs: 0 equipment, 1 ingredients (with the products), each with its notify dot.
 		state.availabilityIndicators = new AvailabilityIndicators();
-		state.availabilityIndicators.indicators = SceneKit.Many("Available", 3, state.upgradeScreen, false);
+		state.availabilityIndicators.indicators = SceneKit.Many("Available", 2, state.upgradeScreen, false);
 		state.upgradeCategory = new UiButtonsUpgradeMenu();
-		state.upgradeCategory.buttons = new GameObject[] { state.appliancesGrid.gameObject, state.ingredientsGrid.gameObject, productsGrid };
+		state.upgradeCategory.buttons = new GameObject[] { state.appliancesGrid.gameObject, state.ingredientsGrid.gameObject };
 		state.enableButtons = new UiButtonsUpgradeMenu();
-		state.enableButtons.buttons = SceneKit.Many("TabEnabled", 3, state.upgradeScreen);
+		state.enableButtons.buttons = SceneKit.Many("TabEnabled", 2, state.upgradeScreen);
 		state.disableButtons = new UiButtonsUpgradeMenu();
-		state.disableButtons.buttons = SceneKit.Many("TabDisabled", 3, state.upgradeScreen);
+		state.disableButtons.buttons = SceneKit.Many("TabDisabled", 2, state.upgradeScreen);
 
 		state.kitchenUpgradeDetails = new KitchenUpgradeDetails[] { new KitchenUpgradeDetails() };
 		state.kitchenUpgradeDetails[0].upgradeDetailsForKitchen = new UpgradeDetailsForKitchen[8];
@@ -131,14 +133,14 @@ public static class MenuObjects
 			d.itemSprite = new Sprite[4];
 			d.itemDescription = new string[] { string.Empty };
 			d.itemInfoString = new string[] { string.Empty };
-			d.upgradeLevelIndicator = SceneKit.Many("Level", 3, d.itemInfo.transform.parent.gameObject);
-			GameObject cell = d.itemInfo.transform.parent.gameObject;
-			d.itemImage = SceneKit.Obj<Image>("Image", cell);
-			d.coinForUpgrade = SceneKit.Label("Coins", cell);
-			d.goldForUpgrade = SceneKit.Label("Gems", cell);
-			d.xpText = SceneKit.Label("XP", cell);
-			d.itemDescriptionText = SceneKit.Label("Description", d.itemInfo);
-			d.itemInfoText = SceneKit.Label("Info", d.itemInfo);
+			d.upgradeLevelIndicator = Levels(d.itemInfo);
+			d.highLight = Part(d.itemInfo, "../HighLight").gameObject;
+			d.itemImage = Part(d.itemInfo, "../Image").GetComponent<Image>();
+			d.coinForUpgrade = Part(d.itemInfo, "CoinPrice/Coins").GetComponent<Text>();
+			d.goldForUpgrade = Part(d.itemInfo, "GemPrice/Gems").GetComponent<Text>();
+			d.xpText = Part(d.itemInfo, "XP").GetComponent<Text>();
+			d.itemDescriptionText = Part(d.itemInfo, "DescriptionBox/Description").GetComponent<Text>();
+			d.itemInfoText = Part(d.itemInfo, "Info").GetComponent<Text>();
 			state.kitchenUpgradeDetails[0].upgradeDetailsForKitchen[i] = d;
 		}
 		state.ingredientUpgradeDetails = new IngredientUpgradeDetails[] { new IngredientUpgradeDetails() };
@@ -149,12 +151,12 @@ public static class MenuObjects
 			d.itemInfo = UpgradeCell("Ingredient_" + (i + 1), state.ingredientsGrid.gameObject);
 			d.itemSpriteName = new string[0];
 			d.itemSprite = new Sprite[4];
-			d.upgradeLevelIndicator = SceneKit.Many("Level", 3, d.itemInfo.transform.parent.gameObject);
-			GameObject cell = d.itemInfo.transform.parent.gameObject;
-			d.itemImage = SceneKit.Obj<Image>("Image", cell);
-			d.coinForUpgrade = SceneKit.Label("Coins", cell);
-			d.goldForUpgrade = SceneKit.Label("Gems", cell);
-			d.xpText = SceneKit.Label("XP", cell);
+			d.upgradeLevelIndicator = Levels(d.itemInfo);
+			d.highLight = Part(d.itemInfo, "../HighLight").gameObject;
+			d.itemImage = Part(d.itemInfo, "../Image").GetComponent<Image>();
+			d.coinForUpgrade = Part(d.itemInfo, "CoinPrice/Coins").GetComponent<Text>();
+			d.goldForUpgrade = Part(d.itemInfo, "GemPrice/Gems").GetComponent<Text>();
+			d.xpText = Part(d.itemInfo, "XP").GetComponent<Text>();
 			state.ingredientUpgradeDetails[0].upgradeDetailsForIngredients[i] = d;
 		}
 		state.productUpgradeDetails = new ProductUpgradeDetails[] { new ProductUpgradeDetails() };
@@ -165,25 +167,186 @@ public static class MenuObjects
 			d.itemInfo = UpgradeCell("Product_" + (i + 1), productsGrid);
 			d.itemSpriteName = new string[0];
 			d.itemSprite = new Sprite[4];
-			d.upgradeLevelIndicator = SceneKit.Many("Level", 3, d.itemInfo.transform.parent.gameObject);
-			GameObject cell = d.itemInfo.transform.parent.gameObject;
-			d.itemImage = SceneKit.Obj<Image>("Image", cell);
-			d.coinForUpgrade = SceneKit.Label("Coins", cell);
-			d.goldForUpgrade = SceneKit.Label("Gems", cell);
-			d.xpText = SceneKit.Label("XP", cell);
-			d.gemForRefill = SceneKit.Label("RefillGems", cell);
+			d.upgradeLevelIndicator = Levels(d.itemInfo);
+			d.highLight = Part(d.itemInfo, "../HighLight").gameObject;
+			d.itemImage = Part(d.itemInfo, "../Image").GetComponent<Image>();
+			d.coinForUpgrade = Part(d.itemInfo, "CoinPrice/Coins").GetComponent<Text>();
+			d.goldForUpgrade = Part(d.itemInfo, "GemPrice/Gems").GetComponent<Text>();
+			d.xpText = Part(d.itemInfo, "XP").GetComponent<Text>();
+			d.gemForRefill = SceneKit.Label("RefillGems", d.itemInfo.transform.parent.gameObject);
 			state.productUpgradeDetails[0].upgradeDetailsForProduct[i] = d;
 		}
+		// Pasta Street's auto cooker: a cell of the appliance row, shown once its offer is unlocked,
+		// with its buy button (gem price and offer countdown) or its on/off toggle, and the popup
+		// that tells of the offer.
+		state.autoCookerPanel = SceneKit.Obj("AutoCooker", state.appliancesGrid.gameObject, false);
+		Button unlock = SceneKit.Obj<Button>("AutoCookerUnlockButton", state.autoCookerPanel);
+		unlock.onClick.AddListener(state.UnlockAutoCookerForPasta);
+		state.autoCookerUnlockButton = unlock.gameObject;
+		state.autoCookerGemCost = SceneKit.Label("GemCost", state.autoCookerUnlockButton, "15").gameObject;
+		state.timerObject = SceneKit.Obj("Timer", state.autoCookerUnlockButton);
+		state.autoCookerTimerLable = SceneKit.Label("TimeLeft", state.timerObject);
+		state.autoCookerXPObj = SceneKit.Obj("XP", state.autoCookerPanel).transform;
+		Button toggle = SceneKit.Obj<Button>("AutoCookerToggleButton", state.autoCookerPanel, false);
+		toggle.onClick.AddListener(state.ToggleAutoCooker);
+		state.autoCookerToggleButton = toggle.gameObject;
+		state.autoCookerOnButton = SceneKit.Label("On", state.autoCookerToggleButton, "ON").gameObject;
+		state.autoCookerOffButton = SceneKit.Label("Off", state.autoCookerToggleButton, "OFF").gameObject;
+		state.autoCookerUnlockInfoPopup = SceneKit.Screen("AutoCookerUnlockInfoPopup");
+		state.timerObjectUnlockInfoPopup = SceneKit.Obj("Timer", state.autoCookerUnlockInfoPopup);
+		state.autoCookerUnlockInfoPopupTimerLable = SceneKit.Label("TimeLeft", state.timerObjectUnlockInfoPopup);
+		state.autoCookerUnlockInfoPopupXPObj = SceneKit.Obj("XP", state.autoCookerUnlockInfoPopup).transform;
+		SceneKit.Obj<Button>("AutoCookerInfoCloseButton", state.autoCookerUnlockInfoPopup).onClick.AddListener(state.DisableAutoCookerUnlockInfoPopup);
+
+		// The tutorial's card: appliance 2 as a cell of its own, on the prompt of its onboarding step.
+		UpgradeDetailsForKitchen card = new UpgradeDetailsForKitchen();
+		card.itemInfo = UpgradeCell("UpgradeTutorialCard", SceneServices.onBoarding.inGameOnBoardingObjs[(int)InGameBoardingIDs.tapOnTheUpgradeBtn]);
+		card.highLight = Part(card.itemInfo, "../HighLight").gameObject;
+		card.itemImage = Part(card.itemInfo, "../Image").GetComponent<Image>();
+		card.coinForUpgrade = Part(card.itemInfo, "CoinPrice/Coins").GetComponent<Text>();
+		card.goldForUpgrade = Part(card.itemInfo, "GemPrice/Gems").GetComponent<Text>();
+		card.xpText = Part(card.itemInfo, "XP").GetComponent<Text>();
+		card.itemDescriptionText = Part(card.itemInfo, "DescriptionBox/Description").GetComponent<Text>();
+		card.itemInfoText = Part(card.itemInfo, "Info").GetComponent<Text>();
+		state.tutorialForUpgrade = card;
 	}
 
-	// A cell of an upgrade grid and its info panel (the panel's last child is its lock note).
+	// A cell of an upgrade grid: its image, level pips, highlight and info panel. The panel holds
+	// the texts, the coin and gem prices (each in a holder shown or hidden with its price), the XP,
+	// the "Faster Text" note, the buy glow lit while the next level is affordable (its second-to-last
+	// child) and the new-item tag that some cities hide after a purchase (its last child).
 	private static GameObject UpgradeCell(string name, GameObject grid)
 	{
 		GameObject cell = SceneKit.Obj(name, grid);
+		SceneKit.Obj<Image>("Image", cell);
+		SceneKit.Many("Level", 3, SceneKit.Obj("Levels", cell), false);
+		SceneKit.Obj("HighLight", cell, false);
 		GameObject info = SceneKit.Obj("ItemInfo", cell);
+		SceneKit.Label("Description", SceneKit.Obj("DescriptionBox", info));
+		SceneKit.Label("Info", info);
+		SceneKit.Label("Coins", SceneKit.Obj("CoinPrice", info));
+		SceneKit.Label("Gems", SceneKit.Obj("GemPrice", info));
+		SceneKit.Label("XP", info);
 		SceneKit.Label("Faster Text", info);
-		SceneKit.Obj("Lock", info, false);
+		SceneKit.Obj("BuyGlow", info, false);
+		SceneKit.Obj("NewTag", info);
 		return info;
+	}
+
+	// The level pips of the cell of info.
+	private static GameObject[] Levels(GameObject info)
+	{
+		Transform levels = Part(info, "../Levels");
+		GameObject[] pips = new GameObject[levels.childCount];
+		for (int i = 0; i < pips.Length; i++)
+			pips[i] = levels.GetChild(i).gameObject;
+		return pips;
+	}
+
+	// The object at path from info ("../" steps up to the cell).
+	private static Transform Part(GameObject info, string path)
+	{
+		Transform t = info.transform;
+		if (path.StartsWith("../"))
+		{
+			t = t.parent;
+			path = path.Substring(3);
+		}
+		return t.Find(path);
+	}
+
+	// The exterior upgrade screen: the city's street with one slot per exterior item (14 per city),
+	// each slot's buttons named as ExteriorUpgradeTapIssue reads them, and the item info popup.
+	private static void Exterior(ExteriorUpgradeState state)
+	{
+		state.exteriorUpgradeScreen = SceneKit.Screen("ExteriorUpgradeScreen");
+		state.exteriorUpgradePerCity = SceneKit.Obj("ExteriorItems", state.exteriorUpgradeScreen);
+		state.gridPos = state.exteriorUpgradePerCity;
+		state.screenScroll = SceneKit.Add<ScrollRect>(state.exteriorUpgradeScreen);
+		SceneKit.Obj<Button>("Background", state.exteriorUpgradeScreen).onClick.AddListener(state.OnClickBackground);
+		state.nextButton = SceneKit.Obj<Button>("ExteriorNextButton", state.exteriorUpgradeScreen);
+		state.nextButton.onClick.AddListener(state.OnClickNextButton);
+		state.storeOkButton = SceneKit.Obj<Button>("ExteriorStoreOkButton", state.exteriorUpgradeScreen, false).gameObject;
+		state.storeOkButton.GetComponent<Button>().onClick.AddListener(state.OnStoreClick);
+		state.alphaValue = new float[] { 0.5f, 1f, 0.3f };
+		state.tourTime = 4f;
+		state.exteriorUpgradeDetails = new ExteriorUpgradeDetails[] { new ExteriorUpgradeDetails() };
+		state.exteriorUpgradeDetails[0].exteriorUpgradeItems = new ExteriorUpgradeItemsUI[14];
+		for (int i = 0; i < 14; i++)
+			state.exteriorUpgradeDetails[0].exteriorUpgradeItems[i] = ExteriorSlot("ExteriorItem_" + (i + 1), state.exteriorUpgradePerCity, i);
+		state.tutorialItem = ExteriorSlot("ExteriorTutorialItem", SceneKit.Obj("ExteriorTutorial", state.exteriorUpgradeScreen, false), 0);
+		state.exteriorShadowUI = new ExteriorShadowUI();
+		state.exteriorShadowUI.shadowImage = new Image[5];
+		for (int i = 0; i < 5; i++)
+			state.exteriorShadowUI.shadowImage[i] = SceneKit.Obj<Image>("SharedShadow" + (i + 1), state.exteriorUpgradePerCity);
+		state.exteriorShadowUI.updatedShadowSprite = new Sprite[5];
+
+		// The info popup: the effect bars now ([0]) and at the next level ([1]).
+		state.infoPopUp = SceneKit.Screen("ExteriorInfoPopUp");
+		state.infoContent = SceneKit.Obj("Content", state.infoPopUp);
+		SceneKit.Obj<Button>("InfoCloseButton", state.infoContent).onClick.AddListener(state.OnClickItemInfoClose);
+		ExteriorUpgradeItemInfo info = new ExteriorUpgradeItemInfo();
+		info.itemName = SceneKit.Label("ItemName", state.infoContent);
+		info.itemImageInPopUp = SceneKit.Obj<Image>("ItemImage", state.infoContent);
+		info.extraCustomerBar = Bars("ExtraCustomers", state.infoContent);
+		info.extraWaitTimeBar = Bars("ExtraWaitTime", state.infoContent);
+		info.extraTipAmountBar = Bars("ExtraTipAmount", state.infoContent);
+		info.extraTipTimeBar = Bars("ExtraTipTime", state.infoContent);
+		info.upgradeMaxedOut = SceneKit.Obj("MaxedOut", state.infoContent, false);
+		info.upgradeButtonObj = SceneKit.Obj<Button>("InfoBuyButton", state.infoContent).gameObject;
+		info.upgradeButtonObj.GetComponent<Button>().onClick.AddListener(state.OnClickBuyItem);
+		info.coinCostInPopUp = SceneKit.Label("Coins", info.upgradeButtonObj);
+		info.goldCostInPopUp = SceneKit.Label("Gems", info.upgradeButtonObj);
+		info.xpTextInPopUp = SceneKit.Label("XP", state.infoContent);
+		info.timeBarObj = SceneKit.Obj("TimeBar", state.infoContent, false);
+		info.timeProgress = SceneKit.Obj<Image>("Progress", info.timeBarObj);
+		info.installTimer = SceneKit.Label("InstallTimer", info.timeBarObj);
+		Button speedUp = SceneKit.Obj<Button>("InfoInstantInstallButton", info.timeBarObj);
+		speedUp.onClick.AddListener(state.OnClickInstantInstall);
+		info.instantInstallCostInPopUp = SceneKit.Label("Gems", speedUp.gameObject);
+		info.upgradeLevelIndicator = SceneKit.Many("Level", 3, SceneKit.Obj("Levels", state.infoContent), false);
+		state.itemInfo = info;
+	}
+
+	// One exterior slot: the item (its Button is switched off during the tutorial's tour), its
+	// shadow, name and level pips, and the buttons ExteriorUpgradeTapIssue routes by name.
+	private static ExteriorUpgradeItemsUI ExteriorSlot(string name, GameObject parent, int id)
+	{
+		GameObject slot = SceneKit.Obj(name, parent);
+		ExteriorUpgradeItemsUI ui = new ExteriorUpgradeItemsUI();
+		ui.itemImage = SceneKit.Obj<Image>("Item", slot);
+		SceneKit.Add<Button>(ui.itemImage.gameObject);
+		ui.shadowImage = SceneKit.Obj<Image>("Shadow", slot);
+		ui.nameText = SceneKit.Label("Name", slot);
+		ui.upgradeLevelIndicator = SceneKit.Many("Level", 3, SceneKit.Obj("Levels", slot), false);
+		ui.itemSprite = new Sprite[4];
+		ui.itemSpriteName = new string[0];
+		ui.updatedShadowImage = new Sprite[4];
+		ui.updatedShadowImageName = new string[0];
+		ui.upgradeButtonObj = SceneKit.Obj("Upgrad_Button", slot, false);
+		ui.coinForUpgrade = SceneKit.Label("Coins", ui.upgradeButtonObj);
+		ui.goldForUpgrade = SceneKit.Label("Gems", ui.upgradeButtonObj);
+		ui.freeTextObj = SceneKit.Label("FreeText", ui.upgradeButtonObj).gameObject;
+		ui.timerObject = SceneKit.Obj("Timer", slot, false);
+		ui.timeProgressBar = SceneKit.Obj<Image>("Progress", ui.timerObject);
+		ui.installTimer = SceneKit.Label("InstallTimer", ui.timerObject);
+		ui.instantInstallButtonObj = SceneKit.Obj("Timer_Button", slot, false);
+		ui.instantInstallCost = SceneKit.Label("Gems", ui.instantInstallButtonObj);
+		ui.itemInfoButtonObj = SceneKit.Obj("Help_Button", slot, false);
+		ui.notifyIcon = SceneKit.Obj("NotifyIcon", slot, false);
+		ui.upgradeMaxedOut = SceneKit.Obj("MaxedOut", slot, false);
+		// A tap anywhere on the slot reaches its ExteriorUpgradeTapIssue (Unity passes a click up
+		// to the first handler; here each tappable part carries one).
+		foreach (GameObject part in new GameObject[] { slot, ui.itemImage.gameObject, ui.upgradeButtonObj, ui.instantInstallButtonObj, ui.itemInfoButtonObj })
+			part.AddComponent<ExteriorUpgradeTapIssue>().ItemID = id;
+		return ui;
+	}
+
+	// The two bars of an effect in the info popup: now and at the next level.
+	private static Image[] Bars(string name, GameObject parent)
+	{
+		GameObject row = SceneKit.Obj(name, parent);
+		return new Image[] { SceneKit.Obj<Image>("Now", row), SceneKit.Obj<Image>("Next", row) };
 	}
 
 	private static void Store(StoreMenuState store)
@@ -191,6 +354,7 @@ public static class MenuObjects
 		store.menuHUD = hud;
 		store.FakeBG = SceneKit.Screen("FakeBG");
 		store.iapScreen = SceneKit.Screen("IAPScreen");
+		SceneKit.Add<Animator>(store.iapScreen);
 		IAPMenuUIElements ui = store.iapScreen.AddComponent<IAPMenuUIElements>();
 		ui.priceLabel = new Text[12];
 		ui.coinValueText = new Text[6];
@@ -208,6 +372,35 @@ public static class MenuObjects
 		ui.offerPackExtraGemLabel = new GameObject[2];
 		ui.coinElements = new IAPElement[7];
 		ui.gemElements = new IAPElement[7];
+		ui.elementExtraSlot = new IAPExtraSlot[2];
+		// The coin and gem tabs: a tile per pack (0-4 packs 1-5, 5 the combo, 6 pack 6), each with
+		// its price (priceLabel: coins 0-6, gems 7-11 for gem packs 1-5), its amount and its buy
+		// button (InAppPurchaseScript.PurchaseCoinItem / PurchaseGemItem with the tile index).
+		store.coinPackMenu = SceneKit.Obj("CoinPackMenu", store.iapScreen);
+		store.gemPackMenu = SceneKit.Obj("GemPackMenu", store.iapScreen, false);
+		for (int i = 0; i < 7; i++)
+		{
+			int index = i;
+			ui.coinElements[i] = PackTile("CoinPack" + (i + 1), store.coinPackMenu);
+			ui.priceLabel[i] = SceneKit.Label("Price", ui.coinElements[i].element);
+			if (i < ui.coinValueText.Length)
+				ui.coinValueText[i] = SceneKit.Label("Amount", ui.coinElements[i].element);
+			ui.coinElements[i].element.GetComponent<Button>().onClick.AddListener(() => InAppPurchaseScript.instance.PurchaseCoinItem(index));
+			ui.gemElements[i] = PackTile("GemPack" + (i + 1), store.gemPackMenu);
+			if (i < 5)
+				ui.priceLabel[7 + i] = SceneKit.Label("Price", ui.gemElements[i].element);
+			if (i < ui.gemValueText.Length)
+				ui.gemValueText[i] = SceneKit.Label("Amount", ui.gemElements[i].element);
+			ui.gemElements[i].element.GetComponent<Button>().onClick.AddListener(() => InAppPurchaseScript.instance.PurchaseGemItem(index));
+		}
+		// The offers tab: the offer cards go into the slots of its grid.
+		store.specialOfferMenu = SceneKit.Obj("SpecialOfferMenu", store.iapScreen, false);
+		ui.gridSpecialOfferPack = Grid("SpecialOfferGrid", store.specialOfferMenu, 8);
+		ui.specialOfferScrollRect = ui.gridSpecialOfferPack.parent.parent.GetComponent<ScrollRect>();
+		// The starter pack cards have a grid of their own on the tab (slots 1..n; slot 0 unused).
+		SceneServices.starterPacks.iAPMenuUIElements = ui;
+		SceneServices.starterPacks.gridSpecialOfferPack = Grid("StarterPackGrid", store.specialOfferMenu, 4);
+		SceneServices.starterPacks.specialOfferScrollRect = SceneServices.starterPacks.gridSpecialOfferPack.parent.parent.GetComponent<ScrollRect>();
 		// Free packs: 0 Facebook login, 1 invite, 2 unused, 3 page like, 4 follow, 5 Google Play.
 		store.freePacks = new FreePacks[6];
 		GameObject freeMenu = SceneKit.Obj("FreePackMenu", store.iapScreen, false);
@@ -225,8 +418,22 @@ public static class MenuObjects
 			p.inactiveFreePackGemRewardText = SceneKit.Label("GemReward", p.inactiveButton);
 			store.freePacks[i] = p;
 		}
-		store.freePackCoinValues = new int[6];
-		store.freePackGemValues = new int[6];
+		// The rewards the scene gave each free pack (login, invite, -, page like, follow, Google Play).
+		store.freePackCoinValues = new int[] { 500, 250, 0, 300, 300, 500 };
+		store.freePackGemValues = new int[] { 5, 0, 0, 3, 3, 5 };
+		store.likeButton = store.freePacks[3].freePackButton.GetComponent<Button>();
+		ui.inviteDisabledText = SceneKit.Label("DisabledText", store.freePacks[1].inactiveButton);
+		ui.likeDisabledText = SceneKit.Label("DisabledText", store.freePacks[3].inactiveButton);
+		store.invitePopUp = SceneKit.Screen("InvitePopUp");
+	}
+
+	private static IAPElement PackTile(string name, GameObject menu)
+	{
+		IAPElement tile = new IAPElement();
+		tile.element = SceneKit.Obj<Button>(name, menu).gameObject;
+		tile.bg = SceneKit.Add<Image>(tile.element);
+		tile.coinOrGemImage = SceneKit.Obj<Image>("Icon", tile.element);
+		return tile;
 	}
 
 	private static void Achievements(AchievementsState state)
@@ -349,6 +556,19 @@ public static class MenuObjects
 		SceneKit.Add<Button>(state.retryButton.gameObject).onClick.AddListener(state.Retry);
 		state.resultScreenNextButton = SceneKit.Obj<Button>("NextButton", state.buttonsParent);
 		state.resultScreenNextButton.onClick.AddListener(state.ExitInGame);
+		// The level-earning booster under the earnings: the watch-ad button, or the disabled one
+		// while no ad is available (AdManager shows one of the two).
+		GameObject booster = SceneKit.Obj("EarningBooster", state.resultScreen);
+		LevelEarningBoosterObjects boosterObjects = new LevelEarningBoosterObjects();
+		boosterObjects.adEnabledButtton = SceneKit.Obj<Button>("WatchAdButton", booster, false).gameObject;
+		boosterObjects.adEnabledButttonTextBg = SceneKit.Obj("TextBg", boosterObjects.adEnabledButtton);
+		boosterObjects.watchAndEarnText = SceneKit.Label("WatchAndEarn", boosterObjects.adEnabledButttonTextBg);
+		boosterObjects.rewardAmountText = SceneKit.Label("RewardAmount", boosterObjects.adEnabledButttonTextBg);
+		boosterObjects.adDisabledButtton = SceneKit.Obj("NoAdButton", booster, false);
+		boosterObjects.adDisabledButttonTextBg = SceneKit.Obj("TextBg", boosterObjects.adDisabledButtton);
+		boosterObjects.moreAdsLaterText = SceneKit.Label("MoreAdsLater", boosterObjects.adDisabledButttonTextBg);
+		boosterObjects.levelResultState = state;
+		SceneServices.adManager.levelEarningBoosterObjects = boosterObjects;
 		// The particle of a won level, shown with its parent.
 		GameObject success = SceneKit.Screen("LevelSuccess");
 		state.levelSuccessParticle = SceneKit.Add<ParticleSystem>(success);

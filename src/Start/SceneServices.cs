@@ -21,6 +21,9 @@ public static class SceneServices
 	/// <summary>The daily quest panel of the scene being built.</summary>
 	public static DailyQuestUIHandler quests;
 
+	/// <summary>The ad manager of the scene being built.</summary>
+	public static AdManager adManager;
+
 	/// <summary>The tutorial prompts of the scene being built.</summary>
 	public static OnBoarding onBoarding;
 
@@ -50,7 +53,7 @@ public static class SceneServices
 			onBoarding.inGameOnBoardingObjs[i] = SceneKit.Obj("OnBoarding" + i, prompts, false);
 
 		SceneKit.Obj<UpgradeManager>("UpgradeManager");
-		SceneKit.Obj<AdManager>("AdManager");
+		adManager = SceneKit.Obj<AdManager>("AdManager");
 		SceneKit.Obj<GPAchievementManager>("GPAchievementManager");
 		SceneKit.Obj<CustomAchievementsManager>("CustomAchievementsManager");
 		SceneKit.Obj<NewMissionManager>("NewMissionManager");
@@ -80,14 +83,33 @@ public static class SceneServices
 		GameObject iap = SceneKit.Obj("InAppPurchaseScript");
 		InAppPurchaseScript purchase = iap.AddComponent<InAppPurchaseScript>();
 		purchase.thanksGivingEvent = iap.AddComponent<ThanksGivingEvent>();
+		// The purchase loading overlay and the sale popups are closed until shown.
+		purchase.thanksGivingEvent.loadingScreen = SceneKit.Screen("IAPLoadingScreen");
+		purchase.thanksGivingEvent.thanksGivingOfferPopUp = SceneKit.Screen("ThanksGivingOfferPopUp");
+		purchase.thanksGivingEvent.cyberMondayOfferPopUp = SceneKit.Screen("CyberMondayOfferPopUp");
 		SceneKit.Obj<Purchaser>("Purchaser");
 		starterPacks = SceneKit.Obj<PersistentStarterPackSystem>("PersistentStarterPackSystem");
 		starterPacks.starterPack = SceneKit.Screen("StarterPackPopup", starterPacks.gameObject);
 		starterPacks.starterPackTimerText = SceneKit.Label("Timer", starterPacks.starterPack);
+		if (SessionHandler.instance != null)
+			starterPacks.serverDataConfigHandler = SessionHandler.instance.serverDataConfigHandler;
+		// The popup sells the coin, gem and combo packs of the day.
+		starterPacks.btnCoinPack = SceneKit.Obj<Button>("StarterCoinPack", starterPacks.starterPack);
+		starterPacks.starterCoinPackValue = SceneKit.Label("Amount", starterPacks.btnCoinPack.gameObject);
+		starterPacks.starterCoinPackPrice = SceneKit.Label("Price", starterPacks.btnCoinPack.gameObject);
+		starterPacks.btnGemPack = SceneKit.Obj<Button>("StarterGemPack", starterPacks.starterPack);
+		starterPacks.starterGemPackValue = SceneKit.Label("Amount", starterPacks.btnGemPack.gameObject);
+		starterPacks.starterGemPackPrice = SceneKit.Label("Price", starterPacks.btnGemPack.gameObject);
+		starterPacks.btnComboPack = SceneKit.Obj<Button>("StarterComboPack", starterPacks.starterPack);
+		starterPacks.starterComboCoinPackValue = SceneKit.Label("Coins", starterPacks.btnComboPack.gameObject);
+		starterPacks.starterComboGemPackValue = SceneKit.Label("Gems", starterPacks.btnComboPack.gameObject);
+		starterPacks.starterComboPackPrice = SceneKit.Label("Price", starterPacks.btnComboPack.gameObject);
 		GameObject events = SceneKit.Obj("SeasonalOffers");
 		events.AddComponent<ChristmasOffer>();
 		events.AddComponent<ChineseNewYearEvent>();
-		SceneKit.Obj<PitchSystem>("PitchSystem");
+		PitchSystem pitch = SceneKit.Obj<PitchSystem>("PitchSystem");
+		pitch.starterPack = SceneKit.Screen("PitchStarterPackPopup", pitch.gameObject);
+		pitch.offerPopup = SceneKit.Screen("PitchOfferPopup", pitch.gameObject);
 		// The mini store: its first child is the popup panel that DisplayMiniStore opens.
 		MiniStoreScript miniStore = SceneKit.Canvas("MiniStoreScript").AddComponent<MiniStoreScript>();
 		SceneKit.Obj("MiniStorePopup", miniStore.gameObject, false);
@@ -100,5 +122,12 @@ public static class SceneServices
 			game.bundleURL[i] = BundleURL(game.bundleFileName[i]);
 		game.exteriorPrefab = new GameObject[CityCount];
 		game.gameplayPrefab = new GameObject[CityCount];
+		// Each city's exterior art, hidden until its screen opens: the background takes the
+		// bundle sprite of its name.
+		for (int i = 0; i < CityCount; i++)
+		{
+			game.exteriorPrefab[i] = SceneKit.Obj("CityExterior" + (i + 1), null, false);
+			SceneKit.Obj<Image>("Background", game.exteriorPrefab[i]).gameObject.AddComponent<SpriteBundle>().spriteName = "city" + (i + 1) + "Background";
+		}
 	}
 }

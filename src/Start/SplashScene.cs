@@ -13,11 +13,18 @@ public static class SplashScene
 	{
 		// Services kept across scenes; each keeps its first instance only.
 		SceneKit.Obj<AnalyticsManager>("AnalyticsManager");
+		SceneKit.Obj<AWSAnalytics>("AWSAnalytics");
 		SwrveManager swrve = SceneKit.Obj<SwrveManager>("SwrveManager");
 		// The blocker is up only while an in-app message shows (IsIamEnabled reads activeSelf).
 		swrve.colliderObjectForIAM = SceneKit.Canvas("InAppMessageBlocker", swrve.gameObject, false);
 		SessionHandler session = SceneKit.Obj<SessionHandler>("SessionHandler");
 		session.serverDataConfigHandler = SceneKit.Add<ServerDataConfigHandler>(session.gameObject);
+		// The special-offer card prefabs (kept under an inactive holder, as prefabs sit outside the scene).
+		GameObject cards = SceneKit.Obj("OfferCardPrefabs", session.gameObject, false);
+		session.serverDataConfigHandler.specialOfferCoinObject = OfferCard("CoinOfferCard", cards);
+		session.serverDataConfigHandler.specialOfferGemObject = OfferCard("GemOfferCard", cards);
+		session.serverDataConfigHandler.specialOfferComboObject = OfferCard("ComboOfferCard", cards);
+		session.serverDataConfigHandler.specialOfferBonusObject = OfferCard("BonusOfferCard", cards);
 		SceneKit.Obj<PBManager>("PBManager");
 
 		// The phone bridges of this scene.
@@ -79,6 +86,26 @@ public static class SplashScene
 		// The clouds that open the demo level (the first one's animation loads it).
 		handler.cloudObj = SceneKit.Many("Cloud", 2, canvas, false);
 		handler.cloudObj[0].AddComponent<DemoLevelCloud>();
+	}
+
+	// An offer card: its 2x/3x badges, amounts, price, timer (shown with its grandparent) and
+	// count (the text beside it, child 0, shows the maximum).
+	private static GameObject OfferCard(string name, GameObject parent)
+	{
+		OfferStack card = SceneKit.Obj<OfferStack>(name, parent);
+		card.coinMultiplierObjects = SceneKit.Many("CoinMultiplier", 2, card.gameObject, false);
+		card.gemMultiplierObjects = SceneKit.Many("GemMultiplier", 2, card.gameObject, false);
+		card.coinBonusAmountText = SceneKit.Label("CoinBonus", card.gameObject);
+		card.gemBonusAmountText = SceneKit.Label("GemBonus", card.gameObject);
+		card.coinAmountText = SceneKit.Label("CoinAmount", card.gameObject);
+		card.gemAmountText = SceneKit.Label("GemAmount", card.gameObject);
+		card.buyPrice = SceneKit.Label("Price", card.gameObject);
+		card.timerText = SceneKit.Label("Timer", SceneKit.Obj("TimerBg", SceneKit.Obj("TimerBox", card.gameObject)));
+		card.limit = SceneKit.Obj("Limit", card.gameObject, false);
+		GameObject count = SceneKit.Obj("CountBg", card.limit);
+		SceneKit.Label("Max", count);
+		card.offerLimit = SceneKit.Label("Count", count);
+		return card.gameObject;
 	}
 
 	// A link text with its underline (child 0) and the button that opens the page.

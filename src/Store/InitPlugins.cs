@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Start-up of the platform plug-ins. The store's free tab asks it to check the Google Play
-/// sign-in: a player who is not signed in is offered the sign-in.
+/// Start-up of the platform plug-ins. The store polls it every frame to check the Google Play
+/// sign-in; the check records the state and asks nothing of the player.
 /// </summary>
 public class InitPlugins : MonoBehaviour
 {
@@ -16,7 +16,6 @@ public class InitPlugins : MonoBehaviour
 
 	public void CheckGoogleplayLoggIn()
 	{
-		if (!Social.localUser.authenticated)
-			GooglePlayServices.instance.LogIn();
+		GooglePlayServices.instance.isSignedIn = Social.localUser.authenticated;
 	}
 }

@@ -6,10 +6,18 @@ namespace Facebook.Unity
 {
 	public static class FB
 	{
-		/// <summary>False: the SDK is not initialised here (nothing calls FB.Init), so the game sends it nothing.</summary>
+		static bool initialized;
+
+		/// <summary>True once FB.Init has been called (FacebookManager calls it when it wakes).</summary>
 		public static bool IsInitialized
 		{
-			get { return false; }
+			get { return initialized; }
+		}
+
+		/// <summary>Initialises the SDK: app events are printed from then on.</summary>
+		public static void Init()
+		{
+			initialized = true;
 		}
 
 		/// <summary>False: no Facebook user is logged in on this machine.</summary>

@@ -168,9 +168,10 @@ public class SwrveComponent
 		SDK = new SwrveSDK();
 	}
 
-	/// <summary>Marks the SDK initialised. The config's listeners are never called: no message or push arrives here.</summary>
+	/// <summary>Marks the SDK initialised and prints `[Swrve] initialize {...}`. The config's listeners are never called: no message or push arrives here.</summary>
 	public void Init(int appId, string apiKey, SwrveConfig config)
 	{
 		SDK.Initialised = true;
+		VendorEvents.Print("Swrve", "initialize", "stack", config.SelectedStack, "push", config.PushNotificationEnabled);
 	}
 }

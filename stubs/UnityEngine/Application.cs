@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.Application, SystemInfo and their enums: an Android phone whose data folder is PERSISTENT_DATA_PATH (else ./persistent).
+// Stands in for UnityEngine.Application, SystemInfo and their enums: an Android phone whose data folder is PERSISTENT_DATA_PATH (else ./persistent) and whose language is SYSTEM_LANGUAGE (else English).
 using System;
 using System.IO;
 using StandIn;
@@ -38,7 +38,16 @@ namespace UnityEngine
 		public static bool isFocused { get { return true; } }
 		// Not installed from a store here.
 		public static string installerName { get { return ""; } }
-		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
+		// The phone's language: SYSTEM_LANGUAGE (a SystemLanguage name), else English.
+		public static SystemLanguage systemLanguage
+		{
+			get
+			{
+				SystemLanguage language;
+				if (Enum.TryParse(Environment.GetEnvironmentVariable("SYSTEM_LANGUAGE"), out language)) return language;
+				return SystemLanguage.English;
+			}
+		}
 		public static NetworkReachability internetReachability
 		{
 			get { return reachable ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable; }

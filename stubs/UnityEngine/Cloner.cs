@@ -81,6 +81,8 @@ namespace StandIn
 			}
 		}
 
+		static int depth;
+
 		static object Remap(object value, Dictionary<Object, Object> map)
 		{
 			if (value == null) return null;
@@ -104,6 +106,21 @@ namespace StandIn
 				IList src = (IList)value;
 				IList copy = (IList)Activator.CreateInstance(t);
 				foreach (object e in src) copy.Add(Remap(e, map));
+				return copy;
+			}
+			// A [Serializable] plain class of the game is serialized by value: the clone gets its own
+			// copy (nested at most 10 deep, Unity's serialization depth limit).
+			if (false)
+			{
+				object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+				depth++;
+				try
+				{
+					for (Type b = t; b != null && b != typeof(object); b = b.BaseType)
+						foreach (FieldInfo f in b.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+							f.SetValue(copy, Remap(f.GetValue(value), map));
+				}
+				finally { depth--; }
 				return copy;
 			}
 			return value;

@@ -1,0 +1,185 @@
+using System;
+using StandIn;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// Issue 7: the level map (LevelSelection), from a returning player's guest login and the stat screen's Play.
+public class LevelMapTests
+{
+	// A returning player on the level map of the first city; setup runs on the fresh profile before the boot.
+	static string ToTheLevelMap(Action setup = null, Action onTheCityMap = null)
+	{
+		string data = Play.Fresh();
+		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
+		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
+		if (setup != null) setup();
+		PlayerPrefs.Save();
+		Play.Fresh(data);
+		Player.Boot("Splash");
+		string login = Play.Commands("wait 5", "click GuestButton", "wait 2");
+		if (onTheCityMap != null) onTheCityMap();
+		return login + Play.Commands("click City_1/Unlocked/Signboard/Frame/Play", "wait 1", "click StatPlayButton", "wait 2",
+			"click DailyQuestButton", "click QuestCloseButton", "show");
+	}
+
+	[Fact]
+	public void ALevelTapStartsTheLevelAndALockedLevelDoesNot()
+	{
+		string map = ToTheLevelMap();
+		Assert.Contains("state: LevelSelectionState", map);
+
+		string locked = Play.Commands("click Level_2/LevelButton", "wait 1", "show");
+		Assert.Contains("state: LevelSelectionState", locked);
+		Assert.DoesNotContain("last_level_played", locked);
+
+		string started = Play.Commands("click Level_1/LevelButton", "wait 2", "show");
+		Assert.Contains("[Properties] last_level_played=1", started);
+		Assert.Contains("scene: City1", started);
+		Assert.Contains("state: InGameState", started);
+		Assert.DoesNotContain("EXCEPTION", map + locked + started);
+	}
+
+	static GameObject Find(string path) { return GameObject.Find(path); }
+
+	[Fact]
+	public void TheMapShowsStarsTheTruckOnTheNextLevelLockedLevelsAndItemCallOuts()
+	{
+		string map = ToTheLevelMap(() =>
+		{
+			Global.starsAchievedPerLevel[0] = 3;
+			Global.starsAchievedPerLevel[1] = 2;
+			Global.SaveStarsAchievedPerLevel();
+			GameManager.TC = 100000;
+			GameManager.TG = 1000;
+		});
+		Play.Commands("wait 3");
+		LevelSelection ls = UnityEngine.Object.FindObjectOfType<LevelSelection>();
+
+		// Stars as earned; level 3 is next (truck teleported there), level 4 is greyed.
+		Assert.True(ls.levelDetails[0].starsAchieved[2].activeSelf);
+		Assert.True(ls.levelDetails[1].starsAchieved[1].activeSelf);
+		Assert.False(ls.levelDetails[1].starsAchieved[2].activeSelf);
+		Assert.Equal(2, Global.nextLevelNo[0]);
+		Assert.True(ls.levelDetails[2].truckObj.activeSelf);
+		Assert.False(ls.levelDetails[1].truckObj.activeSelf);
+		Assert.Same(ls.unlockedButtonSprite, Find("Level_3/LevelButton").GetComponent<Image>().sprite);
+		Assert.Same(ls.disabledButtonSprite, Find("Level_4/LevelButton").GetComponent<Image>().sprite);
+		Assert.False(ls.levelDetails[3].disabledStars.activeSelf);
+
+		// Pasta Street's item call-outs hang over levels 4, 8, 11, 12, 18 and 22; the fifth is the auto-cooker's.
+		Assert.Equal("Level_4", ls.itemUnlockDetails.itemUnlockParent[0].parent.parent.name);
+		Assert.Equal("Level_22", ls.itemUnlockDetails.itemUnlockParent[5].parent.parent.name);
+		Assert.Same(ls.autoCookerCallOutImg, ls.itemUnlockDetails.itemUnlockParent[4].GetComponent<Image>().sprite);
+		Assert.False(ls.itemUnlockDetails.itemUnlockParent[6].gameObject.activeSelf);
+
+		// Coins enough for an exterior upgrade: the "!" shows.
+		Assert.True(ls.exteriorUpgradeButtonHighlightObject.activeSelf);
+		Assert.Equal("!", ls.exteriorUpgradeButtonHighlightObjectText.text);
+		Assert.DoesNotContain("EXCEPTION", map);
+	}
+
+	[Fact]
+	public void TheDiscountPopupAndEscapeCloseOneThingPerPressThenTheMapGoesBack()
+	{
+		// Bay Street (location 6) is locked and its level reached: the discount is offered once.
+		string map = ToTheLevelMap(null, () => { Global.isDiscountAvailableForCity = true; PlayerExperience.PL = 13; });
+		string popup = Play.Commands("wait 1", "show");
+		Assert.Contains("LocationDiscountPopUp/Timer: 0d:7h:59m", popup);
+		Assert.True(Global.IsLocationDiscountShownNew);
+
+		string first = Play.Commands("key Escape", "wait 1", "show");
+		Assert.DoesNotContain("LocationDiscountPopUp/", first);
+		Assert.Contains("state: LevelSelectionState", first);
+
+		string second = Play.Commands("key Escape", "wait 2", "show");
+		Assert.Contains("state: CitySelectionState", second);
+		Assert.DoesNotContain("EXCEPTION", popup + first + second);
+	}
+
+	[Fact]
+	public void TheMapButtonsOpenSettingsQuestsUpgradesAndTheCityMap()
+	{
+		ToTheLevelMap();
+		SettingScript settings = UnityEngine.Object.FindObjectOfType<SettingScript>();
+
+		Play.Commands("LevelSelection.OnClickLevelSelectionEvents 0", "wait 1");
+		Assert.True(settings.settingsScreen.activeInHierarchy);
+		Play.Commands("SettingScript.OnSettingsBack");
+		Assert.False(settings.settingsScreen.activeInHierarchy);
+
+		string quests = Play.Commands("LevelSelection.OnClickLevelSelectionEvents 4", "wait 1", "show");
+		Assert.Contains("state: AchievementState", quests);
+		Assert.True(AchievementsState.comefromLevelSelection);
+		string back = Play.Commands("key Escape", "wait 2", "show");
+		Assert.Contains("state: LevelSelectionState", back);
+
+		string nothing = Play.Commands("LevelSelection.OnClickLevelSelectionEvents 2", "wait 2", "show");
+		Assert.Contains("state: LevelSelectionState", nothing);
+
+		string cityMap = Play.Commands("LevelSelection.OnClickLevelSelectionEvents 3", "wait 2", "show");
+		Assert.Contains("state: CitySelectionState", cityMap);
+		Assert.DoesNotContain("EXCEPTION", quests + back + nothing + cityMap);
+	}
+
+	[Fact]
+	public void TheChallengeMapNeedsAConnectionThenStartsItsLevel()
+	{
+		try { ChallengeMap(); }
+		finally
+		{
+			// Game statics outlive the test: no challenge runs for the next one.
+			Global.cityIDForEnableChallenge = -1;
+			Global.isChallangeUnlocked[0] = false;
+			Global.isChallengeEnabled[0] = false;
+			Global.challangeLevelNumber = 0;
+		}
+	}
+
+	static void ChallengeMap()
+	{
+		ToTheLevelMap();
+		// City 1's challenge runs; the city map's challenge button opens the city without Play.
+		Global.cityIDForEnableChallenge = 0;
+		Global.isChallangeUnlocked[0] = true;
+		Global.isChallengeEnabled[0] = true;
+		Play.Commands("LevelSelection.OnClickLevelSelectionEvents 3", "wait 2",
+			"click City_1/Unlocked/Signboard/Frame/Play", "wait 1");
+		string map = Play.Commands("CitySelectionState.SetIsPlayButtonClicked false",
+			"CitySelectionState.OnClickStatPlayButton", "wait 2", "show");
+		Assert.Contains("state: LevelSelectionState", map);
+		Assert.True(GameObject.Find("ChallengeLevel_1/LevelButton").activeInHierarchy);
+
+		string offline = Play.Commands("network off", "click ChallengeLevel_1/LevelButton", "wait 1", "show");
+		Assert.Contains("NotificationPopUp/NotificationText: Online to participate in challenge", offline);
+		Assert.Contains("state: LevelSelectionState", offline);
+
+		string started = Play.Commands("network on", "click ChallengeLevel_1/LevelButton", "wait 2", "show");
+		Assert.Equal(1, Global.challangeLevelNumber);
+		Assert.Contains("scene: City1", started);
+		Assert.Contains("state: InGameState", started);
+		Assert.DoesNotContain("EXCEPTION", map + offline + started);
+	}
+
+	[Fact]
+	public void TheQuestUIOpensOnRefreshAndLeavingTheMapHidesIt()
+	{
+		ToTheLevelMap();
+		LevelSelection ls = UnityEngine.Object.FindObjectOfType<LevelSelection>();
+		DailyQuestManager.isShowDailyQuestUIOnRefresh = true;
+
+		string refreshed = Play.Commands("LevelSelection.ShowQuestUIOnRefresh", "wait 1", "show");
+		Assert.Contains("QuestUI/AchievementsProgress: 0/57", refreshed);
+		Assert.False(DailyQuestManager.isShowDailyQuestUIOnRefresh);
+
+		string left = Play.Commands("key Escape", "wait 1", "LevelSelection.OnClickLevelSelectionEvents 3", "wait 2", "show");
+		Assert.Contains("state: CitySelectionState", left);
+		Assert.DoesNotContain("LevelSelectScreen/", left);
+		Assert.DoesNotContain("QuestUI/", left);
+		Assert.False(ls.enabled);
+		Assert.False(ls.partyBusBanner.activeSelf);
+		// The teleport effect waits 26 above the truck for the next visit.
+		Assert.Equal(ls.levelDetails[Global.currentLevelNo[0]].truckObj.transform.localPosition.y + 26f, ls.teleportEffect.transform.localPosition.y);
+		Assert.DoesNotContain("EXCEPTION", refreshed + left);
+	}
+}

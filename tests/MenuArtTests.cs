@@ -1,0 +1,152 @@
+using System;
+using System.IO;
+using StandIn;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// Issue 5: the wallet on the HUD, the player level-up popup and the city art bundles.
+public class MenuArtTests
+{
+	/// <summary>A returning player (demo and welcome tutorial done) on the city map after guest login.</summary>
+	static string OnTheCityMap(string data = null, bool thirdCityUnlocked = false)
+	{
+		data = Play.Fresh(data);
+		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
+		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
+		if (thirdCityUnlocked) PlayerPrefsX.SetBool("CUL2", true);
+		PlayerPrefs.Save();
+		Play.Fresh(data);
+		// The bundles in memory and their loop flags are statics: a new process starts without them.
+		Array.Clear(Game.myBundle, 0, Game.myBundle.Length);
+		Array.Clear(Game.isLoaded, 0, Game.isLoaded.Length);
+		Array.Clear(Game.isCoroutineRunning, 0, Game.isCoroutineRunning.Length);
+		Game.downloadCounter = 0;
+		Game.successfullyDownloadedBundleIDOnUpdate = string.Empty;
+		// Nor a level-up waiting for the city map.
+		Global.isPlayerLevelUp = false;
+		Player.Boot("Splash");
+		Play.Commands("wait 5", "click GuestButton", "wait 2");
+		return data;
+	}
+
+	[Fact]
+	public void UpdateTreasuryWritesTheCoinsAndGemsToTheMenuHud()
+	{
+		OnTheCityMap();
+		string hud = Play.Commands("GameManager.set_TC 1500", "GameManager.set_TG 77", "MainMenuState.UpdateTreasury", "show");
+		Assert.Contains("MenuHUD/TotalCoins: 1500", hud);
+		Assert.Contains("MenuHUD/TotalGems: 77", hud);
+		Assert.DoesNotContain("EXCEPTION", hud);
+	}
+
+	[Fact]
+	public void ANewPlayerLevelShowsTheLevelUpPopupAndALevelThatUnlocksACityShowsItsBanner()
+	{
+		OnTheCityMap();
+		Global.isLevelUpOnBoardingDone = false;
+		MainMenuState menu = MainMenuState.instance;
+
+		// 150 XP reaches level 2 (100 XP), which unlocks no city.
+		string up = Play.Commands("PlayerExperience.set_PX 150", "PlayerExperience.IncreaseXPForSourceAndSync",
+			"MainMenuState.ShowPlayerLevelUp", "wait 2", "show");
+		Assert.Contains("MenuHUD/PlayerLevel: 2", up);
+		Assert.True(menu.playerLevelUpScreen.activeSelf);
+		Assert.False(menu.newCityUnlockLevelUpScreen.activeSelf);
+
+		// Before the level-up tutorial is done the close button only plays the disabled tap.
+		Play.Commands("MainMenuState.DisableLevelUpButton");
+		Assert.True(menu.playerLevelUpScreen.activeSelf);
+
+		Global.isLevelUpOnBoardingDone = true;
+		try
+		{
+			Play.Commands("MainMenuState.DisableLevelUpButton");
+			Assert.False(menu.playerLevelUpScreen.activeSelf);
+			Assert.False(Global.isPlayerLevelUp);
+
+			// 350 XP reaches level 3, the level that unlocks the second street (index 1).
+			string city = Play.Commands("PlayerExperience.set_PX 350", "PlayerExperience.IncreaseXPForSourceAndSync",
+				"MainMenuState.ShowPlayerLevelUp", "wait 1", "show");
+			Assert.Contains("MenuHUD/PlayerLevel: 3", city);
+			Assert.True(menu.newCityUnlockLevelUpScreen.activeSelf);
+			Assert.False(menu.playerLevelUpScreen.activeSelf);
+			GameObject[] banners = UnityEngine.Object.FindObjectOfType<EnableCityBanner>().cityBanners;
+			Assert.True(banners[1].activeSelf);
+			Assert.False(banners[0].activeSelf);
+			Assert.DoesNotContain("EXCEPTION", up + city);
+		}
+		finally { Global.isLevelUpOnBoardingDone = false; Global.isPlayerLevelUp = false; }
+	}
+
+	[Fact]
+	public void ACityBundleIsDownloadedSavedAndReskinsTheCityAndASecondOpenUsesTheSavedFile()
+	{
+		string data = OnTheCityMap(null, true);
+		string file = Path.Combine(data, "assetCity3");
+		// The popup opens and closes in one frame: the stand-in reads a file address at once.
+		string stat = Play.Commands("click City_3/Unlocked/Signboard/Frame/Play", "wait 1", "show");
+		Assert.Equal("Tex-Mex Street", CitySelectionState.instance.downloadPopupHeader.text);
+		Assert.StartsWith("Progress- ", Game.instance.progressText.text);
+		Assert.Contains("StatScreen/StatPlayButton/PlayText: Play", stat);
+		Assert.True(File.Exists(file));
+		Assert.True(Global.citiesDownloaded[2]);
+		Image background = Game.instance.exteriorPrefab[2].transform.Find("Background").GetComponent<Image>();
+		Assert.Equal("city3Background", background.sprite.name);
+		Assert.DoesNotContain("EXCEPTION", stat);
+
+		// A restart: the bundle comes from the saved file, not from its address.
+		DateTime saved = File.GetLastWriteTimeUtc(file);
+		OnTheCityMap(data, true);
+		Game.instance.bundleURL[2] = "file:///nowhere/assetCity3";
+		string again = Play.Commands("click City_3/Unlocked/Signboard/Frame/Play", "wait 1", "show");
+		Assert.Contains("StatScreen/StatPlayButton/PlayText: Play", again);
+		Assert.Equal(saved, File.GetLastWriteTimeUtc(file));
+		background = Game.instance.exteriorPrefab[2].transform.Find("Background").GetComponent<Image>();
+		Assert.Equal("city3Background", background.sprite.name);
+		Assert.DoesNotContain("EXCEPTION", again);
+	}
+
+	[Fact]
+	public void OfflineTheCityDownloadShowsTheNoInternetPopupAndGoesOnWhenTheNetworkIsBack()
+	{
+		string data = OnTheCityMap(null, true);
+		try
+		{
+			string off = Play.Commands("network off", "click City_3/Unlocked/Signboard/Frame/Play", "wait 0.5", "show");
+			Assert.Contains("DownloadCityPopup/Header: Tex-Mex Street", off);
+			CitySelectionState map = CitySelectionState.instance;
+			Assert.True(map.downloadCityPopup.activeSelf);
+			Assert.True(map.noInternetDownloadCityPopup.activeSelf);
+			Assert.False(map.internetDownloadCityPopup.activeSelf);
+			Assert.False(File.Exists(Path.Combine(data, "assetCity3")));
+
+			string back = Play.Commands("network on", "wait 1", "show");
+			Assert.Contains("StatScreen/StatPlayButton/PlayText: Play", back);
+			Assert.True(File.Exists(Path.Combine(data, "assetCity3")));
+			Assert.DoesNotContain("EXCEPTION", back);
+		}
+		finally { Play.Commands("network on"); }
+	}
+
+	[Fact]
+	public void ABundleOfAnOlderVersionIsDownloadedAgainOnTheMainMenu()
+	{
+		string data = OnTheCityMap(null, true);
+		Play.Commands("click City_3/Unlocked/Signboard/Frame/Play", "wait 1");
+		string file = Path.Combine(data, "assetCity3");
+		Assert.Equal(Global.bundleVersion[2], PlayerPrefs.GetInt("bundleVersion2"));
+
+		// The saved version of the third street is behind the config's: the main menu fetches it again.
+		PlayerPrefs.SetInt("bundleVersion2", Global.bundleVersion[2] - 1);
+		File.WriteAllText(file, "old");
+		PlayerPrefs.Save();
+		string menu = OnTheCityMap(data, true) == data ? Play.Commands("show") : null;
+		Assert.Contains("state: CitySelectionState", menu);
+		Assert.Contains("2,", Game.successfullyDownloadedBundleIDOnUpdate);
+		Assert.Equal(Global.bundleVersion[2], PlayerPrefs.GetInt("bundleVersion2"));
+		Assert.NotEqual("old", File.ReadAllText(file));
+		Assert.False(MainMenuState.instance.assetDownloadingScreen.activeSelf);
+		Assert.DoesNotContain("EXCEPTION", menu);
+	}
+}

@@ -1,0 +1,118 @@
+using System;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+// Issue 8, job 6: the result screen after a level (LevelResultState.OnEnter).
+public class ResultTests
+{
+	// A returning player whose pasta city has the given levels starred and unlocked up to
+	// latestLevel, who logs in as a guest and opens level levelNo of the pasta city.
+	static string StartLevel(int levelNo, int latestLevel, params int[] starredLevels)
+	{
+		string data = Play.Fresh();
+		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
+		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
+		foreach (int level in starredLevels)
+			PlayerPrefs.SetInt("starsAchievedPerLevel" + (level - 1), Global.Shuffle(3));
+		Global.LoadCityDetails();
+		Global.latestLevelUnlocked[0] = latestLevel;
+		Global.SaveCityDetails();
+		PlayerPrefs.Save();
+		Play.Fresh(data);
+		Player.Boot("Splash");
+		return Play.Commands("wait 5", "click GuestButton", "wait 2", "click City_1/Unlocked/Signboard/Frame/Play", "wait 1",
+			"click StatPlayButton", "wait 2", "click Level_" + levelNo + "/LevelButton", "wait 2", "show");
+	}
+
+	// Coins left on the counter as paying customers leave them.
+	static void CoinsOnCounter(params int[] amounts)
+	{
+		GameManager game = UnityEngine.Object.FindObjectOfType<GameManager>();
+		for (int i = 0; i < amounts.Length; i++)
+		{
+			game.coins[i].transform.parent.gameObject.SetActive(true);
+			game.coins[i].SetActive(true);
+			game.coins[i].GetComponent<CoinValue>().amount = amounts[i];
+			game.coins[i].GetComponent<CoinValue>().placeID = i;
+		}
+	}
+
+	[Fact]
+	public void AWonLevelShowsItsStarsSavesThemUnlocksTheNextLevelAndAsksForARating()
+	{
+		string start = StartLevel(5, 5, 1, 2, 3, 4);
+		Assert.Contains("scene: City1", start);
+		Assert.Contains("state: InGameState", start);
+		// The server switch of the rating popup (off in the shipped config).
+		Global.isRateEnabledFromServer = true;
+		LevelResultState.WinStreak = 0;
+		// 600 coins against level 5's targets 200/300/400: three stars, 400 over the target.
+		CoinsOnCounter(300, 300);
+
+		string end = Play.Commands("wait 100", "show");
+		LevelResultState result = MenuSystem.instance.GetComponent<LevelResultState>();
+		Assert.Contains("state: LevelResultState", end);
+		Assert.Contains("ResultScreen/Ribbon/LevelStatus: Level 5 Completed", end);
+		Assert.Contains("ResultScreen/Earning/Score: 600", end);
+		Assert.Contains("ResultScreen/Customers/CustomersServed: 0/6", end);
+		Assert.Contains("ResultScreen/TotalEarnings/TotalBalance: 600", end);
+		// Stars saved, the next level unlocked (and kept), the achievement of a high score.
+		Assert.Equal(3, Global.starsAchievedPerLevel[4]);
+		Assert.Equal(6, Global.latestLevelUnlocked[0]);
+		Global.LoadCityDetails();
+		Assert.Equal(6, Global.latestLevelUnlocked[0]);
+		Assert.Contains("[Swrve] content.achievement.completed {achievement_name=earn200MoreCoinsThanTheTargetScore}", end);
+		Assert.Contains("[Properties] stat_pasta_level=5", end);
+		// No ad: the earning booster shows its disabled button. A win adds to the win streak.
+		Assert.False(AdManager.instance.levelEarningBoosterObjects.adEnabledButtton.activeInHierarchy);
+		Assert.True(AdManager.instance.levelEarningBoosterObjects.adDisabledButtton.activeInHierarchy);
+		Assert.Equal(1, LevelResultState.WinStreak);
+		// The fifth pasta level won: the rating popup, once.
+		Assert.True(result.RateUspopup.activeInHierarchy);
+		Assert.True(Global.IsRatingPopUpShown);
+		Assert.Contains("star_rating_pitch_shown", end);
+
+		// The stars come one by one.
+		Play.Commands("wait 2");
+		Assert.All(result.resultScreenStars, star => Assert.True(star.activeSelf));
+		Global.isRateEnabledFromServer = false;
+		Assert.DoesNotContain("EXCEPTION", end);
+	}
+
+	[Fact]
+	public void ALevelReplayedForFewerStarsKeepsItsRecordAndUnlocksNothing()
+	{
+		string start = StartLevel(4, 5, 1, 2, 3, 4);
+		Assert.Contains("state: InGameState", start);
+		// 200 coins against level 4's targets 180/270/360: one star.
+		CoinsOnCounter(200);
+
+		string end = Play.Commands("wait 100", "show");
+		Assert.Contains("state: LevelResultState", end);
+		Assert.Contains("ResultScreen/Ribbon/LevelStatus: Level 4 Completed", end);
+		Assert.Contains("content.level.won {location_name=Pasta Street, location_id=1, level_number=4, mode=campaign, stars_earned=1", end);
+		Assert.Equal(3, Global.starsAchievedPerLevel[3]);
+		Assert.Equal(5, Global.latestLevelUnlocked[0]);
+		Assert.DoesNotContain("EXCEPTION", end);
+	}
+
+	[Fact]
+	public void TheBurnTimeOfADishIsReadFromTheGameConfig()
+	{
+		// A first start copies the shipped game config and reads it: its "BurnTime" entry.
+		Play.Fresh();
+		// No config held from an earlier player in this process, and no burn time yet.
+		Global.gameData = null;
+		Global.dishBurnTime = 0;
+		string splash;
+		try
+		{
+			Player.Boot("Splash");
+			splash = Play.Commands("wait 5");
+			Assert.Equal(10, Global.dishBurnTime);
+		}
+		finally { Global.dishBurnTime = 10; }
+		Assert.DoesNotContain("EXCEPTION", splash);
+	}
+}

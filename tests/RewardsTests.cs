@@ -1,0 +1,159 @@
+using System;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+// Issue 11: the achievements screen, the daily quest window and the fortune wheel.
+public class RewardsTests
+{
+	// A returning player who logs in as a guest and lands on the city map.
+	static string Login()
+	{
+		string data = Play.Fresh();
+		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
+		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
+		PlayerPrefs.Save();
+		Play.Fresh(data);
+		Player.Boot("Splash");
+		return Play.Commands("wait 5", "click GuestButton", "wait 2");
+	}
+
+	// Achievements are static data read once from PlayerPrefs: each test starts them unclaimed.
+	static void ResetAchievements()
+	{
+		foreach (CustomAchievement a in CustomAchievementsManager.customAchievements)
+		{
+			a.currentProgress = 0;
+			a.isUnlocked = false;
+			a.isClaimed = false;
+		}
+	}
+
+	[Fact]
+	public void TheMissionButtonPausesTheLevelBehindTheAchievementsScreenWhoseRowsClaimOnce()
+	{
+		ResetAchievements();
+		string start = Login() + Play.Commands("click City_1/Unlocked/Signboard/Frame/Play", "wait 1", "click StatPlayButton", "wait 2",
+			"click DailyQuestButton", "click QuestCloseButton", "click Level_1/LevelButton", "wait 5");
+		int served = Global.totalNoOfCustomersServed;
+		Global.totalNoOfCustomersServed = 100;
+		try
+		{
+			string open = Play.Commands("click MissionButton/Button", "wait 1", "show", "Time.get_timeScale");
+			Assert.Contains("state: AchievementState", open);
+			Assert.Contains("AchievementGrid/Slot1/AchievementRow(Clone)/Progress: 100/100", open);
+			Assert.Contains("AchievementGrid/Slot2/AchievementRow(Clone)/Progress: 100/1000", open);
+			Assert.Contains("ClaimIndicator1/Count: !", open);
+			Assert.EndsWith("0\n", open);
+
+			// The completed row pays its 100 coins once; a row not complete pays nothing.
+			int coins = GameManager.TC;
+			string claim = Play.Commands("click AchievementRow(Clone)/ClaimButton/Button", "show");
+			Assert.Equal(coins + 100, GameManager.TC);
+			Assert.DoesNotContain("ClaimIndicator1", claim);
+			GameObject.Find("Slot2").GetComponentInChildren<UIForAchievement>().OnClickClaim();
+			GameObject.Find("Slot1").GetComponentInChildren<UIForAchievement>().OnClickClaim();
+			Assert.Equal(coins + 100, GameManager.TC);
+
+			string missions = Play.Commands("click MissionsTab/Off", "show");
+			Assert.Contains("MissionGrid/Slot1/AchievementRow(Clone)/Title: city1mission1", missions);
+			Assert.DoesNotContain("AchievementGrid/", missions);
+
+			string back = Play.Commands("key Escape", "wait 1", "show", "Time.get_timeScale");
+			Assert.Contains("state: InGameState", back);
+			Assert.EndsWith("1\n", back);
+			Assert.DoesNotContain("EXCEPTION", open + claim + missions + back);
+		}
+		finally { Global.totalNoOfCustomersServed = served; }
+	}
+
+	[Fact]
+	public void TheWheelPaysItsFirstSpinThenDrawsByTheOddsAndIgnoresTapsWhileTurning()
+	{
+		ResetAchievements();
+		Login();
+		string open = Play.Commands("MenuSystem.changeState SlotMachineState true", "wait 1", "show");
+		Assert.Contains("state: SlotMachineState", open);
+		Assert.Contains("SlotMachineScreen/Title/TitleText: Spin", open);
+		RandomRewardPosition wheel = UnityEngine.Object.FindObjectOfType<RandomRewardPosition>();
+		Assert.Equal(8, wheel.rewardImageList.Count);
+
+		// The first spin is always a double coin chain (200 at the first stake), credited as the
+		// prize reaches the counter; a tap while the wheel turns does nothing.
+		int coins = GameManager.TC;
+		string spin = Play.Commands("click SpinButton1", "wait 1", "click SpinButton1", "show");
+		Assert.Contains("SlotMachineScreen/Title/TitleText: Here we go", spin);
+		string won = Play.Commands("wait 3.3", "show");
+		Assert.Contains("SlotMachineScreen/Title/TitleText: Winner", won);
+		Assert.Contains("SlotMachineScreen/RewardAnimation/RewardAmount: 200", won);
+		Assert.Equal(coins, GameManager.TC);
+		Play.Commands("wait 2");
+		Assert.Equal(coins + 200, GameManager.TC);
+
+		// Later spins roll on the default odds (miss up to 89.44, then a single coin chain up to
+		// 96.61, ...): where a roll of 95 and one of 50 land when the wheel stops.
+		Play.Commands("wait 5");
+		string second = Play.Commands("SlotMachine.SetComboType 95", "SlotMachine.GiveReward", "show", "wait 2", "show");
+		Assert.Contains("SlotMachineScreen/RewardAnimation/RewardAmount: 150", second);
+		Assert.Contains("SlotMachineScreen/Coins: " + (coins + 350), second);
+		string miss = Play.Commands("wait 5", "SlotMachine.SetComboType 50", "SlotMachine.GiveReward", "show", "wait 2");
+		Assert.Contains("SlotMachineScreen/Title/TitleText: Try again", miss);
+		Assert.Equal(coins + 350, GameManager.TC);
+
+		string back = Play.Commands("key Escape", "wait 1", "show");
+		Assert.Contains("state: CitySelectionState", back);
+		Assert.DoesNotContain("EXCEPTION", open + spin + won + second + miss + back);
+	}
+
+	[Fact]
+	public void AnExpiredQuestWindowPaysWhatWasEarnedAndStartsTheNextSet()
+	{
+		ResetAchievements();
+		Login();
+		string map = Play.Commands("click City_1/Unlocked/Signboard/Frame/Play", "wait 1", "click StatPlayButton", "wait 2",
+			"click DailyQuestButton", "click QuestCloseButton");
+		// What the quest server would have answered: quests on, a window 5 s from its end, the
+		// first quest (200 coins) and the third (2 gems) done.
+		DateTime now = DateTime.Now;
+		Global.shouldActivateQuestForPlayer = true;
+		try
+		{
+			AchievementsState.currentServerDateTimeForQuest = now;
+			Global.serverTimeForQuest = now.ToString();
+			CustomQuestManager.startQuestTimer = now.AddHours(-24).AddSeconds(5).ToString();
+			CustomQuestManager.isQuestStarted = true;
+			int[] rewards = { 200, 300, 2 };
+			for (int i = 0; i < 3; i++)
+			{
+				AchievementsState.currentQuestRewardAmount[i] = rewards[i];
+				CustomQuestManager.currentQuest[i].isUnlocked = i != 1;
+				CustomQuestManager.currentQuest[i].isClaimed = false;
+			}
+			int location = Global.specificQuestLocationIndex;
+			int coins = GameManager.TC, gems = GameManager.TG;
+
+			string open = Play.Commands("LevelSelection.OnClickLevelSelectionEvents 4", "wait 1", "click QuestsTab/Off");
+			AchievementsState screen = MenuSystem.instance.GetComponent<AchievementsState>();
+			AchievementsState.waitForInitialization = true;
+			screen.StartCoroutine("SetCurrentServerTimeForQuest");
+			string counting = Play.Commands("wait 1.5", "click GiftBoxHelpButton", "show");
+			Assert.Contains("state: AchievementState", counting);
+			Assert.Matches(@"QuestTab/QuestTimer: 00h:00m:0[1-4]s\n", counting);
+			Assert.Matches(@"GiftBoxHelpPopup/GiftBoxTimer: .*Time left: 00h:00m:0[1-4]s", counting);
+			string closed = Play.Commands("key Escape", "show");
+			Assert.DoesNotContain("GiftBoxHelpPopup", closed);
+			Assert.Contains("state: AchievementState", closed);
+
+			string expired = Play.Commands("wait 5", "show");
+			Assert.Contains("NotificationText: Quest claimed\\nYou earned 200 Coins, 2 Gems", expired);
+			Assert.Equal(coins + 200, GameManager.TC);
+			Assert.Equal(gems + 2, GameManager.TG);
+			Assert.True(CustomQuestManager.isQuestStarted);
+			Assert.False(CustomQuestManager.currentQuest[0].isUnlocked);
+			Assert.NotEqual(location, Global.specificQuestLocationIndex);
+			Assert.False(string.IsNullOrEmpty(CustomQuestManager.startQuestTimer));
+			Assert.DoesNotContain("EXCEPTION", map + open + counting + closed + expired);
+		}
+		finally { Global.shouldActivateQuestForPlayer = false; }
+	}
+}

@@ -1,0 +1,230 @@
+using System;
+using System.Reflection;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+// Issue 9: the kitchen upgrade screen (UpgradeMenuState) and the exterior upgrade screen
+// (ExteriorUpgradeState) of Pasta Street, from a returning player's city map.
+public class UpgradeTests
+{
+	// A returning player on Pasta Street's stat screen; setup runs on the fresh profile before the boot.
+	static string ToTheCity(Action setup = null)
+	{
+		string data = Play.Fresh();
+		// A level-up left pending and stars of an earlier test stay in the statics.
+		Global.isPlayerLevelUp = false;
+		Array.Clear(Global.starsAchievedPerLevel, 0, Global.starsAchievedPerLevel.Length);
+		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
+		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
+		if (setup != null) setup();
+		PlayerPrefs.Save();
+		Play.Fresh(data);
+		// The upgrade tables and levels are read once per process: read them again for this profile.
+		typeof(UpgradeManager).GetMethod("LoadUpgradeData", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+		Player.Boot("Splash");
+		return Play.Commands("wait 5", "click GuestButton", "wait 2", "click City_1/Unlocked/Signboard/Frame/Play", "wait 1");
+	}
+
+	[Fact]
+	public void TheKitchenScreenShowsItsTabsAndTheBackKeyLeavesForTheLevelMap()
+	{
+		ToTheCity(() => Global.isUpgradeScreenOnBoardingDone = true);
+
+		string screen = Play.Commands("CitySelectionState.LoadInteriorUpgradeScreen", "wait 3", "show");
+		Assert.Contains("state: UpgradeMenuState", screen);
+		Assert.Contains("UpgradeScreen/AppliancesGrid/Appliance_3/ItemInfo/CoinPrice/Coins: 200", screen);
+		Assert.DoesNotContain("IngredientsGrid/", screen);
+
+		string tab = Play.Commands("UpgradeMenuState.OnClickUpgradeType 1", "show");
+		Assert.Contains("UpgradeScreen/IngredientsGrid/Ingredient_1/ItemInfo/CoinPrice/Coins: 150", tab);
+		Assert.Contains("UpgradeScreen/IngredientsGrid/Product_1/ItemInfo/CoinPrice/Coins: 300", tab);
+		Assert.DoesNotContain("AppliancesGrid/", tab);
+
+		string back = Play.Commands("key Escape", "wait 3", "show");
+		Assert.Contains("state: LevelSelectionState", back);
+		Assert.DoesNotContain("UpgradeScreen/", back);
+		Assert.DoesNotContain("EXCEPTION", screen + tab + back);
+	}
+
+	[Fact]
+	public void BuyingAnApplianceTakesItsPriceSavesItsLevelAndShowsTheNextPrice()
+	{
+		ToTheCity(() => { Global.isUpgradeScreenOnBoardingDone = true; GameManager.TC = 1000; });
+
+		string bought = Play.Commands("CitySelectionState.LoadInteriorUpgradeScreen", "wait 3",
+			"UpgradeMenuState.OnApplianceBuyClick 2", "wait 1", "show");
+		Assert.Contains("[Swrve] purchase {item=upgrade.pasta_street.equipment.appliance3.level_01, currency=Coin, cost=200, quantity=1}", bought);
+		Assert.Contains("MenuHUD/TotalCoins: 800", bought);
+		Assert.Contains("Appliance_3/ItemInfo/CoinPrice/Coins: 600", bought);
+		Assert.Contains("Appliance_3/ItemInfo/GemPrice/Gems: 3", bought);
+		Assert.Equal(1, PlayerPrefs.GetInt("applianceUpgradeLevel2"));
+		Assert.DoesNotContain("EXCEPTION", bought);
+
+		// Level 2 also wants 3 gems, and the player has none.
+		string shortOfGems = Play.Commands("UpgradeMenuState.OnApplianceBuyClick 2", "wait 1", "show");
+		Assert.Contains("TextPopUp/PopupText: Not enough gems", shortOfGems);
+		Assert.Equal(800, GameManager.TC);
+		Assert.Equal(1, PlayerPrefs.GetInt("applianceUpgradeLevel2"));
+	}
+
+	[Fact]
+	public void TheFirstVisitTutorialWaitsForTheThirdAppliance()
+	{
+		ToTheCity(() => GameManager.TC = 1000);
+
+		string tutorial = Play.Commands("CitySelectionState.LoadInteriorUpgradeScreen", "wait 3",
+			"UpgradeMenuState.OnClickUpgradeType 1", "key Escape", "UpgradeMenuState.OnApplianceBuyClick 0", "show");
+		Assert.Contains("UpgradeTutorialCard/ItemInfo/CoinPrice/Coins: 200", tutorial);
+		Assert.Contains("state: UpgradeMenuState", tutorial);
+		Assert.DoesNotContain("IngredientsGrid/", tutorial);
+		Assert.Equal(1000, GameManager.TC);
+
+		string done = Play.Commands("UpgradeMenuState.OnApplianceBuyClick 2", "wait 1", "show");
+		Assert.Contains("[Topics] subscribe ftue_complete_players", done);
+		Assert.Contains("MenuHUD/TotalCoins: 800", done);
+		Assert.True(Global.isUpgradeScreenOnBoardingDone);
+		Assert.False(OnBoarding.instance.onBoardingPlaying);
+	}
+
+	[Fact]
+	public void TheExteriorScreenSelectsAnItemOpensItsInfoAndLeavesOnBack()
+	{
+		ToTheCity(() => Global.isExteriorUpgradeOnBoardingDone = true);
+
+		string screen = Play.Commands("CitySelectionState.LoadExteriorUpgradeScreen", "wait 3",
+			"click ExteriorItem_1/Item", "show");
+		Assert.Contains("state: ExteriorUpgradeState", screen);
+		Assert.Contains("ExteriorItems/ExteriorItem_1/Name: speakers", screen);
+		Assert.Contains("ExteriorItems/ExteriorItem_1/Upgrad_Button/Coins: 500", screen);
+
+		string info = Play.Commands("click ExteriorItem_1/Help_Button", "wait 1", "show");
+		Assert.Contains("ExteriorInfoPopUp/Content/InfoBuyButton/Coins: 500", info);
+
+		string closed = Play.Commands("click InfoCloseButton", "show");
+		Assert.DoesNotContain("ExteriorInfoPopUp/", closed);
+		Assert.Contains("ExteriorItem_1/Name: speakers", closed);
+		// With a slot selected, the back key only drops the selection.
+		string deselected = Play.Commands("click ExteriorItem_1/Item", "key Escape", "show");
+		Assert.Contains("state: ExteriorUpgradeState", deselected);
+		Assert.DoesNotContain("ExteriorItem_1/Name: speakers", deselected);
+		// The next press leaves (a starter pack offer that opened with the screen closes first).
+		string back = Play.Commands("key Escape", "wait 3", "show");
+		if (back.Contains("state: ExteriorUpgradeState")) back = Play.Commands("key Escape", "wait 3", "show");
+		Assert.Contains("state: LevelSelectionState", back);
+		Assert.DoesNotContain("ExteriorUpgradeScreen/", back);
+		Assert.DoesNotContain("EXCEPTION", screen + info + closed + deselected + back);
+	}
+
+	[Fact]
+	public void AnExteriorItemInstallsOverTimeOrAtOnceForGems()
+	{
+		ToTheCity(() => { Global.isExteriorUpgradeOnBoardingDone = true; GameManager.TC = 3000; GameManager.TG = 20; });
+
+		string bought = Play.Commands("CitySelectionState.LoadExteriorUpgradeScreen", "wait 3",
+			"click ExteriorItem_1/Item", "click ExteriorItem_1/Upgrad_Button", "wait 1", "show");
+		Assert.Contains("MenuHUD/TotalCoins: 2500", bought);
+		Assert.Contains("ExteriorItem_1/Timer/InstallTimer: 00:04:5", bought);
+		Assert.Contains("ExteriorItem_1/Timer_Button/Gems: 2", bought);
+
+		string instant = Play.Commands("click ExteriorItem_1/Timer_Button", "wait 1", "show");
+		Assert.Contains("[Swrve] purchase {item=upgrade.pasta_street.external.speed_up.speakers.level_01, currency=Gem, cost=2, quantity=1}", instant);
+		Assert.Contains("MenuHUD/TotalGems: 18", instant);
+		Assert.Contains("ExteriorItem_1/Upgrad_Button/Coins: 1500", instant);
+		Assert.Equal(1, UpgradeManager.exteriorUpgradePerCity[0].interiorUpgrade[0].upgradeLevel);
+
+		string next = Play.Commands("click ExteriorNextButton", "wait 3", "show");
+		Assert.Contains("state: LevelSelectionState", next);
+		Assert.DoesNotContain("EXCEPTION", bought + instant + next);
+	}
+
+	[Fact]
+	public void TooFewCoinsForAnExteriorItemOfferTheStore()
+	{
+		ToTheCity(() => { Global.isExteriorUpgradeOnBoardingDone = true; GameManager.TC = 100; });
+
+		string shortOfCoins = Play.Commands("CitySelectionState.LoadExteriorUpgradeScreen", "wait 3",
+			"click ExteriorItem_1/Item", "click ExteriorItem_1/Upgrad_Button", "wait 1", "show");
+		Assert.Contains("TextPopUp/PopupText: Not enough coins", shortOfCoins);
+		Assert.Equal(100, GameManager.TC);
+
+		string store = Play.Commands("click ExteriorStoreOkButton", "wait 3", "show");
+		Assert.Contains("state: StoreMenuState", store);
+		Assert.DoesNotContain("EXCEPTION", shortOfCoins + store);
+	}
+
+	[Fact]
+	public void TheCheesecakeUnlocksAndIsRefilledForGemsFromTheMenu()
+	{
+		ToTheCity(() => { Global.isUpgradeScreenOnBoardingDone = true; GameManager.TG = 10; });
+
+		string unlocked = Play.Commands("CitySelectionState.LoadInteriorUpgradeScreen", "wait 3",
+			"UpgradeMenuState.UnlockSpecialItems 5", "wait 1", "show");
+		Assert.Contains("[Swrve] purchase {item=special_item.pasta_street.product6.outside_gameplay", unlocked);
+		Assert.Equal(UpgradeManager.maxSI2, Global.SI_2_Count);
+		Assert.Equal(InGameBoardingIDs.youCanServeCheeseCakeUI, OnBoarding.instance.currentBoardingID);
+
+		// The message is tapped away; the cheesecakes run out.
+		Global.SI_2_Count = 0;
+		string refilled = Play.Commands("OnBoarding.HideInGameOnBoarding youCanServeCheeseCakeUI",
+			"UpgradeMenuState.RefillSpecialItem2", "wait 1", "show");
+		Assert.Equal(UpgradeManager.maxSI2, Global.SI_2_Count);
+		Assert.Equal(10 - UpgradeManager.refillCostSI2[0], GameManager.TG);
+		Assert.True(PlayerPrefsX.GetBool("refilledOnceSI2"));
+
+		// Out again, with no gems left for it.
+		Global.SI_2_Count = 0;
+		GameManager.TG = 0;
+		string shortOfGems = Play.Commands("UpgradeMenuState.RefillSpecialItem2", "wait 1", "show");
+		Assert.Contains("TextPopUp/PopupText: Not enough gems", shortOfGems);
+		Assert.Equal(0, Global.SI_2_Count);
+		Assert.DoesNotContain("EXCEPTION", unlocked + refilled + shortOfGems);
+	}
+
+	[Fact]
+	public void TheAutoCookerOfferCountsDownIsBoughtForGemsAndToggles()
+	{
+		ToTheCity(() =>
+		{
+			Global.isUpgradeScreenOnBoardingDone = true;
+			GameManager.TG = 20;
+			// The first 17 levels of Pasta Street have stars.
+			for (int i = 0; i < 17; i++) Global.starsAchievedPerLevel[i] = 3;
+			Global.SaveStarsAchievedPerLevel();
+		});
+
+		string offer = Play.Commands("CitySelectionState.LoadInteriorUpgradeScreen", "wait 3", "show");
+		Assert.Contains("AutoCookerUnlockInfoPopup/Timer/TimeLeft: 2d:23h:59m", offer);
+		Assert.Contains("AppliancesGrid/AutoCooker/AutoCookerUnlockButton/GemCost: 15", offer);
+
+		string bought = Play.Commands("click AutoCookerInfoCloseButton", "click AutoCookerUnlockButton", "wait 1", "show");
+		Assert.Contains("[Swrve] purchase {item=upgrade.pasta_street.auto_cooker, currency=Gem, cost=15, quantity=1}", bought);
+		Assert.Contains("MenuHUD/TotalGems: 5", bought);
+		Assert.Contains("AutoCooker/AutoCookerToggleButton/On: ON", bought);
+		Assert.DoesNotContain("AutoCookerUnlockInfoPopup/", bought);
+
+		string off = Play.Commands("click AutoCookerToggleButton", "wait 1", "show");
+		Assert.Contains("AutoCooker/AutoCookerToggleButton/Off: OFF", off);
+		Assert.False(Global.isAutoCookerEnabledForPasta);
+		Assert.DoesNotContain("EXCEPTION", offer + bought + off);
+	}
+
+	[Fact]
+	public void TheAutoCookerOfferEndsAfter72Hours()
+	{
+		ToTheCity(() =>
+		{
+			Global.isUpgradeScreenOnBoardingDone = true;
+			for (int i = 0; i < 17; i++) Global.starsAchievedPerLevel[i] = 3;
+			Global.SaveStarsAchievedPerLevel();
+			Global.isAutoCookerUnlockedForPasta = true;
+			PlayerPrefs.SetString("startDateAutoCookerTimer", DateTime.Now.AddHours(-73).ToString());
+		});
+
+		string ended = Play.Commands("CitySelectionState.LoadInteriorUpgradeScreen", "wait 3", "show");
+		Assert.DoesNotContain("AutoCooker/", ended);
+		Assert.False(Global.isAutoCookerUnlockedForPasta);
+		Assert.True(Global.isAutoCookerPurchasedTimerEnd);
+		Assert.DoesNotContain("EXCEPTION", ended);
+	}
+}
