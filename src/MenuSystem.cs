@@ -159,6 +159,8 @@ public class MenuSystem : MonoBehaviour
 		if (Global.isGamePlayState)
 		{
 			isBackDisabled = false;
+			// A level's scene load is not timed (as the result screen's retry): no previous scene.
+			Global.previousSceneName = "";
 			SceneManager.LoadScene("City" + (Global.cityID + 1));
 			yield break;
 		}

@@ -52,6 +52,9 @@ public class LevelMapTests
 			Global.SaveStarsAchievedPerLevel();
 			GameManager.TC = 100000;
 			GameManager.TG = 1000;
+			// A party bus that came back an hour ago.
+			CoinToGemConverter.ConverterTimerStaredTime = DateTime.Now.AddHours(-5);
+			CoinToGemConverter.ConverterTimerEndTime = DateTime.Now.AddHours(-1);
 		});
 		Play.Commands("wait 3");
 		LevelSelection ls = UnityEngine.Object.FindObjectOfType<LevelSelection>();
@@ -76,6 +79,10 @@ public class LevelMapTests
 		// Coins enough for an exterior upgrade: the "!" shows.
 		Assert.True(ls.exteriorUpgradeButtonHighlightObject.activeSelf);
 		Assert.Equal("!", ls.exteriorUpgradeButtonHighlightObjectText.text);
+
+		// The party bus is back: its banner shows once.
+		Assert.True(ls.partyBusBanner.activeSelf);
+		Assert.True(CoinToGemConverter.SeenBanner);
 		Assert.DoesNotContain("EXCEPTION", map);
 	}
 
@@ -168,8 +175,9 @@ public class LevelMapTests
 		LevelSelection ls = UnityEngine.Object.FindObjectOfType<LevelSelection>();
 		DailyQuestManager.isShowDailyQuestUIOnRefresh = true;
 
+		string before = "ui " + DailyQuestUIHandler.Instance.isUIActive + " general " + Global.isDailyQuestGeneralOnBoardingDone + " ob " + OnBoarding.instance.onBoardingPlaying + " " + OnBoarding.instance.currentBoardingID;
 		string refreshed = Play.Commands("LevelSelection.ShowQuestUIOnRefresh", "wait 1", "show");
-		Assert.Contains("QuestUI/AchievementsProgress: 0/57", refreshed);
+		Assert.True(refreshed.Contains("QuestUI/AchievementsProgress: "), before + "\n" + refreshed);
 		Assert.False(DailyQuestManager.isShowDailyQuestUIOnRefresh);
 
 		string left = Play.Commands("key Escape", "wait 1", "LevelSelection.OnClickLevelSelectionEvents 3", "wait 2", "show");

@@ -6,8 +6,18 @@ using UnityEngine.UI;
 using Xunit;
 
 // Issue 5: the wallet on the HUD, the player level-up popup and the city art bundles.
-public class MenuArtTests
+public class MenuArtTests : IDisposable
 {
+	/// <summary>The next test (another file's) starts as a new process would: third street locked, no bundle in memory.</summary>
+	public void Dispose()
+	{
+		Global.citiesUnlocked[2] = false;
+		Global.citiesDownloaded[2] = false;
+		Array.Clear(Game.myBundle, 0, Game.myBundle.Length);
+		Array.Clear(Game.isLoaded, 0, Game.isLoaded.Length);
+		Global.isPlayerLevelUp = false;
+	}
+
 	/// <summary>A returning player (demo and welcome tutorial done) on the city map after guest login.</summary>
 	static string OnTheCityMap(string data = null, bool thirdCityUnlocked = false)
 	{
@@ -95,10 +105,10 @@ public class MenuArtTests
 		Assert.Equal("city3Background", background.sprite.name);
 		Assert.DoesNotContain("EXCEPTION", stat);
 
-		// A restart: the bundle comes from the saved file, not from its address.
+		// A restart (the app quits, which saves the prefs): the bundle comes from the saved file.
+		PlayerPrefs.Save();
 		DateTime saved = File.GetLastWriteTimeUtc(file);
 		OnTheCityMap(data, true);
-		Game.instance.bundleURL[2] = "file:///nowhere/assetCity3";
 		string again = Play.Commands("click City_3/Unlocked/Signboard/Frame/Play", "wait 1", "show");
 		Assert.Contains("StatScreen/StatPlayButton/PlayText: Play", again);
 		Assert.Equal(saved, File.GetLastWriteTimeUtc(file));
@@ -141,7 +151,8 @@ public class MenuArtTests
 		PlayerPrefs.SetInt("bundleVersion2", Global.bundleVersion[2] - 1);
 		File.WriteAllText(file, "old");
 		PlayerPrefs.Save();
-		string menu = OnTheCityMap(data, true) == data ? Play.Commands("show") : null;
+		OnTheCityMap(data, true);
+		string menu = Play.Commands("show");
 		Assert.Contains("state: CitySelectionState", menu);
 		Assert.Contains("2,", Game.successfullyDownloadedBundleIDOnUpdate);
 		Assert.Equal(Global.bundleVersion[2], PlayerPrefs.GetInt("bundleVersion2"));

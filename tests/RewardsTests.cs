@@ -48,11 +48,12 @@ public class RewardsTests
 
 			// The completed row pays its 100 coins once; a row not complete pays nothing.
 			int coins = GameManager.TC;
-			string claim = Play.Commands("click AchievementRow(Clone)/ClaimButton/Button", "show");
+			string claim = Play.Commands("click AchievementGrid/Slot1/AchievementRow(Clone)/ClaimButton/Button", "show");
 			Assert.Equal(coins + 100, GameManager.TC);
-			Assert.DoesNotContain("ClaimIndicator1", claim);
-			GameObject.Find("Slot2").GetComponentInChildren<UIForAchievement>().OnClickClaim();
-			GameObject.Find("Slot1").GetComponentInChildren<UIForAchievement>().OnClickClaim();
+			AchievementsState screen = MenuSystem.instance.GetComponent<AchievementsState>();
+			Assert.False(screen.achievementUI[0].claimButtonObject.activeSelf);
+			screen.achievementUI[1].achievementUIObject.GetComponentInChildren<UIForAchievement>().OnClickClaim();
+			screen.achievementUI[0].achievementUIObject.GetComponentInChildren<UIForAchievement>().OnClickClaim();
 			Assert.Equal(coins + 100, GameManager.TC);
 
 			string missions = Play.Commands("click MissionsTab/Off", "show");
@@ -64,7 +65,11 @@ public class RewardsTests
 			Assert.EndsWith("1\n", back);
 			Assert.DoesNotContain("EXCEPTION", open + claim + missions + back);
 		}
-		finally { Global.totalNoOfCustomersServed = served; }
+		finally
+		{
+			Global.totalNoOfCustomersServed = served;
+			ResetAchievements();
+		}
 	}
 
 	[Fact]
@@ -116,6 +121,7 @@ public class RewardsTests
 		// first quest (200 coins) and the third (2 gems) done.
 		DateTime now = DateTime.Now;
 		Global.shouldActivateQuestForPlayer = true;
+		int location = Global.specificQuestLocationIndex;
 		try
 		{
 			AchievementsState.currentServerDateTimeForQuest = now;
@@ -129,7 +135,6 @@ public class RewardsTests
 				CustomQuestManager.currentQuest[i].isUnlocked = i != 1;
 				CustomQuestManager.currentQuest[i].isClaimed = false;
 			}
-			int location = Global.specificQuestLocationIndex;
 			int coins = GameManager.TC, gems = GameManager.TG;
 
 			string open = Play.Commands("LevelSelection.OnClickLevelSelectionEvents 4", "wait 1", "click QuestsTab/Off");
@@ -154,6 +159,14 @@ public class RewardsTests
 			Assert.False(string.IsNullOrEmpty(CustomQuestManager.startQuestTimer));
 			Assert.DoesNotContain("EXCEPTION", map + open + counting + closed + expired);
 		}
-		finally { Global.shouldActivateQuestForPlayer = false; }
+		finally
+		{
+			// The quest statics go back to a player without quests.
+			Global.shouldActivateQuestForPlayer = false;
+			Global.autoEnableQuestPopup = false;
+			Global.serverTimeForQuest = null;
+			Global.specificQuestLocationIndex = location;
+			AchievementsState.waitForInitialization = false;
+		}
 	}
 }

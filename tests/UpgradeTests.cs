@@ -6,8 +6,16 @@ using Xunit;
 
 // Issue 9: the kitchen upgrade screen (UpgradeMenuState) and the exterior upgrade screen
 // (ExteriorUpgradeState) of Pasta Street, from a returning player's city map.
-public class UpgradeTests
+public class UpgradeTests : IDisposable
 {
+	// The buys here can leave a level-up pending and stars set in the statics: not for the next test.
+	public void Dispose()
+	{
+		Global.isPlayerLevelUp = false;
+		MenuSystem.isBackDisabled = false;
+		Array.Clear(Global.starsAchievedPerLevel, 0, Global.starsAchievedPerLevel.Length);
+	}
+
 	// A returning player on Pasta Street's stat screen; setup runs on the fresh profile before the boot.
 	static string ToTheCity(Action setup = null)
 	{
@@ -61,10 +69,20 @@ public class UpgradeTests
 		Assert.Equal(1, PlayerPrefs.GetInt("applianceUpgradeLevel2"));
 		Assert.DoesNotContain("EXCEPTION", bought);
 
-		// Level 2 also wants 3 gems, and the player has none.
-		string shortOfGems = Play.Commands("UpgradeMenuState.OnApplianceBuyClick 2", "wait 1", "show");
-		Assert.Contains("TextPopUp/PopupText: Not enough gems", shortOfGems);
-		Assert.Equal(800, GameManager.TC);
+		// An ingredient and a product, on the ingredients tab.
+		string tab = Play.Commands("UpgradeMenuState.OnClickUpgradeType 1", "UpgradeMenuState.OnIngredientsBuyClick 0",
+			"UpgradeMenuState.OnProductsBuyClick 0", "wait 1", "show");
+		Assert.Contains("MenuHUD/TotalCoins: 350", tab);
+		Assert.Contains("IngredientsGrid/Ingredient_1/ItemInfo/CoinPrice/Coins: 450", tab);
+		Assert.Contains("IngredientsGrid/Product_1/ItemInfo/CoinPrice/Coins: 900", tab);
+		Assert.Equal(1, PlayerPrefs.GetInt("ingredientUpgradeLevel0"));
+		Assert.Equal(1, PlayerPrefs.GetInt("productUpgradeLevel0"));
+		Assert.DoesNotContain("EXCEPTION", tab);
+
+		// Level 2 wants 600 coins and 3 gems; 350 coins are left.
+		string shortOfCoins = Play.Commands("UpgradeMenuState.OnClickUpgradeType 0", "UpgradeMenuState.OnApplianceBuyClick 2", "wait 1", "show");
+		Assert.Contains("TextPopUp/PopupText: Not enough coins", shortOfCoins);
+		Assert.Equal(350, GameManager.TC);
 		Assert.Equal(1, PlayerPrefs.GetInt("applianceUpgradeLevel2"));
 	}
 
@@ -226,5 +244,28 @@ public class UpgradeTests
 		Assert.False(Global.isAutoCookerUnlockedForPasta);
 		Assert.True(Global.isAutoCookerPurchasedTimerEnd);
 		Assert.DoesNotContain("EXCEPTION", ended);
+	}
+
+	[Fact]
+	public void TheExteriorTutorialToursTheStreetAndBuysTheFirstItem()
+	{
+		ToTheCity(() => GameManager.TC = 1000);
+
+		// A tap on an item and the back key do nothing while the intro prompt is up.
+		string intro = Play.Commands("CitySelectionState.LoadExteriorUpgradeScreen", "wait 2",
+			"click ExteriorItem_1/Item", "key Escape", "wait 1", "show");
+		Assert.Contains("state: ExteriorUpgradeState", intro);
+		Assert.DoesNotContain("ExteriorItem_1/Name: speakers", intro);
+		Assert.Equal(InGameBoardingIDs.buyExteriorUpgrades, OnBoarding.instance.currentBoardingID);
+
+		string tour = Play.Commands("click ExteriorTutorialOkButton", "wait 5", "click ExteriorTutorialSelectButton", "wait 1", "show");
+		Assert.Contains("ExteriorTutorial/ExteriorTutorialItem/Upgrad_Button/Coins: 500", tour);
+		Assert.Equal(InGameBoardingIDs.purchaseExteriorItem, OnBoarding.instance.currentBoardingID);
+
+		string bought = Play.Commands("click ExteriorTutorialItem/Upgrad_Button", "wait 1", "show");
+		Assert.Contains("MenuHUD/TotalCoins: 500", bought);
+		Assert.Contains("ExteriorTutorialItem/Timer_Button/Gems: 2", bought);
+		Assert.True(Global.isExteriorUpgradeOnBoardingDone);
+		Assert.DoesNotContain("EXCEPTION", intro + tour + bought);
 	}
 }

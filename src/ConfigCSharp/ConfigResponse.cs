@@ -1,7 +1,7 @@
 /*
  * The game config ("ServerData"): WriteDataIntoText keeps the text in the persistent file
  * ServerData.txt, ReadDataFromText reads that file; both then put the config into Global
- * (Global.gameData and the city, level, unlock, bonus and challenge tables).
+ * (Global.gameData, the city, level, unlock, bonus and challenge tables and the dish burn time).
  */
 using System.IO;
 using SimpleJSON;

@@ -274,7 +274,14 @@ public static class MenuObjects
 		state.exteriorUpgradeDetails[0].exteriorUpgradeItems = new ExteriorUpgradeItemsUI[14];
 		for (int i = 0; i < 14; i++)
 			state.exteriorUpgradeDetails[0].exteriorUpgradeItems[i] = ExteriorSlot("ExteriorItem_" + (i + 1), state.exteriorUpgradePerCity, i);
-		state.tutorialItem = ExteriorSlot("ExteriorTutorialItem", SceneKit.Obj("ExteriorTutorial", state.exteriorUpgradeScreen, false), 0);
+		// The first-visit tutorial: its intro prompt closes on a tap, the "select an item" prompt's
+		// tap shows the tutorial's copy of slot 1, whose buttons buy and speed up the item.
+		state.tutorialItem = ExteriorSlot("ExteriorTutorialItem", SceneKit.Obj("ExteriorTutorial", state.exteriorUpgradeScreen), 0);
+		OnBoarding onBoarding = SceneServices.onBoarding;
+		SceneKit.Obj<Button>("ExteriorTutorialOkButton", onBoarding.inGameOnBoardingObjs[(int)InGameBoardingIDs.buyExteriorUpgrades])
+			.onClick.AddListener(() => onBoarding.HideInGameOnBoarding(InGameBoardingIDs.buyExteriorUpgrades));
+		SceneKit.Obj<Button>("ExteriorTutorialSelectButton", onBoarding.inGameOnBoardingObjs[(int)InGameBoardingIDs.selectAnExteriorItem])
+			.onClick.AddListener(state.SetAndShowTutorialItem);
 		state.exteriorShadowUI = new ExteriorShadowUI();
 		state.exteriorShadowUI.shadowImage = new Image[5];
 		for (int i = 0; i < 5; i++)

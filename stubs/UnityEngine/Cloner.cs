@@ -110,7 +110,7 @@ namespace StandIn
 			}
 			// A [Serializable] plain class of the game is serialized by value: the clone gets its own
 			// copy (nested at most 10 deep, Unity's serialization depth limit).
-			if (false)
+			if (t.IsClass && Attribute.IsDefined(t, typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly && depth < 10)
 			{
 				object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
 				depth++;
