@@ -34,6 +34,7 @@ public class AnalyticsTests
 	{
 		ForgetEarlierAnalytics();
 		string data = Play.Fresh();
+		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
 		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
 		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
 		UnityEngine.PlayerPrefs.Save();

@@ -10,6 +10,11 @@ public class CityMapTests
 	static string ToTheMap(Action setup = null)
 	{
 		string data = Play.Fresh();
+		// Whatever the weekday: no challenge city left by another test, and at player level 3 or
+		// above this week's challenge already scheduled with its announcement (the 3 days before)
+		// not yet due.
+		Global.cityIDForEnableChallenge = -1;
+		Global.ChallengeTriggerTime = DateTime.Now.AddDays(5).ToString();
 		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
 		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
 		if (setup != null) setup();

@@ -11,6 +11,11 @@ public class LevelMapTests
 	static string ToTheLevelMap(Action setup = null, Action onTheCityMap = null)
 	{
 		string data = Play.Fresh();
+		// Whatever the weekday: no challenge city left by another test, and at player level 3 or
+		// above this week's challenge already scheduled with its announcement (the 3 days before)
+		// not yet due.
+		Global.cityIDForEnableChallenge = -1;
+		Global.ChallengeTriggerTime = DateTime.Now.AddDays(5).ToString();
 		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
 		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
 		if (setup != null) setup();
@@ -189,5 +194,170 @@ public class LevelMapTests
 		// The teleport effect waits 26 above the truck for the next visit.
 		Assert.Equal(ls.levelDetails[Global.currentLevelNo[0]].truckObj.transform.localPosition.y + 26f, ls.teleportEffect.transform.localPosition.y);
 		Assert.DoesNotContain("EXCEPTION", refreshed + left);
+	}
+
+	[Fact]
+	public void AFirstVisitAfterTheDemoPlaysTheTapLevel1Onboarding()
+	{
+		// The demo is done but not the map's welcome onboarding (player level 1, no star on level 2).
+		string data = Play.Fresh();
+		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
+		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
+		PlayerPrefs.Save();
+		Play.Fresh(data);
+		Player.Boot("Splash");
+		string map = Play.Commands("wait 5", "click GuestButton", "wait 2",
+			"click City_1/Unlocked/Signboard/Frame/Play", "wait 1", "click StatPlayButton", "wait 2", "show");
+		Assert.Contains("state: LevelSelectionState", map);
+		Assert.False(Global.isWelcomingOnBoardingDone);
+		Assert.True(OnBoarding.instance.onBoardingPlaying);
+		Assert.Equal(InGameBoardingIDs.LevelSelectionTapLevel1, OnBoarding.instance.currentBoardingID);
+		Assert.True(OnBoarding.instance.inGameOnBoardingObjs[(int)InGameBoardingIDs.LevelSelectionTapLevel1].activeInHierarchy);
+		// The first hint keeps the regular map: the challenge map waits.
+		Assert.True(CitySelectionState.isPlayButtonClicked);
+		Assert.DoesNotContain("EXCEPTION", map);
+	}
+
+	[Fact]
+	public void TheSpaceStreetTooltipCountsItsStarsAndEscapeClosesTheNewsFeedThenThePopupThenTheMap()
+	{
+		// City 14 (the space street) holds levels 560-599 of the flat array: 2 + 3 stars so far.
+		ToTheLevelMap(() =>
+		{
+			Global.starsAchievedPerLevel[560] = 2;
+			Global.starsAchievedPerLevel[561] = 3;
+			Global.SaveStarsAchievedPerLevel();
+		}, () => { Global.isDiscountAvailableForCity = true; PlayerExperience.PL = 13; });
+		LevelSelection ls = UnityEngine.Object.FindObjectOfType<LevelSelection>();
+		Assert.Equal("5/90", ls.txt_ToolTipInSpaceSreetDescription.text);
+
+		// The news feed over the discount popup: each Escape closes one of them, the third leaves the map.
+		ls.go_NewsFeedPopUp.SetActive(true);
+		string first = Play.Commands("wait 1", "key Escape", "wait 1", "show");
+		Assert.False(ls.go_NewsFeedPopUp.activeSelf);
+		Assert.Contains("LocationDiscountPopUp/Timer: ", first);
+		string second = Play.Commands("key Escape", "wait 1", "show");
+		Assert.DoesNotContain("LocationDiscountPopUp/", second);
+		Assert.Contains("state: LevelSelectionState", second);
+		string third = Play.Commands("key Escape", "wait 2", "show");
+		Assert.Contains("state: CitySelectionState", third);
+		Assert.DoesNotContain("EXCEPTION", first + second + third);
+	}
+
+	// The seasonal event has no switch in the game's code yet: the tests turn it on as the server would.
+	static void EndTheSeasonalEvent()
+	{
+		SeasonalEventManager.isSeasonalEventRunning = false;
+		SeasonalEventManager.IsSeasonalEventClicked = 0;
+		Global.isSeasonalEventCompleted = false;
+		for (int i = 0; i < Global.starsAchievedPerSeasonalEvent.Length; i++) Global.starsAchievedPerSeasonalEvent[i] = 0;
+		Global.SaveEventStarsAchievedPerLevel();
+		Global.seasonalEventCurrentLevelNo = Global.seasonalEventNextLevelNo = 0;
+		Global.seasonalEventLevelNo = 1;
+		GameManager.seasonalEventLevelNumber = 0;
+	}
+
+	static void EnterTheSeasonalEvent(int starredLevels)
+	{
+		SeasonalEventManager.isSeasonalEventRunning = true;
+		SeasonalEventManager.IsSeasonalEventClicked = 1;
+		for (int i = 0; i < starredLevels; i++) Global.starsAchievedPerSeasonalEvent[i] = 1;
+		Global.SaveEventStarsAchievedPerLevel();
+	}
+
+	static string Sprite(string button) { return GameObject.Find(button + "/LevelButton").GetComponent<Image>().sprite.name; }
+
+	[Fact]
+	public void TheSeasonalMapShowsItsCandiesAndStartsTheNextEventLevel()
+	{
+		try
+		{
+			// The event's bundle comes with the city map; two event levels are done.
+			string map = ToTheLevelMap(null, () => EnterTheSeasonalEvent(2));
+			Assert.Contains("LevelSelectChallengeScreen/ChallengeLevelGrid/ChallengeLevel_15/LevelButton/LevelNumber: 15", map);
+			Assert.DoesNotContain("LevelSelectScreen/LevelGrid/", map);
+			LevelSelection ls = UnityEngine.Object.FindObjectOfType<LevelSelection>();
+			Assert.Equal("EventLevelEnabled", Sprite("ChallengeLevel_2"));
+			Assert.Equal("EventLevelUnlocked", Sprite("ChallengeLevel_3"));
+			Assert.Equal("EventLevelDisabled", Sprite("ChallengeLevel_4"));
+			Assert.Equal("CandyColoured", ls.challengeLevelDetails[1].disabledStars.transform.GetChild(1).GetComponent<Image>().sprite.name);
+			Assert.Equal("CandyGrey", ls.challengeLevelDetails[2].disabledStars.transform.GetChild(1).GetComponent<Image>().sprite.name);
+			Assert.Equal(2, Global.seasonalEventNextLevelNo);
+
+			string started = Play.Commands("click ChallengeLevel_3/LevelButton", "wait 2", "show");
+			Assert.Contains("[Properties] last_level_played=3", started);
+			Assert.Contains("state: InGameState", started);
+			Assert.Equal(3, Global.seasonalEventLevelNo);
+			Assert.DoesNotContain("EXCEPTION", map + started);
+		}
+		finally { EndTheSeasonalEvent(); }
+	}
+
+	[Fact]
+	public void TheCompletedSeasonalEventShowsItsRewardAndEscapeClaimsIt()
+	{
+		try
+		{
+			string map = ToTheLevelMap(null, () =>
+			{
+				EnterTheSeasonalEvent(15);
+				Global.isSeasonalEventCompleted = true;
+				Global.seasonalEventCoinRewarded = 5000;
+				Global.seasonalEventGemRewarded = 50;
+			});
+			LevelSelection ls = UnityEngine.Object.FindObjectOfType<LevelSelection>();
+			// Fireworks for 3 s after half a second, then the reward.
+			Play.Commands("wait 4");
+			Assert.True(ls.SeasonalEventRewardPopup.activeSelf);
+			Assert.Equal("5000", ls.seasonalEventRewardCoinText.text);
+			Assert.Equal("50", ls.seasonalEventRewardGemText.text);
+
+			string claimed = Play.Commands("key Escape", "wait 2", "show");
+			Assert.False(ls.SeasonalEventRewardPopup.activeSelf);
+			Assert.Equal(0, SeasonalEventManager.IsSeasonalEventClicked);
+			Assert.Contains("state: CitySelectionState", claimed);
+			Assert.DoesNotContain("EXCEPTION", map + claimed);
+		}
+		finally { EndTheSeasonalEvent(); }
+	}
+
+	[Fact]
+	public void TheCompletedChallengeShowsItsRewardAndEscapeClaimsIt()
+	{
+		try
+		{
+			ToTheLevelMap();
+			Global.cityIDForEnableChallenge = 0;
+			Global.isChallangeUnlocked[0] = true;
+			Global.isChallengeEnabled[0] = true;
+			Global.isChallangeCompleted[0] = true;
+			Global.challengeCoinRewarded[0] = 2000;
+			Global.challengeGemRewarded[0] = 20;
+			Play.Commands("LevelSelection.OnClickLevelSelectionEvents 3", "wait 2",
+				"click City_1/Unlocked/Signboard/Frame/Play", "wait 1");
+			string map = Play.Commands("CitySelectionState.SetIsPlayButtonClicked false",
+				"CitySelectionState.OnClickStatPlayButton", "wait 2", "show");
+			Play.Commands("wait 4");
+			LevelSelection ls = UnityEngine.Object.FindObjectOfType<LevelSelection>();
+			Assert.Contains("LevelSelectChallengeScreen/", map);
+			Assert.True(ls.challengeRewardPopup.activeSelf);
+			Assert.Equal("2000", ls.challengeRewardCoinText.text);
+			Assert.Equal("20", ls.challengeRewardGemText.text);
+
+			Global.IsChallengeTimerStarted = true;
+			string claimed = Play.Commands("key Escape", "wait 2", "show");
+			Assert.False(Global.IsChallengeTimerStarted);
+			Assert.False(ls.challengeRewardPopup.activeSelf);
+			Assert.Contains("state: CitySelectionState", claimed);
+			Assert.DoesNotContain("EXCEPTION", map + claimed);
+		}
+		finally
+		{
+			Global.cityIDForEnableChallenge = -1;
+			Global.isChallangeUnlocked[0] = false;
+			Global.isChallengeEnabled[0] = false;
+			Global.isChallangeCompleted[0] = false;
+			Global.challangeLevelNumber = 0;
+		}
 	}
 }

@@ -11,6 +11,7 @@ public class LevelTests
 	static string StartLevel(int levelNo, params int[] starredLevels)
 	{
 		string data = Play.Fresh();
+		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
 		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
 		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
 		foreach (int level in starredLevels)
@@ -204,12 +205,21 @@ public class LevelTests
 	public void ASandwichOnTheGrillGrillsAfterThePreparationTimeAndBurnsAfterTheBurnTime()
 	{
 		string data = Play.Fresh();
+		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
 		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
 		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
 		Global.LoadCityDetails();
 		Global.citiesUnlocked[4] = true;
 		Global.SaveCityDetails();
 		PlayerPrefs.Save();
+		// A new process holds no city bundle and no download under way: a bundle or a download flag
+		// kept from an earlier player skips the download that marks the city downloaded, and the
+		// stat screen waits for it forever.
+		Array.Clear(Game.myBundle, 0, Game.myBundle.Length);
+		Array.Clear(Game.isLoaded, 0, Game.isLoaded.Length);
+		Array.Clear(Game.isCoroutineRunning, 0, Game.isCoroutineRunning.Length);
+		Game.isLoadCityImagesRunning = false;
+		Game.makeReturn = false;
 		Play.Fresh(data);
 		Player.Boot("Splash");
 		string start = Play.Commands("wait 5", "click GuestButton", "wait 2", "click City_5/Unlocked/Signboard/Frame/Play", "wait 1",
@@ -243,6 +253,7 @@ public class LevelTests
 	public void CheeseOnARostiMeltsAndMakesItReady()
 	{
 		string data = Play.Fresh();
+		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
 		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
 		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
 		Global.LoadCityDetails();
@@ -266,5 +277,48 @@ public class LevelTests
 		Assert.Equal("RostiReady", pan.transform.GetChild(0).name);
 		Assert.Same(AlpineKitchenManager.instance.fryingPanRostiCombination[rosti].sprite[2], pan.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite);
 		Assert.DoesNotContain("EXCEPTION", start + melt + melted);
+	}
+
+	[Fact]
+	public void ASandwichStillCarriedWhenTheLevelEndsIsPutBackShownOnItsGrill()
+	{
+		string data = Play.Fresh();
+		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
+		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
+		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
+		Global.LoadCityDetails();
+		Global.citiesUnlocked[4] = true;
+		Global.SaveCityDetails();
+		PlayerPrefs.Save();
+		// A new process holds no city bundle and no download under way: a bundle or a download flag
+		// kept from an earlier player skips the download that marks the city downloaded, and the
+		// stat screen waits for it forever.
+		Array.Clear(Game.myBundle, 0, Game.myBundle.Length);
+		Array.Clear(Game.isLoaded, 0, Game.isLoaded.Length);
+		Array.Clear(Game.isCoroutineRunning, 0, Game.isCoroutineRunning.Length);
+		Game.isLoadCityImagesRunning = false;
+		Game.makeReturn = false;
+		Play.Fresh(data);
+		Player.Boot("Splash");
+		string start = Play.Commands("wait 5", "click GuestButton", "wait 2", "click City_5/Unlocked/Signboard/Frame/Play", "wait 1",
+			"click StatPlayButton", "wait 2", "click DailyQuestButton", "click QuestCloseButton", "click Level_1/LevelButton", "wait 2", "show");
+		Assert.Contains("scene: City5", start);
+
+		// A grilled sandwich of bread and cheese picked up: its layers hidden while it is carried.
+		Play.Commands("FryingPanDetails.StartSandwichGrill 0,1,", "wait 10");
+		FryingPanDetails pan = Array.Find(SandwichKitchenManager.instance.fryingPan, p => p.item.gameObject.activeSelf);
+		Transform bread = pan.item.GetChild(0), cheese = pan.item.GetChild(6);
+		pan.isIngredientInHand = true;
+		bread.GetComponent<SpriteRenderer>().enabled = false;
+		cheese.GetComponent<SpriteRenderer>().enabled = false;
+
+		// The level ends with it still in hand: it is put back on its grill, shown again.
+		string end = Play.Commands("wait 100", "show");
+		Assert.Contains("state: LevelResultState", end);
+		Assert.False(pan.isIngredientInHand);
+		Assert.True(bread.GetComponent<SpriteRenderer>().enabled);
+		Assert.True(cheese.GetComponent<SpriteRenderer>().enabled);
+		Assert.False(pan.item.GetChild(1).GetComponent<SpriteRenderer>().enabled && pan.item.GetChild(1).gameObject.activeSelf);
+		Assert.DoesNotContain("EXCEPTION", start + end);
 	}
 }

@@ -22,6 +22,7 @@ public class MenuArtTests : IDisposable
 	static string OnTheCityMap(string data = null, bool thirdCityUnlocked = false)
 	{
 		data = Play.Fresh(data);
+		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
 		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
 		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
 		if (thirdCityUnlocked) PlayerPrefsX.SetBool("CUL2", true);

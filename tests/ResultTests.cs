@@ -11,6 +11,7 @@ public class ResultTests
 	static string StartLevel(int levelNo, int latestLevel, params int[] starredLevels)
 	{
 		string data = Play.Fresh();
+		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
 		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
 		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
 		foreach (int level in starredLevels)
@@ -114,5 +115,71 @@ public class ResultTests
 		}
 		finally { Global.dishBurnTime = 10; }
 		Assert.DoesNotContain("EXCEPTION", splash);
+	}
+
+	[Fact]
+	public void AWonChallengeLevelPaysItsCoinsWithoutBonusAndSavesItsTicket()
+	{
+		try { ChallengeLevel(); }
+		finally
+		{
+			// Game statics outlive the test: no challenge runs for the next one.
+			Global.cityIDForEnableChallenge = -1;
+			Global.isChallangeUnlocked[0] = false;
+			Global.isChallengeEnabled[0] = false;
+			Global.challangeLevelNumber = 0;
+			System.IO.File.WriteAllText("/tmp/J8C-dbg.txt", "gem " + Global.challengeGemRewarded[0] + " coin " + Global.challengeCoinRewarded[0] + " mult " + Global.carnivalChallengeRewardMultipierInPercent + " TG " + GameManager.TG);
+			Array.Clear(Global.starsAchievedPerChallangeLevel, 0, Global.starsAchievedPerChallangeLevel.Length);
+		}
+	}
+
+	static void ChallengeLevel()
+	{
+		// A player at level 3 bought into the pasta city's challenge, which began an hour ago.
+		string data = Play.Fresh();
+		Global.cityIDForEnableChallenge = -1;
+		Global.preCityIDForEnableChallenge = -1;
+		LevelSelection.challengeTimeRemaining = string.Empty;
+		Array.Clear(Global.starsAchievedPerChallangeLevel, 0, Global.starsAchievedPerChallangeLevel.Length);
+		Array.Clear(Global.totalCoinsEarnedPerChallengeLocation, 0, Global.totalCoinsEarnedPerChallengeLocation.Length);
+		for (int i = 0; i < Global.isChallangeUnlocked.Length; i++)
+		{
+			Global.isChallangeUnlocked[i] = false;
+			Global.isChallengeEnabled[i] = false;
+			Global.isChallangeCompleted[i] = false;
+			Global.isChallangedtimerEnd[i] = false;
+			Global.challangeTimer[i] = string.Empty;
+			Global.notificationDateForChallenge[i] = string.Empty;
+		}
+		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
+		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
+		PlayerExperience.PL = 3;
+		Global.ChallengeTriggerTime = DateTime.Now.AddHours(-1).ToString();
+		PlayerPrefsX.SetBool("isChallangeUnlocked0", true);
+		PlayerPrefsX.SetBool("isChallengeEnabled0", true);
+		PlayerPrefs.Save();
+		Play.Fresh(data);
+		Player.Boot("Splash");
+		string start = Play.Commands("wait 5", "click GuestButton", "wait 2", "click City_1/Unlocked/Signboard/Frame/Play", "wait 1",
+			"click ChallengePlayButton", "wait 2", "click DailyQuestButton", "click QuestCloseButton", "click ChallengeLevel_1/LevelButton", "wait 2", "show");
+		Assert.Contains("scene: City1", start);
+		Assert.Contains("state: InGameState", start);
+		Assert.Equal(1, Global.challangeLevelNumber);
+		int tc = GameManager.TC;
+		CoinsOnCounter(300, 300);
+
+		string end = Play.Commands("wait 100", "show");
+		// 600 coins against the ticket target: paid as they are, no progression bonus, the ticket saved.
+		Assert.Contains("state: LevelResultState", end);
+		Assert.Equal(tc + 600, GameManager.TC);
+		Assert.Contains("custom_attrib_1=Challenge Level Complete Reward, custom_attrib_2=Pasta Street, custom_attrib_3=1", end);
+		Assert.Contains("[Swrve] content.level.won {location_name=Pasta Street, location_id=1, level_number=1, mode=challenge, stars_earned=null, coins_earned=600}", end);
+		Assert.Contains("ResultScreen/Ribbon/LevelStatus: Level 1 Completed", end);
+		Assert.Contains("ResultScreen/TotalEarnings/TotalBalance: 600", end);
+		Assert.DoesNotContain("ResultScreen/Bonus/", end);
+		Assert.Contains("[Properties] challenge_mode_clearance=1", end);
+		Assert.Equal(1, Global.starsAchievedPerChallangeLevel[0]);
+		Assert.Equal(600, Global.totalCoinsEarnedPerChallengeLocation[0]);
+		Assert.DoesNotContain("EXCEPTION", start + end);
 	}
 }

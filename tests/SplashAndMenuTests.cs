@@ -9,6 +9,7 @@ public class SplashAndMenuTests
 	static string OnTheCityMap(string data = null)
 	{
 		data = Play.Fresh(data);
+		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
 		// A level left earlier in this process leaves a load flag that routes the menu's Play to that screen.
 		Global.loadInteriorUpgradeScreen = Global.loadExteriorUpgradeScreen = Global.loadLevelSelectionScreen = false;
 		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
@@ -126,6 +127,7 @@ public class SplashAndMenuTests
 	public void TheAdConfigIsWrittenToItsSavedFileOnceAndThenReadFromIt()
 	{
 		string data = Play.Fresh();
+		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
 		MenuSystem.isOnlinePlayer = false; // not logged in yet: the bundled copy is the source
 		Player.Boot("Splash");
 
@@ -147,6 +149,7 @@ public class SplashAndMenuTests
 	public void CoinsGemsCitiesLevelsStarsAndTutorialFlagsSurviveARestart()
 	{
 		string data = Play.Fresh();
+		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
 		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
 		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
 		Global.LoadCityDetails();
@@ -185,6 +188,7 @@ public class SplashAndMenuTests
 	public void TheSplashOpensTheStoreAndLegalLinksAndABackPressTwiceWithin2_5SecondsExits()
 	{
 		string data = Play.Fresh();
+		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
 		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
 		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
 		PlayerPrefs.Save();

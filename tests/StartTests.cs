@@ -7,6 +7,7 @@ public class StartTests
 	public void AReturningPlayerBootsToTheLoginScreenAndGuestLoginOpensTheCityMap()
 	{
 		string data = Play.Fresh();
+		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
 		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
 		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
 		UnityEngine.PlayerPrefs.Save();
@@ -28,6 +29,7 @@ public class StartTests
 	public void AFreshProfilePlaysTheDemoLevelAndStartsAsAReturningPlayerNextTime()
 	{
 		string data = Play.Fresh();
+		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
 		Player.Boot("Splash");
 
 		string demo = Play.Commands("wait 5", "click GuestButton", "wait 8", "show");

@@ -20,6 +20,7 @@ public class UpgradeTests : IDisposable
 	static string ToTheCity(Action setup = null)
 	{
 		string data = Play.Fresh();
+		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
 		// A level-up left pending and stars of an earlier test stay in the statics.
 		Global.isPlayerLevelUp = false;
 		Array.Clear(Global.starsAchievedPerLevel, 0, Global.starsAchievedPerLevel.Length);
@@ -84,6 +85,21 @@ public class UpgradeTests : IDisposable
 		Assert.Contains("TextPopUp/PopupText: Not enough coins", shortOfCoins);
 		Assert.Equal(350, GameManager.TC);
 		Assert.Equal(1, PlayerPrefs.GetInt("applianceUpgradeLevel2"));
+	}
+
+	[Fact]
+	public void TheGameConfigSetsTheProductXPTable()
+	{
+		Play.Fresh();
+		// The splash loads the config only while none is held: an earlier test's stays in the statics.
+		Global.gameData = null;
+		Products.mainBeverageXP = 0;
+		Products.SpecialItem2_XP = 0;
+		Player.Boot("Splash");
+		string splash = Play.Commands("wait 5");
+		Assert.Equal(2, Products.mainBeverageXP);
+		Assert.Equal(5, Products.SpecialItem2_XP);
+		Assert.DoesNotContain("EXCEPTION", splash);
 	}
 
 	[Fact]
@@ -153,7 +169,14 @@ public class UpgradeTests : IDisposable
 
 		string next = Play.Commands("click ExteriorNextButton", "wait 3", "show");
 		Assert.Contains("state: LevelSelectionState", next);
-		Assert.DoesNotContain("EXCEPTION", bought + instant + next);
+
+		// The speakers are counted when the next scene's screen wakes: in the level.
+		Assert.Equal(0, Global.totalNooFSpeakersOwned);
+		string level = Play.Commands("click DailyQuestButton", "click QuestCloseButton", "click Level_1/LevelButton", "wait 2",
+			"show");
+		Assert.Contains("state: InGameState", level);
+		Assert.Equal(1, Global.totalNooFSpeakersOwned);
+		Assert.DoesNotContain("EXCEPTION", bought + instant + next + level);
 	}
 
 	[Fact]
@@ -197,6 +220,27 @@ public class UpgradeTests : IDisposable
 		Assert.Contains("TextPopUp/PopupText: Not enough gems", shortOfGems);
 		Assert.Equal(0, Global.SI_2_Count);
 		Assert.DoesNotContain("EXCEPTION", unlocked + refilled + shortOfGems);
+	}
+
+	[Fact]
+	public void TheCheesecakeIsRefilledForGemsFromTheRefillPopupInALevel()
+	{
+		ToTheCity(() => { Global.isUpgradeScreenOnBoardingDone = true; GameManager.TG = 10; });
+		string level = Play.Commands("click StatPlayButton", "wait 2", "click DailyQuestButton", "click QuestCloseButton",
+			"click Level_1/LevelButton", "wait 5", "show");
+		Assert.Contains("state: InGameState", level);
+
+		// The cheesecakes run out: the tray's tap opens the refill popup.
+		Global.SI_2_Count = 0;
+		string popup = Play.Commands("UpgradeMenuState.EnableRefillPopupForSpecialItem2", "show");
+		Assert.Contains("RefillPopup/RefillButton/GemCost: 2", popup);
+
+		string refilled = Play.Commands("click RefillButton", "wait 1", "show");
+		Assert.Contains("[Swrve] purchase {item=special_item.pasta_street.cheese_cake.during_gameplay, currency=Gem, cost=2, quantity=1}", refilled);
+		Assert.Contains("MenuHUD/TotalGems: 8", refilled);
+		Assert.DoesNotContain("RefillPopup/", refilled);
+		Assert.Equal(UpgradeManager.maxSI2, Global.SI_2_Count);
+		Assert.DoesNotContain("EXCEPTION", level + popup + refilled);
 	}
 
 	[Fact]

@@ -7,6 +7,7 @@ public class WalletTests
 	public void CoinsAndGemsKeepBothCopiesAndSurviveARestart()
 	{
 		string data = Play.Fresh();
+		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
 		GameManager.TC = 1250;
 		GameManager.TG = 40;
 		PlayerPrefs.Save();

@@ -1,7 +1,8 @@
 /*
  * The game config ("ServerData"): WriteDataIntoText keeps the text in the persistent file
  * ServerData.txt, ReadDataFromText reads that file; both then put the config into Global
- * (Global.gameData, the city, level, unlock, bonus and challenge tables and the dish burn time).
+ * (Global.gameData, the city, level, unlock, bonus and challenge tables and the dish burn time)
+ * and Products' item XP table.
  */
 using System.IO;
 using SimpleJSON;
@@ -46,6 +47,9 @@ namespace ConfigCSharp
 			// The seconds a cooked dish waits on its pan before it burns (Global.dishBurnTime).
 			if (config["BurnTime"] != null)
 				FryingPanDetails.ParseDishBurnTime(text);
+			// The product XP table and the friend-invite reward (ParseProductDetails reads both keys).
+			if (config["Products"] != null && config["Invite"] != null)
+				Products.ParseProductDetails(text);
 			if (config["carnivalChallengeRewardMultipierInPercent"] != null)
 				Global.carnivalChallengeRewardMultipierInPercent = config["carnivalChallengeRewardMultipierInPercent"].AsFloat;
 

@@ -51,6 +51,8 @@ public static class MenuObjects
 		levels.spaceStreetToolTip = SceneKit.Screen("SpaceStreetToolTip");
 		SceneKit.Obj<Animator>("Arrow", levels.spaceStreetToolTip);
 		levels.txt_ToolTipInSpaceSreetDescription = SceneKit.Label("Description", levels.spaceStreetToolTip);
+		// The space street's news feed on the map (its back key closes it first).
+		levels.go_NewsFeedPopUp = SceneKit.Screen("NewsFeedPopUp");
 		Upgrades(go.AddComponent<UpgradeMenuState>());
 		Exterior(go.AddComponent<ExteriorUpgradeState>());
 		Store(go.AddComponent<StoreMenuState>());
@@ -499,6 +501,11 @@ public static class MenuObjects
 	{
 		state.inGameHUD = SceneKit.Screen("InGameHUD");
 		state.refillPopup = SceneKit.Screen("RefillPopup");
+		// The special item's refill popup: its anchor, and the refill button with its gem cost.
+		state.refillPopupPos = SceneKit.Obj("RefillPopupPos").transform;
+		Button refill = SceneKit.Obj<Button>("RefillButton", state.refillPopup);
+		refill.onClick.AddListener(state.GetComponent<UpgradeMenuState>().RefillSpecialItem2);
+		state.refillButtonGemCostText = SceneKit.Label("GemCost", refill.gameObject);
 		state.pauseBtn = SceneKit.Obj<Button>("PauseButton", state.inGameHUD).gameObject;
 		state.missionButton = SceneKit.Obj("MissionButton", state.inGameHUD);
 		SceneKit.Obj<Button>("Button", state.missionButton);
