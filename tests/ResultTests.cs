@@ -128,7 +128,6 @@ public class ResultTests
 			Global.isChallangeUnlocked[0] = false;
 			Global.isChallengeEnabled[0] = false;
 			Global.challangeLevelNumber = 0;
-			System.IO.File.WriteAllText("/tmp/J8C-dbg.txt", "gem " + Global.challengeGemRewarded[0] + " coin " + Global.challengeCoinRewarded[0] + " mult " + Global.carnivalChallengeRewardMultipierInPercent + " TG " + GameManager.TG);
 			Array.Clear(Global.starsAchievedPerChallangeLevel, 0, Global.starsAchievedPerChallangeLevel.Length);
 		}
 	}
