@@ -331,8 +331,6 @@ public class LevelMapTests
 			Global.isChallangeUnlocked[0] = true;
 			Global.isChallengeEnabled[0] = true;
 			Global.isChallangeCompleted[0] = true;
-			Global.challengeCoinRewarded[0] = 2000;
-			Global.challengeGemRewarded[0] = 20;
 			Play.Commands("LevelSelection.OnClickLevelSelectionEvents 3", "wait 2",
 				"click City_1/Unlocked/Signboard/Frame/Play", "wait 1");
 			string map = Play.Commands("CitySelectionState.SetIsPlayButtonClicked false",
@@ -342,7 +340,7 @@ public class LevelMapTests
 			Assert.Contains("LevelSelectChallengeScreen/", map);
 			Assert.True(ls.challengeRewardPopup.activeSelf);
 			Assert.Equal("2000", ls.challengeRewardCoinText.text);
-			Assert.Equal("20", ls.challengeRewardGemText.text);
+			Assert.Equal("10", ls.challengeRewardGemText.text);
 
 			Global.IsChallengeTimerStarted = true;
 			string claimed = Play.Commands("key Escape", "wait 2", "show");
