@@ -24,17 +24,29 @@ public class LevelTests
 			"click Level_" + levelNo + "/LevelButton", "wait 2", "show");
 	}
 
-	// Coins left on the counter as paying customers leave them.
-	static void CoinsOnCounter(params int[] amounts)
+	// Level 1 of Sandwich Street (city 5, unlocked) for a returning player, typed from the splash.
+	static string StartSandwichLevel()
 	{
-		GameManager game = UnityEngine.Object.FindObjectOfType<GameManager>();
-		for (int i = 0; i < amounts.Length; i++)
-		{
-			game.coins[i].transform.parent.gameObject.SetActive(true);
-			game.coins[i].SetActive(true);
-			game.coins[i].GetComponent<CoinValue>().amount = amounts[i];
-			game.coins[i].GetComponent<CoinValue>().placeID = i;
-		}
+		string data = Play.Fresh();
+		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
+		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
+		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
+		Global.LoadCityDetails();
+		Global.citiesUnlocked[4] = true;
+		Global.SaveCityDetails();
+		PlayerPrefs.Save();
+		// A new process holds no city bundle and no download under way: a bundle or a download flag
+		// kept from an earlier player skips the download that marks the city downloaded, and the
+		// stat screen waits for it forever.
+		Array.Clear(Game.myBundle, 0, Game.myBundle.Length);
+		Array.Clear(Game.isLoaded, 0, Game.isLoaded.Length);
+		Array.Clear(Game.isCoroutineRunning, 0, Game.isCoroutineRunning.Length);
+		Game.isLoadCityImagesRunning = false;
+		Game.makeReturn = false;
+		Play.Fresh(data);
+		Player.Boot("Splash");
+		return Play.Commands("wait 5", "click GuestButton", "wait 2", "click City_5/Unlocked/Signboard/Frame/Play", "wait 1",
+			"click StatPlayButton", "wait 2", "click DailyQuestButton", "click QuestCloseButton", "click Level_1/LevelButton", "wait 2", "show");
 	}
 
 	[Fact]
@@ -67,7 +79,7 @@ public class LevelTests
 		string start = StartLevel(4, 1, 2, 3);
 		Assert.Contains("scene: City1", start);
 		Assert.Equal(0, GameManager.TC);
-		CoinsOnCounter(200, 100);
+		Play.CoinsOnCounter(200, 100);
 
 		string end = Play.Commands("wait 100", "show");
 		// 300 coins against the targets 180/270/360 light two stars; level 4 is the city's first
@@ -204,26 +216,7 @@ public class LevelTests
 	[Fact]
 	public void ASandwichOnTheGrillGrillsAfterThePreparationTimeAndBurnsAfterTheBurnTime()
 	{
-		string data = Play.Fresh();
-		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
-		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
-		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
-		Global.LoadCityDetails();
-		Global.citiesUnlocked[4] = true;
-		Global.SaveCityDetails();
-		PlayerPrefs.Save();
-		// A new process holds no city bundle and no download under way: a bundle or a download flag
-		// kept from an earlier player skips the download that marks the city downloaded, and the
-		// stat screen waits for it forever.
-		Array.Clear(Game.myBundle, 0, Game.myBundle.Length);
-		Array.Clear(Game.isLoaded, 0, Game.isLoaded.Length);
-		Array.Clear(Game.isCoroutineRunning, 0, Game.isCoroutineRunning.Length);
-		Game.isLoadCityImagesRunning = false;
-		Game.makeReturn = false;
-		Play.Fresh(data);
-		Player.Boot("Splash");
-		string start = Play.Commands("wait 5", "click GuestButton", "wait 2", "click City_5/Unlocked/Signboard/Frame/Play", "wait 1",
-			"click StatPlayButton", "wait 2", "click DailyQuestButton", "click QuestCloseButton", "click Level_1/LevelButton", "wait 2", "show");
+		string start = StartSandwichLevel();
 		Assert.Contains("scene: City5", start);
 
 		// Bread and cheese on a grill (the key ends with a comma, as the kitchen writes it).
@@ -282,26 +275,7 @@ public class LevelTests
 	[Fact]
 	public void ASandwichStillCarriedWhenTheLevelEndsIsPutBackShownOnItsGrill()
 	{
-		string data = Play.Fresh();
-		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
-		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
-		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
-		Global.LoadCityDetails();
-		Global.citiesUnlocked[4] = true;
-		Global.SaveCityDetails();
-		PlayerPrefs.Save();
-		// A new process holds no city bundle and no download under way: a bundle or a download flag
-		// kept from an earlier player skips the download that marks the city downloaded, and the
-		// stat screen waits for it forever.
-		Array.Clear(Game.myBundle, 0, Game.myBundle.Length);
-		Array.Clear(Game.isLoaded, 0, Game.isLoaded.Length);
-		Array.Clear(Game.isCoroutineRunning, 0, Game.isCoroutineRunning.Length);
-		Game.isLoadCityImagesRunning = false;
-		Game.makeReturn = false;
-		Play.Fresh(data);
-		Player.Boot("Splash");
-		string start = Play.Commands("wait 5", "click GuestButton", "wait 2", "click City_5/Unlocked/Signboard/Frame/Play", "wait 1",
-			"click StatPlayButton", "wait 2", "click DailyQuestButton", "click QuestCloseButton", "click Level_1/LevelButton", "wait 2", "show");
+		string start = StartSandwichLevel();
 		Assert.Contains("scene: City5", start);
 
 		// A grilled sandwich of bread and cheese picked up: its layers hidden while it is carried.

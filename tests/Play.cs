@@ -40,4 +40,17 @@ static class Play
 		finally { Console.SetOut(old); }
 		return output.ToString();
 	}
+
+	/// <summary>Coins left on the level's counter, as paying customers leave them.</summary>
+	public static void CoinsOnCounter(params int[] amounts)
+	{
+		GameManager game = UnityEngine.Object.FindObjectOfType<GameManager>();
+		for (int i = 0; i < amounts.Length; i++)
+		{
+			game.coins[i].transform.parent.gameObject.SetActive(true);
+			game.coins[i].SetActive(true);
+			game.coins[i].GetComponent<CoinValue>().amount = amounts[i];
+			game.coins[i].GetComponent<CoinValue>().placeID = i;
+		}
+	}
 }

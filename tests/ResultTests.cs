@@ -26,19 +26,6 @@ public class ResultTests
 			"click StatPlayButton", "wait 2", "click Level_" + levelNo + "/LevelButton", "wait 2", "show");
 	}
 
-	// Coins left on the counter as paying customers leave them.
-	static void CoinsOnCounter(params int[] amounts)
-	{
-		GameManager game = UnityEngine.Object.FindObjectOfType<GameManager>();
-		for (int i = 0; i < amounts.Length; i++)
-		{
-			game.coins[i].transform.parent.gameObject.SetActive(true);
-			game.coins[i].SetActive(true);
-			game.coins[i].GetComponent<CoinValue>().amount = amounts[i];
-			game.coins[i].GetComponent<CoinValue>().placeID = i;
-		}
-	}
-
 	[Fact]
 	public void AWonLevelShowsItsStarsSavesThemUnlocksTheNextLevelAndAsksForARating()
 	{
@@ -49,7 +36,7 @@ public class ResultTests
 		Global.isRateEnabledFromServer = true;
 		LevelResultState.WinStreak = 0;
 		// 600 coins against level 5's targets 200/300/400: three stars, 400 over the target.
-		CoinsOnCounter(300, 300);
+		Play.CoinsOnCounter(300, 300);
 
 		string end = Play.Commands("wait 100", "show");
 		LevelResultState result = MenuSystem.instance.GetComponent<LevelResultState>();
@@ -87,7 +74,7 @@ public class ResultTests
 		string start = StartLevel(4, 5, 1, 2, 3, 4);
 		Assert.Contains("state: InGameState", start);
 		// 200 coins against level 4's targets 180/270/360: one star.
-		CoinsOnCounter(200);
+		Play.CoinsOnCounter(200);
 
 		string end = Play.Commands("wait 100", "show");
 		Assert.Contains("state: LevelResultState", end);
@@ -165,7 +152,7 @@ public class ResultTests
 		Assert.Contains("state: InGameState", start);
 		Assert.Equal(1, Global.challangeLevelNumber);
 		int tc = GameManager.TC;
-		CoinsOnCounter(300, 300);
+		Play.CoinsOnCounter(300, 300);
 
 		string end = Play.Commands("wait 100", "show");
 		// 600 coins against the ticket target: paid as they are, no progression bonus, the ticket saved.
