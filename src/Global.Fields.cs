@@ -175,7 +175,12 @@ public partial class Global
 	public static bool m_bIsAchievementOnBoarding;
 	public static bool m_bIsRefreshFromSettings;
 	public static bool autoEnableQuestPopup;
-	public static bool shouldActivateQuestForPlayer;
+	/// <summary>Quests are on for this player; saved under its own name, off until set.</summary>
+	public static bool shouldActivateQuestForPlayer
+	{
+		get { return PlayerPrefsX.GetBool("shouldActivateQuestForPlayer", false); }
+		set { PlayerPrefsX.SetBool("shouldActivateQuestForPlayer", value); }
+	}
 	public static bool questFTUE;
 	public static bool questNotification;
 	public static bool isDailyQuestOpenFromOnBoarding;

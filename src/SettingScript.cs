@@ -47,12 +47,19 @@ public class SettingScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The back key or the back button of the settings screen: closes settings.
+	/// The back key or the back button of the settings screen: closes settings, back to the pause
+	/// menu when settings were opened from it (PauseMenuState hides itself for them).
 	/// </summary>
 	public void OnSettingsBack()
 	{
 		SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP);
 		enabled = false;
+		PauseMenuState pause = GetComponent<PauseMenuState>();
+		if (pause != null && pause.enabled)
+		{
+			pause.pauseMenu.transform.parent.gameObject.SetActive(true);
+			pause.pauseMenu.SetActive(true);
+		}
 	}
 
 	/// <summary>

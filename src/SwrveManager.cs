@@ -350,6 +350,7 @@ public class SwrveManager : MonoBehaviour, ISwrveCustomButtonListener, ISwrveMes
 	#region Custom Button Listener Call Back
 	public void OnAction(string customAction) {
 		Log("INTERFACE_ISwrveCustomButtonListener => onAction\n" + customAction);
+		HandleDeeplink(customAction);
 	}
 	#endregion
 

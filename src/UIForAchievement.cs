@@ -64,9 +64,12 @@ public class UIForAchievement : MonoBehaviour
 		PlayerExperience.CalculatePlayerExperience();
 		PlayerExperience.IncreaseXPForSourceAndSync();
 
+		Global.gcSourced = coins + "";
+		Global.pcSourced = "0";
 		Global.gcSourcedDouble = coins;
 		Global.pcSourcedDouble = 0;
 		Global.xpSourced = xp;
+		Global.offerID = "null"; Global.pitchResult = "null"; Global.pitchID = "null";
 		AnalyticsManager.instance.SendAnalyticsEvent(AnalyticsManager.AnalyticsEventName.currency_sourced);
 
 		MainMenuState.instance.UpdateTreasury();

@@ -33,16 +33,9 @@ public class AnalyticsTests
 	static string ReturningPlayerOnTheCityMap()
 	{
 		ForgetEarlierAnalytics();
-		string data = Play.Fresh();
-		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
-		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
-		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
-		UnityEngine.PlayerPrefs.Save();
-		Play.Fresh(data);
-		Player.Boot("Splash");
-		string boot = Play.Commands("wait 5", "click GuestButton", "wait 2", "show");
+		string boot = Play.ReturningPlayer() + Play.Commands("show");
 		Assert.True(boot.Contains("state: CitySelectionState"), boot);
-		return data;
+		return Application.persistentDataPath;
 	}
 
 	/// <summary>The first printed line that starts with start.</summary>
@@ -170,6 +163,7 @@ public class AnalyticsTests
 			try { swrve.OnOpenedFromPushNotification(new Dictionary<string, object> { { "text", "hello" } }); }
 			finally { Console.SetOut(old); }
 			Assert.Contains("onAction\nopen_store", calls);
+			Assert.Contains("HandleDeeplink\nInvalid url found!", calls); // the action is no URL
 			Assert.Contains("OnOpenedFromPushNotification\nData Received  : \nkey  : text\tvalue  : hello", push.ToString());
 		}
 		finally
@@ -187,4 +181,20 @@ public class AnalyticsTests
 			Global.IAPPrice = price;
 		}
 	}
+
+	[Fact]
+	public void ACustomButtonsDeepLinkOpensTheScreenItNames()
+	{
+		ReturningPlayerOnTheCityMap();
+		// The app's own scheme, as SwrveManager compares it (taken from there: it names the product).
+		string source = File.ReadAllText(Path.Combine(Path.GetDirectoryName(Here()), "..", "src", "SwrveManager.cs"));
+		string scheme = System.Text.RegularExpressions.Regex.Match(source, "Scheme.Equals\\(\"(\\w+)\"\\)").Groups[1].Value;
+		string link = Play.Commands("SwrveManager.OnAction " + scheme + "://pasta_street", "wait 2", "show");
+		Assert.Contains("OpenScreen => Link  : pasta_street", link);
+		Assert.Contains("state: LevelSelectionState", link);
+		// A link of another scheme goes to the phone's browser.
+		Assert.Contains("OpenURL: https://example.com/news", Play.Commands("SwrveManager.OnAction https://example.com/news"));
+	}
+
+	static string Here([System.Runtime.CompilerServices.CallerFilePath] string path = "") => path;
 }

@@ -8,31 +8,28 @@ using Xunit;
 // player's guest login at player level 3 with Pasta Street, the only city and so the challenge city.
 public class ChallengeTests
 {
-	static string ToTheMap(Action setup = null)
+	// A returning player at level 3 on the city map, no challenge state left in the statics; setup runs
+	// on the fresh profile before the boot.
+	internal static string ToTheMap(Action setup = null)
 	{
-		string data = Play.Fresh();
-		// The challenge state the game keeps in statics between sessions of one process.
-		Global.cityIDForEnableChallenge = -1;
-		Global.preCityIDForEnableChallenge = -1;
-		LevelSelection.challengeTimeRemaining = string.Empty;
-		Array.Clear(Global.starsAchievedPerChallangeLevel, 0, Global.starsAchievedPerChallangeLevel.Length);
-		for (int i = 0; i < Global.isChallangeUnlocked.Length; i++)
+		return Play.ReturningPlayer(() =>
 		{
-			Global.isChallangeUnlocked[i] = false;
-			Global.isChallengeEnabled[i] = false;
-			Global.isChallangeCompleted[i] = false;
-			Global.isChallangedtimerEnd[i] = false;
-			Global.challangeTimer[i] = string.Empty;
-			Global.notificationDateForChallenge[i] = string.Empty;
-		}
-		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
-		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
-		PlayerExperience.PL = 3;
-		if (setup != null) setup();
-		PlayerPrefs.Save();
-		Play.Fresh(data);
-		Player.Boot("Splash");
-		return Play.Commands("wait 5", "click GuestButton", "wait 2");
+			// The challenge state the game keeps in statics between sessions of one process.
+			Global.preCityIDForEnableChallenge = -1;
+			LevelSelection.challengeTimeRemaining = string.Empty;
+			Array.Clear(Global.starsAchievedPerChallangeLevel, 0, Global.starsAchievedPerChallangeLevel.Length);
+			for (int i = 0; i < Global.isChallangeUnlocked.Length; i++)
+			{
+				Global.isChallangeUnlocked[i] = false;
+				Global.isChallengeEnabled[i] = false;
+				Global.isChallangeCompleted[i] = false;
+				Global.isChallangedtimerEnd[i] = false;
+				Global.challangeTimer[i] = string.Empty;
+				Global.notificationDateForChallenge[i] = string.Empty;
+			}
+			PlayerExperience.PL = 3;
+			if (setup != null) setup();
+		});
 	}
 
 	[Fact]

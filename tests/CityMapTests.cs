@@ -9,19 +9,13 @@ public class CityMapTests
 	// A returning player on the city map; setup runs on the fresh profile before the boot.
 	static string ToTheMap(Action setup = null)
 	{
-		string data = Play.Fresh();
-		// Whatever the weekday: no challenge city left by another test, and at player level 3 or
-		// above this week's challenge already scheduled with its announcement (the 3 days before)
-		// not yet due.
-		Global.cityIDForEnableChallenge = -1;
-		Global.ChallengeTriggerTime = DateTime.Now.AddDays(5).ToString();
-		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
-		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
-		if (setup != null) setup();
-		PlayerPrefs.Save();
-		Play.Fresh(data);
-		Player.Boot("Splash");
-		return Play.Commands("wait 5", "click GuestButton", "wait 2");
+		return Play.ReturningPlayer(() =>
+		{
+			// Whatever the weekday: at player level 3 or above this week's challenge already scheduled
+			// with its announcement (the 3 days before) not yet due.
+			Global.ChallengeTriggerTime = DateTime.Now.AddDays(5).ToString();
+			if (setup != null) setup();
+		});
 	}
 
 	[Fact]

@@ -10,19 +10,13 @@ public class LevelMapTests
 	// A returning player on the level map of the first city; setup runs on the fresh profile before the boot.
 	static string ToTheLevelMap(Action setup = null, Action onTheCityMap = null)
 	{
-		string data = Play.Fresh();
-		// Whatever the weekday: no challenge city left by another test, and at player level 3 or
-		// above this week's challenge already scheduled with its announcement (the 3 days before)
-		// not yet due.
-		Global.cityIDForEnableChallenge = -1;
-		Global.ChallengeTriggerTime = DateTime.Now.AddDays(5).ToString();
-		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
-		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
-		if (setup != null) setup();
-		PlayerPrefs.Save();
-		Play.Fresh(data);
-		Player.Boot("Splash");
-		string login = Play.Commands("wait 5", "click GuestButton", "wait 2");
+		string login = Play.ReturningPlayer(() =>
+		{
+			// Whatever the weekday: at player level 3 or above this week's challenge already scheduled
+			// with its announcement (the 3 days before) not yet due.
+			Global.ChallengeTriggerTime = DateTime.Now.AddDays(5).ToString();
+			if (setup != null) setup();
+		});
 		if (onTheCityMap != null) onTheCityMap();
 		return login + Play.Commands("click City_1/Unlocked/Signboard/Frame/Play", "wait 1", "click StatPlayButton", "wait 2",
 			"click DailyQuestButton", "click QuestCloseButton", "show");
@@ -200,14 +194,8 @@ public class LevelMapTests
 	public void AFirstVisitAfterTheDemoPlaysTheTapLevel1Onboarding()
 	{
 		// The demo is done but not the map's welcome onboarding (player level 1, no star on level 2).
-		string data = Play.Fresh();
-		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
-		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
-		PlayerPrefs.Save();
-		Play.Fresh(data);
-		Player.Boot("Splash");
-		string map = Play.Commands("wait 5", "click GuestButton", "wait 2",
-			"click City_1/Unlocked/Signboard/Frame/Play", "wait 1", "click StatPlayButton", "wait 2", "show");
+		string map = Play.ReturningPlayer(() => PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", false)) +
+			Play.Commands("click City_1/Unlocked/Signboard/Frame/Play", "wait 1", "click StatPlayButton", "wait 2", "show");
 		Assert.Contains("state: LevelSelectionState", map);
 		Assert.False(Global.isWelcomingOnBoardingDone);
 		Assert.True(OnBoarding.instance.onBoardingPlaying);

@@ -10,44 +10,35 @@ public class LevelTests
 	// who logs in as a guest and opens level levelNo of the pasta city.
 	static string StartLevel(int levelNo, params int[] starredLevels)
 	{
-		string data = Play.Fresh();
-		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
-		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
-		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
-		foreach (int level in starredLevels)
-			PlayerPrefs.SetInt("starsAchievedPerLevel" + (level - 1), Global.Shuffle(3));
-		PlayerPrefs.Save();
-		Play.Fresh(data);
-		Player.Boot("Splash");
-		return Play.Commands("wait 5", "click GuestButton", "wait 2", "click City_1/Unlocked/Signboard/Frame/Play", "wait 1",
-			"click StatPlayButton", "wait 2", "click DailyQuestButton", "click QuestCloseButton",
-			"click Level_" + levelNo + "/LevelButton", "wait 2", "show");
+		return StartCityLevel(1, levelNo, () =>
+		{
+			foreach (int level in starredLevels)
+				PlayerPrefs.SetInt("starsAchievedPerLevel" + (level - 1), Global.Shuffle(3));
+		});
 	}
 
-	// Level 1 of Sandwich Street (city 5, unlocked) for a returning player, typed from the splash.
-	static string StartSandwichLevel()
+	// Level levelNo of city cityNo (unlocked, setup run on the fresh profile) for a returning player, typed from the splash.
+	internal static string StartCityLevel(int cityNo, int levelNo, Action setup = null)
 	{
-		string data = Play.Fresh();
-		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
-		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
-		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
-		Global.LoadCityDetails();
-		Global.citiesUnlocked[4] = true;
-		Global.SaveCityDetails();
-		PlayerPrefs.Save();
-		// A new process holds no city bundle and no download under way: a bundle or a download flag
-		// kept from an earlier player skips the download that marks the city downloaded, and the
-		// stat screen waits for it forever.
-		Array.Clear(Game.myBundle, 0, Game.myBundle.Length);
-		Array.Clear(Game.isLoaded, 0, Game.isLoaded.Length);
-		Array.Clear(Game.isCoroutineRunning, 0, Game.isCoroutineRunning.Length);
-		Game.isLoadCityImagesRunning = false;
-		Game.makeReturn = false;
-		Play.Fresh(data);
-		Player.Boot("Splash");
-		return Play.Commands("wait 5", "click GuestButton", "wait 2", "click City_5/Unlocked/Signboard/Frame/Play", "wait 1",
-			"click StatPlayButton", "wait 2", "click DailyQuestButton", "click QuestCloseButton", "click Level_1/LevelButton", "wait 2", "show");
+		return Play.ReturningPlayer(() =>
+		{
+			Global.LoadCityDetails();
+			Global.citiesUnlocked[cityNo - 1] = true;
+			if (setup != null) setup();
+			Global.SaveCityDetails();
+			// A new process holds no city bundle and no download under way: a bundle or a download flag
+			// kept from an earlier player skips the download that marks the city downloaded, and the
+			// stat screen waits for it forever.
+			Array.Clear(Game.myBundle, 0, Game.myBundle.Length);
+			Array.Clear(Game.isLoaded, 0, Game.isLoaded.Length);
+			Array.Clear(Game.isCoroutineRunning, 0, Game.isCoroutineRunning.Length);
+			Game.isLoadCityImagesRunning = false;
+			Game.makeReturn = false;
+		}) + Play.Commands("click City_" + cityNo + "/Unlocked/Signboard/Frame/Play", "wait 1",
+			"click StatPlayButton", "wait 2", "click DailyQuestButton", "click QuestCloseButton", "click Level_" + levelNo + "/LevelButton", "wait 2", "show");
 	}
+
+	static string StartSandwichLevel() { return StartCityLevel(5, 1); }
 
 	[Fact]
 	public void ALevelCountsDownBringsItsCustomersAndFailsWhenNoneIsServed()
@@ -107,10 +98,12 @@ public class LevelTests
 
 		string back = Play.Commands("key Escape", "show");
 		Assert.Contains("state: InGameState", back);
+		// Back from settings returns to the pause menu, whose Resume then resumes.
 		string settings = Play.Commands("click PauseButton", "click SettingsButton", "key Escape", "show");
 		Assert.Contains("state: PauseMenuState", settings);
-		string resumed = Play.Commands("key Escape", "show", "click PauseButton", "click ResumeButton", "show");
+		string resumed = Play.Commands("click ResumeButton", "show");
 		Assert.DoesNotContain("state: PauseMenuState", resumed);
+		Assert.DoesNotContain("ERROR", resumed);
 
 		// With the achievement and mission tutorials done, the pause shows the quest panel: a new
 		// day's quests open the quest list there, and back closes it before the pause.
@@ -245,18 +238,7 @@ public class LevelTests
 	[Fact]
 	public void CheeseOnARostiMeltsAndMakesItReady()
 	{
-		string data = Play.Fresh();
-		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
-		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
-		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
-		Global.LoadCityDetails();
-		Global.citiesUnlocked[12] = true;
-		Global.SaveCityDetails();
-		PlayerPrefs.Save();
-		Play.Fresh(data);
-		Player.Boot("Splash");
-		string start = Play.Commands("wait 5", "click GuestButton", "wait 2", "click City_13/Unlocked/Signboard/Frame/Play", "wait 1",
-			"click StatPlayButton", "wait 2", "click DailyQuestButton", "click QuestCloseButton", "click Level_1/LevelButton", "wait 2", "show");
+		string start = StartCityLevel(13, 1);
 		Assert.Contains("scene: City13", start);
 
 		string melt = Play.Commands("FryingPanDetails.MeltCheese");

@@ -21,24 +21,19 @@ public class MenuArtTests : IDisposable
 	/// <summary>A returning player (demo and welcome tutorial done) on the city map after guest login.</summary>
 	static string OnTheCityMap(string data = null, bool thirdCityUnlocked = false)
 	{
-		data = Play.Fresh(data);
-		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
-		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
-		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
-		if (thirdCityUnlocked) PlayerPrefsX.SetBool("CUL2", true);
-		PlayerPrefs.Save();
-		Play.Fresh(data);
-		// The bundles in memory and their loop flags are statics: a new process starts without them.
-		Array.Clear(Game.myBundle, 0, Game.myBundle.Length);
-		Array.Clear(Game.isLoaded, 0, Game.isLoaded.Length);
-		Array.Clear(Game.isCoroutineRunning, 0, Game.isCoroutineRunning.Length);
-		Game.downloadCounter = 0;
-		Game.successfullyDownloadedBundleIDOnUpdate = string.Empty;
-		// Nor a level-up waiting for the city map.
-		Global.isPlayerLevelUp = false;
-		Player.Boot("Splash");
-		Play.Commands("wait 5", "click GuestButton", "wait 2");
-		return data;
+		Play.ReturningPlayer(() =>
+		{
+			if (thirdCityUnlocked) PlayerPrefsX.SetBool("CUL2", true);
+			// The bundles in memory and their loop flags are statics: a new process starts without them.
+			Array.Clear(Game.myBundle, 0, Game.myBundle.Length);
+			Array.Clear(Game.isLoaded, 0, Game.isLoaded.Length);
+			Array.Clear(Game.isCoroutineRunning, 0, Game.isCoroutineRunning.Length);
+			Game.downloadCounter = 0;
+			Game.successfullyDownloadedBundleIDOnUpdate = string.Empty;
+			// Nor a level-up waiting for the city map.
+			Global.isPlayerLevelUp = false;
+		}, data);
+		return Application.persistentDataPath;
 	}
 
 	[Fact]
@@ -95,8 +90,9 @@ public class MenuArtTests : IDisposable
 	{
 		string data = OnTheCityMap(null, true);
 		string file = Path.Combine(data, "assetCity3");
-		// The popup opens and closes in one frame: the stand-in reads a file address at once.
-		string stat = Play.Commands("click City_3/Unlocked/Signboard/Frame/Play", "wait 1", "show");
+		// The download takes a few frames: the progress text counts up before the stat screen opens.
+		string stat = Play.Commands("click City_3/Unlocked/Signboard/Frame/Play", "wait 0.1", "show", "wait 1", "show");
+		Assert.Matches(@"WithInternet/ProgressText: Progress- [1-9][0-9]?%", stat);
 		Assert.Equal("Tex-Mex Street", CitySelectionState.instance.downloadPopupHeader.text);
 		Assert.StartsWith("Progress- ", Game.instance.progressText.text);
 		Assert.Contains("StatScreen/StatPlayButton/PlayText: Play", stat);
@@ -138,6 +134,19 @@ public class MenuArtTests : IDisposable
 			Assert.DoesNotContain("EXCEPTION", back);
 		}
 		finally { Play.Commands("network on"); }
+	}
+
+	[Fact]
+	public void ADownloadCutByTheAppLosingFocusStartsOverWhenTheAppIsBack()
+	{
+		string data = OnTheCityMap(null, true);
+		string cut = Play.Commands("click City_3/Unlocked/Signboard/Frame/Play", "wait 0.1", "Game.OnApplicationFocus true", "show");
+		Assert.Contains("WithInternet/ProgressText: Progress- 0%", cut);
+
+		string back = Play.Commands("wait 2", "show");
+		Assert.Contains("StatScreen/StatPlayButton/PlayText: Play", back);
+		Assert.True(File.Exists(Path.Combine(data, "assetCity3")));
+		Assert.DoesNotContain("EXCEPTION", cut + back);
 	}
 
 	[Fact]

@@ -27,6 +27,30 @@ static class Play
 		return dataPath;
 	}
 
+	/// <summary>
+	/// A returning player logged in as a guest (the city map, unless setup routes elsewhere): demo level and
+	/// welcome tutorial done, the starter pack seen and its daily surfacing not due (else it opens over the
+	/// map). setup runs on the profile before the boot; a data folder given is that player's next session.
+	/// The data folder is Application.persistentDataPath.
+	/// </summary>
+	public static string ReturningPlayer(Action setup = null, string dataPath = null)
+	{
+		dataPath = Fresh(dataPath);
+		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
+		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
+		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
+		PlayerPrefsX.SetBool("IsPersistentStarterPackShownOnce", true);
+		UnityEngine.PlayerPrefs.SetString("StarterPackDailySurfacingShownDate", DateTime.Now.AddDays(1).ToString());
+		// The popup requests an earlier test's level result left in the statics.
+		PersistentStarterPackSystem.shouldShowDailySurfacingPopup = false;
+		PersistentStarterPackSystem.checkAfterSixthLevel = false;
+		if (setup != null) setup();
+		UnityEngine.PlayerPrefs.Save();
+		Fresh(dataPath);
+		Player.Boot("Splash");
+		return Commands("wait 5", "click GuestButton", "wait 2");
+	}
+
 	/// <summary>Runs the commands (one frame after each) and returns what the game printed.</summary>
 	public static string Commands(params string[] lines)
 	{

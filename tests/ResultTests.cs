@@ -10,19 +10,14 @@ public class ResultTests
 	// latestLevel, who logs in as a guest and opens level levelNo of the pasta city.
 	static string StartLevel(int levelNo, int latestLevel, params int[] starredLevels)
 	{
-		string data = Play.Fresh();
-		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
-		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
-		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
-		foreach (int level in starredLevels)
-			PlayerPrefs.SetInt("starsAchievedPerLevel" + (level - 1), Global.Shuffle(3));
-		Global.LoadCityDetails();
-		Global.latestLevelUnlocked[0] = latestLevel;
-		Global.SaveCityDetails();
-		PlayerPrefs.Save();
-		Play.Fresh(data);
-		Player.Boot("Splash");
-		return Play.Commands("wait 5", "click GuestButton", "wait 2", "click City_1/Unlocked/Signboard/Frame/Play", "wait 1",
+		return Play.ReturningPlayer(() =>
+		{
+			foreach (int level in starredLevels)
+				PlayerPrefs.SetInt("starsAchievedPerLevel" + (level - 1), Global.Shuffle(3));
+			Global.LoadCityDetails();
+			Global.latestLevelUnlocked[0] = latestLevel;
+			Global.SaveCityDetails();
+		}) + Play.Commands("click City_1/Unlocked/Signboard/Frame/Play", "wait 1",
 			"click StatPlayButton", "wait 2", "click Level_" + levelNo + "/LevelButton", "wait 2", "show");
 	}
 
@@ -122,31 +117,13 @@ public class ResultTests
 	static void ChallengeLevel()
 	{
 		// A player at level 3 bought into the pasta city's challenge, which began an hour ago.
-		string data = Play.Fresh();
-		Global.cityIDForEnableChallenge = -1;
-		Global.preCityIDForEnableChallenge = -1;
-		LevelSelection.challengeTimeRemaining = string.Empty;
-		Array.Clear(Global.starsAchievedPerChallangeLevel, 0, Global.starsAchievedPerChallangeLevel.Length);
-		Array.Clear(Global.totalCoinsEarnedPerChallengeLocation, 0, Global.totalCoinsEarnedPerChallengeLocation.Length);
-		for (int i = 0; i < Global.isChallangeUnlocked.Length; i++)
+		string start = ChallengeTests.ToTheMap(() =>
 		{
-			Global.isChallangeUnlocked[i] = false;
-			Global.isChallengeEnabled[i] = false;
-			Global.isChallangeCompleted[i] = false;
-			Global.isChallangedtimerEnd[i] = false;
-			Global.challangeTimer[i] = string.Empty;
-			Global.notificationDateForChallenge[i] = string.Empty;
-		}
-		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
-		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
-		PlayerExperience.PL = 3;
-		Global.ChallengeTriggerTime = DateTime.Now.AddHours(-1).ToString();
-		PlayerPrefsX.SetBool("isChallangeUnlocked0", true);
-		PlayerPrefsX.SetBool("isChallengeEnabled0", true);
-		PlayerPrefs.Save();
-		Play.Fresh(data);
-		Player.Boot("Splash");
-		string start = Play.Commands("wait 5", "click GuestButton", "wait 2", "click City_1/Unlocked/Signboard/Frame/Play", "wait 1",
+			Array.Clear(Global.totalCoinsEarnedPerChallengeLocation, 0, Global.totalCoinsEarnedPerChallengeLocation.Length);
+			Global.ChallengeTriggerTime = DateTime.Now.AddHours(-1).ToString();
+			PlayerPrefsX.SetBool("isChallangeUnlocked0", true);
+			PlayerPrefsX.SetBool("isChallengeEnabled0", true);
+		}) + Play.Commands("click City_1/Unlocked/Signboard/Frame/Play", "wait 1",
 			"click ChallengePlayButton", "wait 2", "click DailyQuestButton", "click QuestCloseButton", "click ChallengeLevel_1/LevelButton", "wait 2", "show");
 		Assert.Contains("scene: City1", start);
 		Assert.Contains("state: InGameState", start);
@@ -167,5 +144,78 @@ public class ResultTests
 		Assert.Equal(1, Global.starsAchievedPerChallangeLevel[0]);
 		Assert.Equal(600, Global.totalCoinsEarnedPerChallengeLocation[0]);
 		Assert.DoesNotContain("EXCEPTION", start + end);
+	}
+
+	[Fact]
+	public void EverySpaceStreetLevelStarredOpensItsRewardAndBackPaysTwentyGemsOnce()
+	{
+		// The space street (city 15) holds levels 560-589 of the flat array: all 30 starred, level 1 replayed.
+		string start = LevelTests.StartCityLevel(15, 1, () =>
+		{
+			for (int i = 560; i < 590; i++) PlayerPrefs.SetInt("starsAchievedPerLevel" + i, Global.Shuffle(3));
+			Global.latestLevelUnlocked[14] = 30;
+		});
+		Assert.Contains("scene: City15", start);
+		LevelResultState result = MenuSystem.instance.GetComponent<LevelResultState>();
+
+		// Failed, but every level holds its stars: the reward opens, nothing paid yet.
+		string end = Play.Commands("wait 95", "show");
+		Assert.Contains("ResultScreen/Ribbon/LevelStatus: Level failed", end);
+		Assert.True(result.city15RewardScreen.activeSelf);
+		Assert.Equal(0, GameManager.TG);
+
+		string claimed = Play.Commands("key Escape", "show");
+		Assert.False(result.city15RewardScreen.activeSelf);
+		Assert.True(Global.IsSpaceStreetAllLevelsCompleted);
+		Assert.Contains("MenuHUD/TotalGems: 20", claimed);
+		// The next back leaves the result screen and pays nothing more.
+		string left = Play.Commands("key Escape", "wait 3", "show");
+		Assert.Contains("state: CitySelectionState", left);
+		Assert.Equal(20, GameManager.TG);
+		Assert.DoesNotContain("EXCEPTION", start + end + claimed + left);
+	}
+
+	[Fact]
+	public void TheLastSeasonalEventLevelWonPaysItsCoinsAndTheEventReward()
+	{
+		try { SeasonalLevel15(); }
+		finally
+		{
+			// Nothing in the game starts an event (a server schedule): the test ends the one it ran.
+			SeasonalEventManager.isSeasonalEventRunning = false;
+			SeasonalEventManager.IsSeasonalEventClicked = 0;
+			Global.isSeasonalEventCompleted = Global.isSeasonalEventRewardClaimed = false;
+			Array.Clear(Global.starsAchievedPerSeasonalEvent, 0, Global.starsAchievedPerSeasonalEvent.Length);
+			Global.seasonalEventCurrentLevelNo = Global.seasonalEventNextLevelNo = 0;
+			Global.seasonalEventLevelNo = 1;
+			GameManager.seasonalEventLevelNumber = 0;
+		}
+	}
+
+	static void SeasonalLevel15()
+	{
+		string login = Play.ReturningPlayer();
+		// The event runs (as the server would switch it on), its first 14 levels done.
+		SeasonalEventManager.isSeasonalEventRunning = true;
+		SeasonalEventManager.IsSeasonalEventClicked = 1;
+		for (int i = 0; i < 14; i++) Global.starsAchievedPerSeasonalEvent[i] = 1;
+		Global.SaveEventStarsAchievedPerLevel();
+		string start = Play.Commands("click City_1/Unlocked/Signboard/Frame/Play", "wait 1", "click StatPlayButton", "wait 2",
+			"click DailyQuestButton", "click QuestCloseButton", "click ChallengeLevel_15/LevelButton", "wait 2", "show");
+		Assert.Contains("state: InGameState", start);
+		Assert.Equal(15, Global.seasonalEventLevelNo);
+		int tc = GameManager.TC, tg = GameManager.TG;
+		Play.CoinsOnCounter(300, 300);
+
+		string end = Play.Commands("wait 200", "show");
+		Assert.Contains("state: LevelResultState", end);
+		Assert.Contains("ResultScreen/Ribbon/LevelStatus: Level 15 Completed", end);
+		Assert.Equal(tc + 600 + Global.seasonalEventCoinRewarded, GameManager.TC);
+		Assert.Equal(tg + Global.seasonalEventGemRewarded, GameManager.TG);
+		Assert.Equal(1, Global.starsAchievedPerSeasonalEvent[14]);
+		Assert.True(Global.isSeasonalEventCompleted);
+		LevelResultState result = MenuSystem.instance.GetComponent<LevelResultState>();
+		Assert.False(result.retryButton.GetComponent<UnityEngine.UI.Button>().interactable);
+		Assert.DoesNotContain("EXCEPTION", login + start + end);
 	}
 }

@@ -6,19 +6,6 @@ using Xunit;
 // Issue 11: the achievements screen, the daily quest window and the fortune wheel.
 public class RewardsTests
 {
-	// A returning player who logs in as a guest and lands on the city map.
-	static string Login()
-	{
-		string data = Play.Fresh();
-		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
-		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
-		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
-		PlayerPrefs.Save();
-		Play.Fresh(data);
-		Player.Boot("Splash");
-		return Play.Commands("wait 5", "click GuestButton", "wait 2");
-	}
-
 	// Achievements are static data read once from PlayerPrefs: each test starts them unclaimed.
 	static void ResetAchievements()
 	{
@@ -34,7 +21,7 @@ public class RewardsTests
 	public void TheMissionButtonPausesTheLevelBehindTheAchievementsScreenWhoseRowsClaimOnce()
 	{
 		ResetAchievements();
-		string start = Login() + Play.Commands("click City_1/Unlocked/Signboard/Frame/Play", "wait 1", "click StatPlayButton", "wait 2",
+		string start = Play.ReturningPlayer() + Play.Commands("click City_1/Unlocked/Signboard/Frame/Play", "wait 1", "click StatPlayButton", "wait 2",
 			"click DailyQuestButton", "click QuestCloseButton", "click Level_1/LevelButton", "wait 5");
 		int served = Global.totalNoOfCustomersServed;
 		Global.totalNoOfCustomersServed = 100;
@@ -77,7 +64,7 @@ public class RewardsTests
 	public void TheWheelPaysItsFirstSpinThenDrawsByTheOddsAndIgnoresTapsWhileTurning()
 	{
 		ResetAchievements();
-		Login();
+		Play.ReturningPlayer();
 		string open = Play.Commands("MenuSystem.changeState SlotMachineState true", "wait 1", "show");
 		Assert.Contains("state: SlotMachineState", open);
 		Assert.Contains("SlotMachineScreen/Title/TitleText: Spin", open);
@@ -115,13 +102,13 @@ public class RewardsTests
 	public void AnExpiredQuestWindowPaysWhatWasEarnedAndStartsTheNextSet()
 	{
 		ResetAchievements();
-		Login();
+		Play.ReturningPlayer();
 		string map = Play.Commands("click City_1/Unlocked/Signboard/Frame/Play", "wait 1", "click StatPlayButton", "wait 2",
 			"click DailyQuestButton", "click QuestCloseButton");
 		// What the quest server would have answered: quests on, a window 5 s from its end, the
 		// first quest (200 coins) and the third (2 gems) done.
 		DateTime now = DateTime.Now;
-		Global.shouldActivateQuestForPlayer = true;
+		Play.Commands("PlayerPrefsX.SetBool shouldActivateQuestForPlayer true");
 		int location = Global.specificQuestLocationIndex;
 		try
 		{

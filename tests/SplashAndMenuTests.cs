@@ -5,26 +5,10 @@ using Xunit;
 // Issue 5: the splash, the main menu's screens and popups, saved progress.
 public class SplashAndMenuTests
 {
-	/// <summary>A returning player (demo and welcome tutorial done) on the city map after guest login.</summary>
-	static string OnTheCityMap(string data = null)
-	{
-		data = Play.Fresh(data);
-		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
-		// A level left earlier in this process leaves a load flag that routes the menu's Play to that screen.
-		Global.loadInteriorUpgradeScreen = Global.loadExteriorUpgradeScreen = Global.loadLevelSelectionScreen = false;
-		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
-		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
-		PlayerPrefs.Save();
-		Play.Fresh(data);
-		Player.Boot("Splash");
-		Play.Commands("wait 5", "click GuestButton", "wait 2");
-		return data;
-	}
-
 	[Fact]
 	public void TheMainMenuOpensAndItsPlayButtonRoutesToTheCityMapOrTheLevelMap()
 	{
-		OnTheCityMap();
+		Play.ReturningPlayer();
 
 		string menu = Play.Commands("MenuSystem.changeState MainMenuState", "show");
 		Assert.Contains("state: MainMenuState", menu);
@@ -45,7 +29,7 @@ public class SplashAndMenuTests
 	[Fact]
 	public void TheTextPopUpShowsItsTextAndOneOkButtonAndClosesWithNoOfferToPitch()
 	{
-		OnTheCityMap();
+		Play.ReturningPlayer();
 
 		string shown = Play.Commands("MainMenuState.DisplayTextPopUp true \"Hello there\" true 1", "show");
 		Assert.Contains("TextPopUp/PopupText: Hello there", shown);
@@ -63,7 +47,7 @@ public class SplashAndMenuTests
 	[Fact]
 	public void WithTheMiniStoreOnANotEnoughCoinsMessageOpensTheMiniStoreInstead()
 	{
-		OnTheCityMap();
+		Play.ReturningPlayer();
 		SessionHandler.isMiniStoreEnabled = true;
 		try
 		{
@@ -78,7 +62,7 @@ public class SplashAndMenuTests
 	[Fact]
 	public void OfflineTheNotEnoughCoinsPopUpPlacesTheFirstOkButtonOnce()
 	{
-		OnTheCityMap();
+		Play.ReturningPlayer();
 
 		string shown = Play.Commands("network off", "MainMenuState.DisplayTextPopUp true \"Not enough coins\" false 2", "show");
 		Assert.Contains("TextPopUp/PopupText: Not enough coins", shown);
@@ -93,7 +77,7 @@ public class SplashAndMenuTests
 	[Fact]
 	public void TheNotificationPresetsShowOopsAndAMaintenanceTitleReloadsTheSplash()
 	{
-		OnTheCityMap();
+		Play.ReturningPlayer();
 
 		string noInternet = Play.Commands("MainMenuState.ShowNoInternetPopup", "show", "MainMenuState.DisableNotificationPopUp");
 		Assert.Contains("NotificationPopUp/NotificationTitleText: Oops", noInternet);
@@ -114,7 +98,7 @@ public class SplashAndMenuTests
 	[Fact]
 	public void RefreshOnTheMainMenuReloadsTheSplashToItsLoginScreen()
 	{
-		OnTheCityMap();
+		Play.ReturningPlayer();
 
 		string reload = Play.Commands("MainMenuState.OnClickRefresh", "wait 5", "show");
 		Assert.Contains("scene: Splash", reload);
@@ -148,30 +132,24 @@ public class SplashAndMenuTests
 	[Fact]
 	public void CoinsGemsCitiesLevelsStarsAndTutorialFlagsSurviveARestart()
 	{
-		string data = Play.Fresh();
-		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
-		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
-		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
-		Global.LoadCityDetails();
-		GameManager.TC = 777;
-		GameManager.TG = 33;
-		Global.citiesUnlocked[1] = true;
-		Global.latestLevelUnlocked[0] = 4;
-		Global.starsAchievedPerLevel[0] = 3;
-		Global.starsAchievedPerLevel[1] = 2;
-		Global.starsAchievedPerLevel[2] = 1;
-		Global.SaveCityDetails();
-		Global.SaveStarsAchievedPerLevel();
-		PlayerPrefs.Save();
-		Assert.NotEqual(4, PlayerPrefs.GetInt("latestLevelUnlocked0"));
-		// A new process starts with empty arrays.
-		System.Array.Clear(Global.citiesUnlocked, 0, Global.citiesUnlocked.Length);
-		System.Array.Clear(Global.latestLevelUnlocked, 0, Global.latestLevelUnlocked.Length);
-		System.Array.Clear(Global.starsAchievedPerLevel, 0, Global.starsAchievedPerLevel.Length);
-
-		Play.Fresh(data);
-		Player.Boot("Splash");
-		string map = Play.Commands("wait 5", "click GuestButton", "wait 2", "show");
+		string map = Play.ReturningPlayer(() =>
+		{
+			Global.LoadCityDetails();
+			GameManager.TC = 777;
+			GameManager.TG = 33;
+			Global.citiesUnlocked[1] = true;
+			Global.latestLevelUnlocked[0] = 4;
+			Global.starsAchievedPerLevel[0] = 3;
+			Global.starsAchievedPerLevel[1] = 2;
+			Global.starsAchievedPerLevel[2] = 1;
+			Global.SaveCityDetails();
+			Global.SaveStarsAchievedPerLevel();
+			Assert.NotEqual(4, PlayerPrefs.GetInt("latestLevelUnlocked0"));
+			// A new process starts with empty arrays.
+			System.Array.Clear(Global.citiesUnlocked, 0, Global.citiesUnlocked.Length);
+			System.Array.Clear(Global.latestLevelUnlocked, 0, Global.latestLevelUnlocked.Length);
+			System.Array.Clear(Global.starsAchievedPerLevel, 0, Global.starsAchievedPerLevel.Length);
+		}) + Play.Commands("show");
 		Assert.Contains("MenuHUD/TotalCoins: 777", map);
 		Assert.Contains("MenuHUD/TotalGems: 33", map);
 		Assert.Contains("City_1/Unlocked/LevelsCount/TotalLevels: 3/40", map);

@@ -11,20 +11,9 @@ public class StoreTests : IDisposable
 	public void Dispose()
 	{
 		InAppPurchaseScript.typeOfPayer = TypeOfPayer.NonPayer;
-		Global.isPersistentStarterPackEnabled = false;
-	}
-
-	// A returning player on the city map (the README's session, first part).
-	private static string ToCityMap()
-	{
-		string data = Play.Fresh();
-		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
-		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
-		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
-		PlayerPrefs.Save();
-		Play.Fresh(data);
-		Player.Boot("Splash");
-		return Play.Commands("wait 5", "click GuestButton", "wait 2");
+		Global.isOfferEnableFromServer = false;
+		IAPMenuUIElements.launchTime = 1;
+		IAPMenuUIElements.OfferShownOnce = false;
 	}
 
 	// Test code only: what the store hands the game for a paid purchase of sku (a Google Play
@@ -47,7 +36,7 @@ public class StoreTests : IDisposable
 	[Fact]
 	public void TheStoreOpensSwitchesItsFourTabsAndClosesByBackKeyAndCloseButton()
 	{
-		Assert.Contains("state: CitySelectionState", ToCityMap() + Play.Commands("show"));
+		Assert.Contains("state: CitySelectionState", Play.ReturningPlayer() + Play.Commands("show"));
 
 		string open = Play.Commands("StoreMenuState.OnClickStoreState", "wait 1", "show");
 		Assert.Contains("state: StoreMenuState", open);
@@ -72,7 +61,7 @@ public class StoreTests : IDisposable
 	[Fact]
 	public void ATappedCoinPackIsAnsweredUnpaidAndOfflineTheTapShowsTheNoInternetPopup()
 	{
-		ToCityMap();
+		Play.ReturningPlayer();
 		string tap = Play.Commands("StoreMenuState.OnClickStoreState", "wait 1", "click CoinPack2", "wait 2", "show");
 		Assert.Contains("monetization.iap_transaction.cta_tapped {iap_sku_id=coin_pack2", tap);
 		Assert.Contains("[Firebase] iap_dia_transaction_user_cancelled", tap);
@@ -87,7 +76,7 @@ public class StoreTests : IDisposable
 	[Fact]
 	public void APaidCoinPackIsCreditedAfterTheFlyInAndRecorded()
 	{
-		ToCityMap();
+		Play.ReturningPlayer();
 		Play.Commands("StoreMenuState.OnClickStoreState", "wait 1");
 		int purchases = Global.noOfPurchasesDone;
 		int before = GameManager.TC;
@@ -110,7 +99,7 @@ public class StoreTests : IDisposable
 	[Fact]
 	public void TheCatalogueSetsPackAmountsThePricesComeFromTheStoreAndTheRowsFollowTheVariant()
 	{
-		ToCityMap();
+		Play.ReturningPlayer();
 		string open = Play.Commands("StoreMenuState.OnClickStoreState", "wait 1", "show");
 		Assert.Contains("CoinPackMenu/CoinPack2/Price: $0.01", open);
 		Assert.Contains("CoinPackMenu/CoinPack5/Amount: 40,000", open);
@@ -126,7 +115,7 @@ public class StoreTests : IDisposable
 	[Fact]
 	public void TheFreeTabPaysTheFollowOpensItsPageAndAsksForALoginBeforeThePageLike()
 	{
-		ToCityMap();
+		Play.ReturningPlayer();
 		string tab = Play.Commands("StoreMenuState.OnClickStoreState", "wait 1", "StoreMenuState.OnClickChooseInApp 2", "show");
 		Assert.Contains("FreePackMenu/FreePack5/Button/CoinReward: 300", tab);
 
@@ -150,41 +139,39 @@ public class StoreTests : IDisposable
 	[Fact]
 	public void TheStarterPackPopupSellsTheDaysPacksUnpaidWhenTappedAndAPaidOneIsCreditedAndEndsTheOffer()
 	{
-		ToCityMap();
-		// The server switch that this tree's game config leaves off.
-		Global.isPersistentStarterPackEnabled = true;
-		try
+		// A player who has not seen the starter pack: the game config's switch opens it over the map.
+		string popup = Play.ReturningPlayer(() =>
 		{
-			string popup = Play.Commands("PersistentStarterPackSystem.EnableOfferPopup", "wait 1", "show");
-			Assert.Contains("[Firebase] psp_popup_shown", popup);
-			// The price: the store's, or the catalogue's when the store was set up before the popup.
-			Assert.Contains("StarterPackPopup/StarterCoinPack/Price: $", popup);
-			Assert.Contains("MenuHUD/StarterPackOffer/Frame/Button/Timer: 2d:23h:59m", popup);
-			string sku = PersistentStarterPackSystem.instance.starterPackSkus[0];
+			PlayerPrefsX.SetBool("IsPersistentStarterPackShownOnce", false);
+			PlayerPrefs.SetString("StarterPackDailySurfacingShownDate", "-1");
+		}) + Play.Commands("wait 1", "show");
+		Assert.Contains("[Firebase] psp_popup_shown", popup);
+		// The price: the store's, or the catalogue's when the store was set up before the popup.
+		Assert.Contains("StarterPackPopup/StarterCoinPack/Price: $", popup);
+		Assert.Contains("MenuHUD/StarterPackOffer/Frame/Button/Timer: 2d:23h:59m", popup);
+		string sku = PersistentStarterPackSystem.instance.starterPackSkus[0];
 
-			string tap = Play.Commands("click StarterCoinPack", "wait 2");
-			Assert.Contains("monetization.iap_transaction.failed_at_store {iap_sku_id=" + sku, tap);
-			Assert.Equal(0, GameManager.TC);
+		string tap = Play.Commands("click StarterCoinPack", "wait 2");
+		Assert.Contains("monetization.iap_transaction.failed_at_store {iap_sku_id=" + sku, tap);
+		Assert.Equal(0, GameManager.TC);
 
-			Play.Commands("click StarterCoinPack", "wait 2");
-			int coins = int.Parse(PersistentStarterPackSystem.instance.GetCycleDataBySku(sku)[0].coinDisplay);
-			Assert.Equal(PurchaseProcessingResult.Complete, Purchaser.instance.ProcessPurchase(Paid(sku)));
-			string paid = Play.Commands("wait 2", "show");
-			Assert.Equal(coins, GameManager.TC);
-			Assert.True(PersistentStarterPackSystem.IsPurchasedPersistentStarterPack);
-			Assert.DoesNotContain("StarterPackOffer/Frame/Button/Timer", paid);
+		Play.Commands("click StarterCoinPack", "wait 2");
+		int coins = int.Parse(PersistentStarterPackSystem.instance.GetCycleDataBySku(sku)[0].coinDisplay);
+		Assert.Equal(PurchaseProcessingResult.Complete, Purchaser.instance.ProcessPurchase(Paid(sku)));
+		string paid = Play.Commands("wait 2", "show");
+		Assert.Equal(coins, GameManager.TC);
+		Assert.True(PersistentStarterPackSystem.IsPurchasedPersistentStarterPack);
+		Assert.DoesNotContain("StarterPackOffer/Frame/Button/Timer", paid);
 
-			string closed = Play.Commands("PersistentStarterPackSystem.CloseOfferPopup", "wait 1", "show");
-			Assert.DoesNotContain("StarterPackPopup/", closed);
-			Assert.DoesNotContain("EXCEPTION", popup + tap + paid + closed);
-		}
-		finally { Global.isPersistentStarterPackEnabled = false; }
+		string closed = Play.Commands("PersistentStarterPackSystem.CloseOfferPopup", "wait 1", "show");
+		Assert.DoesNotContain("StarterPackPopup/", closed);
+		Assert.DoesNotContain("EXCEPTION", popup + tap + paid + closed);
 	}
 
 	[Fact]
 	public void TheOffersTabShowsTheServersOfferCardsAPaidCardIsCreditedAndCountsDown()
 	{
-		ToCityMap();
+		Play.ReturningPlayer();
 		string tab = Play.Commands("StoreMenuState.OnClickStoreState", "wait 1", "StoreMenuState.OnClickChooseInApp 3", "wait 1", "show");
 		string card = "SpecialOfferGrid/Slot1/CoinOfferCard(Clone)/";
 		Assert.Contains(card + "CoinBonus: 20000", tab);
@@ -210,9 +197,54 @@ public class StoreTests : IDisposable
 	}
 
 	[Fact]
+	public void TheServersOfferPopupShowsOnTheMapWithItsIconAndTellsOfAnEndedOffer()
+	{
+		IAPMenuUIElements.OfferShownOnce = false; // another test's map may have shown it
+		Play.ReturningPlayer();
+		string map = Play.Commands("wait 3", "show");
+		Assert.Contains("OfferPopup/Title: Weekly coin offer", map);
+		Assert.Contains("OfferIconButton/OfferIconText: Offer", map);
+		Assert.Contains("OfferEndedPopup/Panel/Text: The spring offer has ended", map);
+
+		string closed = Play.Commands("click OfferPopupCloseButton", "click OfferEndedCloseButton", "wait 2", "show");
+		Assert.DoesNotContain("OfferPopup/Title", closed);
+		Assert.DoesNotContain("OfferEndedPopup/", closed);
+		Assert.Contains("state: StoreMenuState", Play.Commands("click OfferIconButton", "wait 1", "show"));
+		Assert.DoesNotContain("EXCEPTION", map + closed);
+	}
+
+	[Fact]
+	public void TheNonPayersAndThePayersOfferCardsAreCreditedFromTheServersOfferData()
+	{
+		Play.ReturningPlayer();
+		Global.isOfferEnableFromServer = true;
+		SwrveManager.GetInstance().starterPackType = StarterPackType.var_old_starter_pack;
+		// SetOfferUI (nothing in src calls it) lays out the old cards that delivery flies the coins from.
+		string cards = Play.Commands("StoreMenuState.OnClickStoreState", "wait 1", "IAPMenuUIElements.SetOfferUI", "wait 1");
+		string tap = Play.Commands("IAPMenuUIElements.PurchaseOffer combo_pack_npu_starter_offern", "wait 3");
+		Assert.Contains("monetization.iap_transaction.failed_at_store {iap_sku_id=combo_pack_npu_starter_offern", tap);
+
+		// 10000 coins and 50 gems at 200 %.
+		Play.Commands("IAPMenuUIElements.PurchaseOffer combo_pack_npu_starter_offern", "wait 3");
+		Assert.Equal(PurchaseProcessingResult.Complete, Purchaser.instance.ProcessPurchase(Paid("combo_pack_npu_starter_offern")));
+		string paid = Play.Commands("wait 3", "show");
+		Assert.Equal(20000, GameManager.TC);
+		Assert.Equal(100, GameManager.TG);
+
+		// The payer's first offer: 20000 coins and 40 gems at 150 %.
+		InAppPurchaseScript.typeOfPayer = TypeOfPayer.Payer;
+		Play.Commands("IAPMenuUIElements.PurchaseOffer combo_pack_pu_monthly_offer1n", "wait 3");
+		Assert.Equal(PurchaseProcessingResult.Complete, Purchaser.instance.ProcessPurchase(Paid("combo_pack_pu_monthly_offer1n")));
+		paid += Play.Commands("wait 3", "show");
+		Assert.Equal(20000 + 30000, GameManager.TC);
+		Assert.Equal(100 + 60, GameManager.TG);
+		Assert.DoesNotContain("EXCEPTION", cards + tap + paid);
+	}
+
+	[Fact]
 	public void ThePayerTypeFollowsThePurchaseCountAndMovesThePushTopics()
 	{
-		ToCityMap();
+		Play.ReturningPlayer();
 		Play.Commands("InAppPurchaseScript.SetTypeOfPayer");
 		Assert.Equal(TypeOfPayer.NonPayer, InAppPurchaseScript.typeOfPayer);
 

@@ -19,20 +19,15 @@ public class UpgradeTests : IDisposable
 	// A returning player on Pasta Street's stat screen; setup runs on the fresh profile before the boot.
 	static string ToTheCity(Action setup = null)
 	{
-		string data = Play.Fresh();
-		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
-		// A level-up left pending and stars of an earlier test stay in the statics.
-		Global.isPlayerLevelUp = false;
-		Array.Clear(Global.starsAchievedPerLevel, 0, Global.starsAchievedPerLevel.Length);
-		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
-		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
-		if (setup != null) setup();
-		PlayerPrefs.Save();
-		Play.Fresh(data);
-		// The upgrade tables and levels are read once per process: read them again for this profile.
-		typeof(UpgradeManager).GetMethod("LoadUpgradeData", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-		Player.Boot("Splash");
-		return Play.Commands("wait 5", "click GuestButton", "wait 2", "click City_1/Unlocked/Signboard/Frame/Play", "wait 1");
+		return Play.ReturningPlayer(() =>
+		{
+			// A level-up left pending and stars of an earlier test stay in the statics.
+			Global.isPlayerLevelUp = false;
+			Array.Clear(Global.starsAchievedPerLevel, 0, Global.starsAchievedPerLevel.Length);
+			if (setup != null) setup();
+			// The upgrade tables and levels are read once per process: read them again for this profile.
+			typeof(UpgradeManager).GetMethod("LoadUpgradeData", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+		}) + Play.Commands("click City_1/Unlocked/Signboard/Frame/Play", "wait 1");
 	}
 
 	[Fact]

@@ -473,7 +473,9 @@ public static class MenuObjects
 		GameObject scroll = SceneKit.Obj(name + "Scroll", screen);
 		SceneKit.Add<ScrollRect>(scroll);
 		GameObject grid = SceneKit.Obj(name, SceneKit.Obj("Viewport", scroll));
-		SceneKit.Many("Slot", slots, grid);
+		// Each slot has its placeholder picture, which the offer code hides when a card sits in it.
+		foreach (GameObject slot in SceneKit.Many("Slot", slots, grid))
+			SceneKit.Add<Image>(slot);
 		return grid.GetComponent<RectTransform>();
 	}
 

@@ -106,7 +106,26 @@ public static class SceneServices
 		starterPacks.starterComboPackPrice = SceneKit.Label("Price", starterPacks.btnComboPack.gameObject);
 		GameObject events = SceneKit.Obj("SeasonalOffers");
 		events.AddComponent<ChristmasOffer>();
-		events.AddComponent<ChineseNewYearEvent>();
+		ChineseNewYearEvent chinese = events.AddComponent<ChineseNewYearEvent>();
+		// The server's offer popup (autoPopupData), its HUD icon (picture at child 4's child 0) and
+		// the offer-ended popup (text at child 0's child 1), all closed until shown.
+		chinese.chineseOfferPopUp = SceneKit.Screen("OfferPopup", events);
+		ServerAutoPopup autoPopup = chinese.chineseOfferPopUp.AddComponent<ServerAutoPopup>();
+		autoPopup.titleText = SceneKit.Label("Title", chinese.chineseOfferPopUp);
+		autoPopup.descriptionText = SceneKit.Label("Description", chinese.chineseOfferPopUp);
+		autoPopup.offerImage = SceneKit.Obj<Image>("Picture", chinese.chineseOfferPopUp);
+		SceneKit.Obj<Button>("OfferPopupCloseButton", chinese.chineseOfferPopUp).onClick.AddListener(() => chinese.DisableChineseOfferPopUp(true));
+		chinese.chineseOfferButton = SceneKit.Obj<Button>("OfferIconButton", SceneKit.Canvas("OfferIconCanvas", events), false).gameObject;
+		SceneKit.Label("OfferIconText", chinese.chineseOfferButton, "Offer");
+		SceneKit.Many("OfferIconPart", 3, chinese.chineseOfferButton);
+		SceneKit.Obj<Image>("Icon", SceneKit.Obj("IconFrame", chinese.chineseOfferButton));
+		chinese.menuHUDCoinOffer = SceneKit.Obj("CoinOfferTag", chinese.chineseOfferButton.transform.parent.gameObject, false);
+		chinese.menuHUDGemOffer = SceneKit.Obj("GemOfferTag", chinese.chineseOfferButton.transform.parent.gameObject, false);
+		chinese.chineseOfferEventEndPopup = SceneKit.Screen("OfferEndedPopup", events);
+		GameObject endPanel = SceneKit.Obj("Panel", chinese.chineseOfferEventEndPopup);
+		SceneKit.Obj("Header", endPanel);
+		SceneKit.Label("Text", endPanel);
+		SceneKit.Obj<Button>("OfferEndedCloseButton", chinese.chineseOfferEventEndPopup).onClick.AddListener(chinese.DisableEventOverPopUp);
 		PitchSystem pitch = SceneKit.Obj<PitchSystem>("PitchSystem");
 		pitch.starterPack = SceneKit.Screen("PitchStarterPackPopup", pitch.gameObject);
 		pitch.offerPopup = SceneKit.Screen("PitchOfferPopup", pitch.gameObject);

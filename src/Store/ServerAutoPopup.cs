@@ -28,6 +28,8 @@ public class ServerAutoPopup : MonoBehaviour
 				offerImage.sprite = sprite;
 		}
 		gameObject.SetActive(true);
+		// The offer popup has been seen: an offer's end is told from now on (IAPMenuUIElements).
+		ChineseNewYearEvent.IsChineseEventOfferShownOnce = true;
 	}
 
 	public void DisablePopup()

@@ -70,20 +70,27 @@ namespace UnityEngine
 {
 	public class WWW : CustomYieldInstruction, IDisposable
 	{
+		// A download takes a frame per ChunkBytes received, so progress rises as in Unity; an error answers at once.
+		const int ChunkBytes = 128;
 		readonly Task<Fetched> task;
 		readonly string address;
+		int startFrame;
 
 		public WWW(string url)
 		{
 			address = url;
+			startFrame = Time.frameCount;
 			task = Fetcher.Start(url, "GET", null, null);
 		}
 
+		int Frames { get { return task.Result.error != null ? 0 : System.Math.Max(1, (task.Result.data.Length + ChunkBytes - 1) / ChunkBytes); } }
+		int FramesRun { get { if (Time.frameCount < startFrame) startFrame = Time.frameCount; return Time.frameCount - startFrame; } }
+
 		public string url { get { return address; } }
-		public bool isDone { get { return task.IsCompleted; } }
-		public float progress { get { return task.IsCompleted ? 1f : 0f; } }
-		public string error { get { return task.IsCompleted ? task.Result.error : null; } }
-		public byte[] bytes { get { return task.IsCompleted ? task.Result.data : new byte[0]; } }
+		public bool isDone { get { return task.IsCompleted && FramesRun >= Frames; } }
+		public float progress { get { return !task.IsCompleted ? 0f : Frames == 0 ? 1f : System.Math.Min(1f, (float)FramesRun / Frames); } }
+		public string error { get { return isDone ? task.Result.error : null; } }
+		public byte[] bytes { get { return isDone ? task.Result.data : new byte[0]; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 		public Texture2D texture { get { Texture2D t = new Texture2D(8, 8); t.name = address; return t; } }
 		public override bool keepWaiting { get { return !isDone; } }
