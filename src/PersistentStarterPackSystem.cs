@@ -588,8 +588,8 @@ public class PersistentStarterPackSystem : MonoBehaviour {
             if (showPopup)
             {
                 // The first surfacing just stamps the time. Later ones compare server time with
-                // the stored stamp and fire when the current time is later than that stamp; the
-                // stamp is refreshed each time it shows.
+                // the stored stamp and fire once a day has passed since that stamp; the stamp is
+                // refreshed each time it shows.
                 if (StarterPackDailySurfacingShownDate == "-1")
                 {
                     StarterPackDailySurfacingShownDate = SessionHandler.instance.currentTimeFromServer.ToString();
@@ -601,7 +601,7 @@ public class PersistentStarterPackSystem : MonoBehaviour {
                     DateTime lastShownDate = Convert.ToDateTime(StarterPackDailySurfacingShownDate);
                     DateTime nextShownDate = SessionHandler.instance.currentTimeFromServer;
                     TimeSpan tsDiff = nextShownDate - lastShownDate;
-                    if (tsDiff.TotalDays > 0)
+                    if (tsDiff.TotalDays >= 1)
                     {
                         StarterPackDailySurfacingShownDate = SessionHandler.instance.currentTimeFromServer.ToString();
                         fromAutoPopup = true;

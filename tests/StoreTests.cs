@@ -155,6 +155,12 @@ public class StoreTests : IDisposable
 		Assert.Contains("monetization.iap_transaction.failed_at_store {iap_sku_id=" + sku, tap);
 		Assert.Equal(0, GameManager.TC);
 
+		// Back closes it; the HUD button opens it again.
+		Assert.DoesNotContain("StarterPackPopup/", Play.Commands("key Escape", "wait 1", "show"));
+		string again = Play.Commands("click StarterPackOffer/Frame/Button", "wait 1", "show");
+		Assert.Contains("psp_floaty_tapped", again);
+		Assert.Contains("StarterPackPopup/StarterCoinPack/Price: $", again);
+
 		Play.Commands("click StarterCoinPack", "wait 2");
 		int coins = int.Parse(PersistentStarterPackSystem.instance.GetCycleDataBySku(sku)[0].coinDisplay);
 		Assert.Equal(PurchaseProcessingResult.Complete, Purchaser.instance.ProcessPurchase(Paid(sku)));
@@ -262,5 +268,17 @@ public class StoreTests : IDisposable
 		// The store turns a plain price string into a number.
 		Assert.Contains("4.99", Play.Commands("InAppPurchaseScript.CurrencyToDouble 4.99"));
 		Assert.DoesNotContain("EXCEPTION", first + more);
+	}
+
+	[Fact]
+	public void AfterALevelTheStarterPackSurfacesAgainOnlyOnceADayHasPassed()
+	{
+		Play.ReturningPlayer(() => PlayerPrefs.SetString("StarterPackDailySurfacingShownDate", DateTime.Now.AddHours(-1).ToString()));
+		// As a level result asks, an hour after the last showing: not yet.
+		PersistentStarterPackSystem.shouldShowDailySurfacingPopup = true;
+		Assert.DoesNotContain("psp_popup_shown", Play.Commands("PersistentStarterPackSystem.CheckPersistentOfferTrigger", "wait 2"));
+		PlayerPrefs.SetString("StarterPackDailySurfacingShownDate", DateTime.Now.AddHours(-25).ToString());
+		PersistentStarterPackSystem.shouldShowDailySurfacingPopup = true;
+		Assert.Contains("psp_popup_shown", Play.Commands("PersistentStarterPackSystem.CheckPersistentOfferTrigger", "wait 2"));
 	}
 }

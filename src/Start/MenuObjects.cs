@@ -28,6 +28,7 @@ public static class MenuObjects
 		GameObject offerGroup = SceneKit.Obj("StarterPackOffer", hud, false);
 		Button offer = SceneKit.Obj<Button>("Button", SceneKit.Obj("Frame", offerGroup));
 		SceneServices.starterPacks.persistentStarterPackOfferButton = offer;
+		offer.onClick.AddListener(SceneServices.starterPacks.EnableOfferPopup);
 		SceneServices.starterPacks.persistentStarterPackOfferButtonLabel = SceneKit.Label("Label", offer.gameObject);
 		SceneServices.starterPacks.starterPackTimerTextFloatyButton = SceneKit.Label("Timer", offer.gameObject);
 
