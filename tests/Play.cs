@@ -20,6 +20,8 @@ static class Play
 		// Nor in a level, nor bound for a screen: the main menu opens the city map by itself only
 		// outside gameplay and with no load flag left by a level.
 		Global.isGamePlayState = false;
+		// And in the first city, as a new process starts (the challenge announcement shows that city's reward).
+		Global.cityID = 0;
 		Global.loadCitySelectionStateFromIngame = false;
 		Global.loadLevelSelectionScreen = false;
 		Global.loadInteriorUpgradeScreen = false;

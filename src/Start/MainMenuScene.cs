@@ -189,6 +189,26 @@ public static class MainMenuScene
 		return holder;
 	}
 
+	// One level of a map: "<prefix>N" holds the tappable button (tagged as LevelSelection finds it) and
+	// the level's stars and truck.
+	private static LevelDetails Level(string prefix, int number, string tag, GameObject grid)
+	{
+		GameObject level = SceneKit.Obj(prefix + number, grid);
+		GameObject button = SceneKit.Obj("LevelButton", level);
+		button.tag = tag;
+		SceneKit.Add<Image>(button);
+		SceneKit.Add<Animator>(button);
+		button.AddComponent<SelectLevel>();
+		SceneKit.Label("LevelNumber", button, number.ToString());
+		LevelDetails details = new LevelDetails();
+		details.disabledStars = SceneKit.Obj("DisabledStars", level, false);
+		SceneKit.Obj<Image>("StarsBG", details.disabledStars);
+		SceneKit.Obj<Image>("Stars", details.disabledStars);
+		details.truckObj = SceneKit.Obj<Image>("Truck", level, false).gameObject;
+		details.starsAchieved = SceneKit.Many("Star", 3, level, false);
+		return details;
+	}
+
 	public static void LevelMap(LevelSelection levels)
 	{
 		levels.menuHUD = MenuObjects.hud;
@@ -201,43 +221,13 @@ public static class MainMenuScene
 		// "Level_N" (N 1-based) holds the tappable button and the level's stars and truck.
 		levels.levelDetails = new LevelDetails[LevelsPerCity];
 		for (int i = 0; i < LevelsPerCity; i++)
-		{
-			GameObject level = SceneKit.Obj("Level_" + (i + 1), levels.scrollGrid.gameObject);
-			GameObject button = SceneKit.Obj("LevelButton", level);
-			button.tag = "Level Button City 1";
-			SceneKit.Add<Image>(button);
-			SceneKit.Add<Animator>(button);
-			button.AddComponent<SelectLevel>();
-			SceneKit.Label("LevelNumber", button, (i + 1).ToString());
-			LevelDetails details = new LevelDetails();
-			details.disabledStars = SceneKit.Obj("DisabledStars", level, false);
-			SceneKit.Obj<Image>("StarsBG", details.disabledStars);
-			SceneKit.Obj<Image>("Stars", details.disabledStars);
-			details.truckObj = SceneKit.Obj<Image>("Truck", level, false).gameObject;
-			details.starsAchieved = SceneKit.Many("Star", 3, level, false);
-			levels.levelDetails[i] = details;
-		}
+			levels.levelDetails[i] = Level("Level_", i + 1, "Level Button City 1", levels.scrollGrid.gameObject);
 		// The challenge (and seasonal-event) map: 15 levels laid out as on the regular map, the
 		// star slot's second child the candy image the seasonal map swaps.
 		GameObject challengeGrid = SceneKit.Obj("ChallengeLevelGrid", levels.levelSelectChallangeScreen);
 		levels.challengeLevelDetails = new LevelDetails[15];
 		for (int i = 0; i < levels.challengeLevelDetails.Length; i++)
-		{
-			GameObject level = SceneKit.Obj("ChallengeLevel_" + (i + 1), challengeGrid);
-			GameObject button = SceneKit.Obj("LevelButton", level);
-			button.tag = "Challange Level Button City 1";
-			SceneKit.Add<Image>(button);
-			SceneKit.Add<Animator>(button);
-			button.AddComponent<SelectLevel>();
-			SceneKit.Label("LevelNumber", button, (i + 1).ToString());
-			LevelDetails details = new LevelDetails();
-			details.disabledStars = SceneKit.Obj("DisabledStars", level, false);
-			SceneKit.Obj<Image>("StarsBG", details.disabledStars);
-			SceneKit.Obj<Image>("Stars", details.disabledStars);
-			details.truckObj = SceneKit.Obj<Image>("Truck", level, false).gameObject;
-			details.starsAchieved = SceneKit.Many("Star", 3, level, false);
-			levels.challengeLevelDetails[i] = details;
-		}
+			levels.challengeLevelDetails[i] = Level("ChallengeLevel_", i + 1, "Challange Level Button City 1", challengeGrid);
 
 		levels.itemUnlockDetails = new ItemUnlockDetails();
 		levels.itemUnlockDetails.itemUnlockParent = new Transform[12];
