@@ -405,8 +405,8 @@ public class AnalyticsManager : MonoBehaviour
 
     public static AnalyticsManager instance;
     /// <summary>
-    /// Only the first instance becomes the persistent singleton, resets the language and subscribes
-    /// the sceneLoaded handler. CalculateTrackerID below runs for every instance that wakes.
+    /// Only the first instance becomes the persistent singleton and resets the language. The
+    /// sceneLoaded subscription and CalculateTrackerID below run for every instance that wakes.
     /// </summary>
     private void Awake()
     {
@@ -416,6 +416,7 @@ public class AnalyticsManager : MonoBehaviour
             instance = this;
             DontDestroyOnLoad(this);
             ResettingLanguage();
+        }
         // Anonymous handler, so it cannot be unsubscribed later. It measures load time only when a
         // previous scene name has been recorded.
         SceneManager.sceneLoaded += delegate (Scene arg0, LoadSceneMode arg1)
@@ -487,7 +488,6 @@ public class AnalyticsManager : MonoBehaviour
                 SendAnalyticsEvent(AnalyticsEventName.load_time_measurement);
             }
         };
-        }
 
         CalculateTrackerID();
     }

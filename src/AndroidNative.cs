@@ -32,13 +32,18 @@ public class AndroidNative : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Reads the install referrer. Without a store referrer the install counts as an organic
-	/// one from the store (the store's default referrer).
+	/// Reads the install referrer ("utm_source=...&utm_medium=...") from the phone.
 	/// </summary>
 	public void SendReferrerData()
 	{
-		acquisitionSource = "google-play";
-		medium = "organic";
+		string referrer = new AndroidJavaClass("com.solvalor.android.AndroidNative").CallStatic<string>("getInstallReferrer") ?? string.Empty;
+		foreach (string pair in referrer.Split('&'))
+		{
+			if (pair.StartsWith("utm_source="))
+				acquisitionSource = pair.Substring("utm_source=".Length);
+			else if (pair.StartsWith("utm_medium="))
+				medium = pair.Substring("utm_medium=".Length);
+		}
 	}
 
 	/// <summary>
@@ -46,6 +51,6 @@ public class AndroidNative : MonoBehaviour
 	/// </summary>
 	public void ShowToast(string message, bool isLong)
 	{
-		Debug.Log("Toast: " + message);
+		new AndroidJavaClass("com.solvalor.android.AndroidNative").CallStatic("showToast", message, isLong);
 	}
 }

@@ -1,6 +1,5 @@
 /*
- * Google Play Games sign-in. There is no Play Games service on this machine: LogIn answers
- * not signed in, and the achievements screen cannot open.
+ * Google Play Games sign-in and its achievements list, through the engine's Social API.
  */
 using UnityEngine;
 
@@ -22,13 +21,11 @@ public class GooglePlayServices : MonoBehaviour
 
 	public void LogIn()
 	{
-		isSignedIn = false;
-		Debug.Log("GooglePlayServices: not signed in");
+		Social.localUser.Authenticate(success => isSignedIn = success);
 	}
 
 	public void DisplayAchievement()
 	{
-		if (!isSignedIn)
-			Debug.Log("GooglePlayServices: not signed in, achievements not shown");
+		Social.ShowAchievementsUI();
 	}
 }

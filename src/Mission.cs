@@ -14,9 +14,5 @@ public enum Mission
 	Mission8,
 	Mission9,
 	Mission10,
-	Mission11,
-	Mission12,
-	Mission13,
-	Mission14,
-	Mission15
+	Mission11
 }

@@ -18,9 +18,6 @@ public class SoundManager : MonoBehaviour
 	/// <summary>When set, the purchase success sound plays at a raised pitch.</summary>
 	public bool purchasePitch;
 
-	/// <summary>The last effect asked for.</summary>
-	public SoundState lastSFX;
-
 	private readonly List<AudioSource> sfxList = new List<AudioSource>();
 	private readonly Dictionary<SoundState, AudioClip> clips = new Dictionary<SoundState, AudioClip>();
 	private float bgVolume = 1f;
@@ -49,7 +46,6 @@ public class SoundManager : MonoBehaviour
 
 	public void PlaySFX(SoundState state)
 	{
-		lastSFX = state;
 		if (!Global.isSfxOn)
 			return;
 		AudioSource source = sfxSource;

@@ -83,23 +83,13 @@ public class UpgradeManager : MonoBehaviour
 
 	static void LoadUpgradeData()
 	{
-		UpgradeData data = null;
-		TextAsset asset = Resources.Load("UpgradeData") as TextAsset;
-		if (asset != null)
-		{
-			data = JsonUtility.FromJson<UpgradeData>(asset.text);
-		}
-		if (data == null)
-		{
-			Debug.LogError("UpgradeManager: Resources/UpgradeData is missing");
-			data = new UpgradeData();
-		}
-		applianceUpgradePerCity = data.applianceUpgradePerCity ?? new ApplianceUpgradePerCity[0];
-		ingredientUpgardePerCity = data.ingredientUpgradePerCity ?? new IngredientUpgradePerCity[0];
-		productUpgradePerCity = data.productUpgradePerCity ?? new ProductUpgradePerCity[0];
-		exteriorUpgradePerCity = data.exteriorUpgradePerCity ?? new ExteriorUpgradePerCity[0];
+		UpgradeData data = JsonUtility.FromJson<UpgradeData>(((TextAsset)Resources.Load("UpgradeData")).text);
+		applianceUpgradePerCity = data.applianceUpgradePerCity;
+		ingredientUpgardePerCity = data.ingredientUpgradePerCity;
+		productUpgradePerCity = data.productUpgradePerCity;
+		exteriorUpgradePerCity = data.exteriorUpgradePerCity;
 
-		RefillData refill = data.refill ?? new RefillData();
+		RefillData refill = data.refill;
 		refillCostSI2 = refill.refillCostSI2; refillCostChoclateTruffle = refill.refillCostChoclateTruffle;
 		refillCostChurros = refill.refillCostChurros; refillCostDonuts = refill.refillCostDonuts;
 		refillCostCookies = refill.refillCostCookies; refillCostAsianPudding = refill.refillCostAsianPudding;

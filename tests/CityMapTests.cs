@@ -172,7 +172,7 @@ public class CityMapTests
 		ToTheMap();
 
 		string online = Play.Commands("CitySelectionState.OnClickGooglePlayLogin");
-		Assert.Contains("GooglePlayServices: not signed in", online);
+		Assert.Contains("[Social] not signed in", online);
 
 		string offline = Play.Commands("network off", "CitySelectionState.OnClickGooglePlayLogin", "show");
 		Assert.Contains("NotificationPopUp/NotificationTitleText: Oops", offline);

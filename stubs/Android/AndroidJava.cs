@@ -1,4 +1,4 @@
-// Stands in for Unity's Android Java bridge (AndroidJavaObject/AndroidJavaClass): there is no Java VM here, so each method call is printed as `[Android] class.method(args)` and answers the type's default (an object result is a new stand-in object).
+// Stands in for Unity's Android Java bridge (AndroidJavaObject/AndroidJavaClass): there is no Java VM here, so each method call is printed as `[Android] class.method(args)` and answers the type's default (an object result is a new stand-in object); the install referrer is the store's one for an install without a campaign.
 using System;
 using System.Collections.Generic;
 
@@ -46,6 +46,8 @@ namespace UnityEngine
 
 		ReturnType Result<ReturnType>(string memberName)
 		{
+			if (memberName == "getInstallReferrer" && typeof(ReturnType) == typeof(string))
+				return (ReturnType)(object)"utm_source=google-play&utm_medium=organic";
 			if (typeof(ReturnType) == typeof(AndroidJavaObject))
 				return (ReturnType)(object)new AndroidJavaObject(className + "." + memberName);
 			return default(ReturnType);

@@ -1,4 +1,4 @@
-// Stands in for the Unity player itself: the frame loop, scene builders, and the typed commands of DESIGN section 3 (namespace StandIn, used by the game's start and the tests).
+// Stands in for the Unity player itself: the frame loop, the scene builders, and the typed commands read from standard input (Type.Method, click, key, wait, network, show, quit), in namespace StandIn, used by the game's start and the tests.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -50,11 +50,12 @@ namespace StandIn
 			if (!QuitRequested) { quitPending = true; EndQuit(); }
 		}
 
-		/// <summary>Destroys every object, stops coroutines and invokes, resets the clock, input and network, and reloads PlayerPrefs.</summary>
+		/// <summary>Destroys every object, drops the objects' sceneLoaded handlers, stops coroutines and invokes, resets the clock, input and network, and reloads PlayerPrefs.</summary>
 		public static void Reset()
 		{
 			Runtime.Clear();
 			SceneManager.ClearPending();
+			SceneManager.ClearInstanceHandlers();
 			Runtime.activeScene = new Scene(0, "", -1);
 			Time.ResetClock();
 			Input.Clear();

@@ -1,4 +1,4 @@
-// Stands in for scene-file deserialization: after a scene builder runs, fills the still-null serialized references of the new components (DESIGN section 2).
+// Stands in for scene-file deserialization: after a scene builder runs, each still-null serialized reference of a new component gets a component of the scene, a blank placeholder object, or a new plain instance.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -7,6 +7,7 @@ namespace UnityEngine.SocialPlatforms
 	public interface ILocalUser
 	{
 		bool authenticated { get; }
+		void Authenticate(Action<bool> callback);
 	}
 
 	internal sealed class LocalUser : ILocalUser
@@ -14,6 +15,14 @@ namespace UnityEngine.SocialPlatforms
 		public bool authenticated
 		{
 			get { return false; }
+		}
+
+		// Sign-in is answered at once: not signed in.
+		public void Authenticate(Action<bool> callback)
+		{
+			Console.WriteLine("[Social] not signed in");
+			if (callback != null)
+				callback(false);
 		}
 	}
 }
@@ -28,6 +37,12 @@ namespace UnityEngine
 		public static ILocalUser localUser
 		{
 			get { return s_LocalUser; }
+		}
+
+		// Without a signed-in user the achievements list does not open.
+		public static void ShowAchievementsUI()
+		{
+			Console.WriteLine("[Social] not signed in: achievements not shown");
 		}
 
 		// Without a signed-in user the progress is not reported.

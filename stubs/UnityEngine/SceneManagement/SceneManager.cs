@@ -82,6 +82,14 @@ namespace UnityEngine.SceneManagement
 
 		internal static void ClearPending() { pending.Clear(); }
 
+		/// <summary>Drops the sceneLoaded handlers bound to an object (the game's objects are gone); static ones stay.</summary>
+		internal static void ClearInstanceHandlers()
+		{
+			if (sceneLoaded == null) return;
+			foreach (Delegate d in sceneLoaded.GetInvocationList())
+				if (d.Target != null) sceneLoaded -= (Events.UnityAction<Scene, LoadSceneMode>)d;
+		}
+
 		internal static void Load(string sceneName)
 		{
 			foreach (GameObject go in Runtime.objects.ToArray())
