@@ -11,7 +11,7 @@ public class FacebookManager : MonoBehaviour
 
 	/// <summary>"null" while no user is logged in.</summary>
 	public static string userId = "null";
-	/// <summary>Set once the login offer (gift box) has been shown.</summary>
+	/// <summary>Set once a Facebook login succeeded: its offer (the gift box, the store pack) is taken.</summary>
 	public static bool launchedOnce;
 	public static List<PlayerFbData> playerLeaderBoardList = new List<PlayerFbData>();
 	public static int coinRewardedForInvite;
@@ -28,10 +28,20 @@ public class FacebookManager : MonoBehaviour
 		Facebook.Unity.FB.Init();
 	}
 
-	/// <summary>The login is answered as cancelled.</summary>
+	/// <summary>Asks Facebook for a login (source: 0 the store's login pack, 2 its page like).</summary>
 	public void CallFBLogin(int source)
 	{
-		Debug.Log("FacebookManager: login cancelled");
+		Facebook.Unity.FB.LogInWithReadPermissions(new List<string> { "public_profile", "user_friends" }, OnLogin);
+	}
+
+	// Only a logged-in user counts: a cancelled or failed login leaves the login offer open.
+	private void OnLogin(Facebook.Unity.ILoginResult result)
+	{
+		if (!Facebook.Unity.FB.IsLoggedIn)
+		{
+			Debug.Log("FacebookManager: login " + (result.Cancelled ? "cancelled" : "failed"));
+			return;
+		}
 		launchedOnce = true;
 	}
 

@@ -281,4 +281,56 @@ public class StoreTests : IDisposable
 		PersistentStarterPackSystem.shouldShowDailySurfacingPopup = true;
 		Assert.Contains("psp_popup_shown", Play.Commands("PersistentStarterPackSystem.CheckPersistentOfferTrigger", "wait 2"));
 	}
+
+	[Fact]
+	public void TheStoresLabelsShowOnlyInTheStore()
+	{
+		string map = Play.ReturningPlayer() + Play.Commands("show");
+		// The reference fill names a label it makes after its field: none of the store's shows on the map.
+		foreach (string field in new[] { "starterCoinValueText", "starterGemValueText", "comboCoinValueText", "comboGemValueText", "coinOfferPrice", "gemsOfferPrice", "title", "buttonText", "titleText", "lableOneText" })
+			Assert.DoesNotContain("/" + field + ":", map);
+		string store = Play.Commands("StoreMenuState.OnClickStoreState", "wait 1", "show");
+		Assert.Contains("CoinPackMenu/ExtraSlot/SubTitle: Coin packs", store);
+		Assert.Contains("CoinPackMenu/ExtraSlot/Price: $0.01", store);
+		Assert.Contains("CoinPackMenu/CoinPack6/Gems: 80", store);
+	}
+
+	[Fact]
+	public void BothTabsShowTheAmountAndPriceOfAllSevenTiles()
+	{
+		Play.ReturningPlayer();
+		string coins = Play.Commands("StoreMenuState.OnClickStoreState", "wait 1", "show");
+		Assert.Contains("CoinPack7/Amount: 100,000", coins);
+		Assert.Contains("CoinPack7/Price: $0.01", coins);
+		string gems = Play.Commands("StoreMenuState.OnClickChooseInApp 1", "show");
+		Assert.Contains("GemPack6/Price: $0.01", gems);
+		Assert.Contains("GemPack7/Amount: 2,000", gems);
+		Assert.Contains("GemPack7/Price: $0.01", gems);
+	}
+
+	[Fact]
+	public void ATappedOfferCardStartsItsPurchaseWithItsAmountsAndIsAnsweredUnpaid()
+	{
+		Play.ReturningPlayer();
+		string tap = Play.Commands("StoreMenuState.OnClickStoreState", "wait 1", "StoreMenuState.OnClickChooseInApp 3", "wait 1",
+			"click SpecialOfferGrid/Slot1/CoinOfferCard(Clone)", "wait 3", "show");
+		Assert.Contains("sku_category=offer, sku_content=coins", tap);
+		Assert.Contains("[Firebase] store_iap_cta_tapped {udid=", tap);
+		Assert.Contains("custom_metric_1=20000", tap);
+		Assert.Contains("monetization.iap_transaction.failed_at_store {iap_sku_id=special_offer_coin_1", tap);
+		Assert.Contains("MenuHUD/TotalCoins: 0", tap);
+		Assert.DoesNotContain("EXCEPTION", tap);
+	}
+
+	[Fact]
+	public void ACancelledFacebookLoginLeavesTheLoginPackAvailable()
+	{
+		Play.ReturningPlayer();
+		string login = Play.Commands("StoreMenuState.OnClickStoreState", "wait 1", "StoreMenuState.OnClickChooseInApp 2",
+			"StoreMenuState.FreeRewardSelector 0", "wait 1", "StoreMenuState.OnClickChooseInApp 2", "show");
+		Assert.Contains("FacebookManager: login cancelled", login);
+		Assert.False(FacebookManager.launchedOnce);
+		Assert.Contains("FreePackMenu/FreePack1/Button/CoinReward: 500", login);
+		Assert.DoesNotContain("FreePack1/InactiveButton", login);
+	}
 }

@@ -366,14 +366,9 @@ public static class MenuObjects
 		store.iapScreen = SceneKit.Screen("IAPScreen");
 		SceneKit.Add<Animator>(store.iapScreen);
 		IAPMenuUIElements ui = store.iapScreen.AddComponent<IAPMenuUIElements>();
-		ui.priceLabel = new Text[12];
-		ui.coinValueText = new Text[6];
-		ui.gemValueText = new Text[6];
-		ui.starterCoinValueText = new Text[2];
-		ui.starterGemValueText = new Text[2];
-		ui.comboCoinValueText = new Text[3];
-		ui.comboGemValueText = new Text[3];
-		ui.starterPackPrice = new Text[2];
+		ui.priceLabel = new Text[14];
+		ui.coinValueText = new Text[7];
+		ui.gemValueText = new Text[7];
 		ui.offerPackPrice = new Text[4];
 		ui.coinStartPos = new Transform[7];
 		ui.coinPackExtraLabel = new GameObject[5];
@@ -382,10 +377,9 @@ public static class MenuObjects
 		ui.offerPackExtraGemLabel = new GameObject[2];
 		ui.coinElements = new IAPElement[7];
 		ui.gemElements = new IAPElement[7];
-		ui.elementExtraSlot = new IAPExtraSlot[2];
 		// The coin and gem tabs: a tile per pack (0-4 packs 1-5, 5 the combo, 6 pack 6), each with
-		// its price (priceLabel: coins 0-6, gems 7-11 for gem packs 1-5), its amount and its buy
-		// button (InAppPurchaseScript.PurchaseCoinItem / PurchaseGemItem with the tile index).
+		// its price (priceLabel: coins 0-6, gems 7-13), its amount and its buy button
+		// (InAppPurchaseScript.PurchaseCoinItem / PurchaseGemItem with the tile index).
 		store.coinPackMenu = SceneKit.Obj("CoinPackMenu", store.iapScreen);
 		store.gemPackMenu = SceneKit.Obj("GemPackMenu", store.iapScreen, false);
 		for (int i = 0; i < 7; i++)
@@ -393,16 +387,26 @@ public static class MenuObjects
 			int index = i;
 			ui.coinElements[i] = PackTile("CoinPack" + (i + 1), store.coinPackMenu);
 			ui.priceLabel[i] = SceneKit.Label("Price", ui.coinElements[i].element);
-			if (i < ui.coinValueText.Length)
-				ui.coinValueText[i] = SceneKit.Label("Amount", ui.coinElements[i].element);
+			ui.coinValueText[i] = SceneKit.Label("Amount", ui.coinElements[i].element);
 			ui.coinElements[i].element.GetComponent<Button>().onClick.AddListener(() => InAppPurchaseScript.instance.PurchaseCoinItem(index));
 			ui.gemElements[i] = PackTile("GemPack" + (i + 1), store.gemPackMenu);
-			if (i < 5)
-				ui.priceLabel[7 + i] = SceneKit.Label("Price", ui.gemElements[i].element);
-			if (i < ui.gemValueText.Length)
-				ui.gemValueText[i] = SceneKit.Label("Amount", ui.gemElements[i].element);
+			ui.priceLabel[7 + i] = SceneKit.Label("Price", ui.gemElements[i].element);
+			ui.gemValueText[i] = SceneKit.Label("Amount", ui.gemElements[i].element);
 			ui.gemElements[i].element.GetComponent<Button>().onClick.AddListener(() => InAppPurchaseScript.instance.PurchaseGemItem(index));
 		}
+		// The combo tile of each tab shows its coins and gems: the tile's amount is one of the two.
+		ui.comboCoinValueText = new Text[] { ui.coinValueText[5], SceneKit.Label("Coins", ui.gemElements[5].element) };
+		ui.comboGemValueText = new Text[] { SceneKit.Label("Gems", ui.coinElements[5].element), ui.gemValueText[5] };
+		// Each tab's extra slot: the game config's slot texts, with pack 2's price.
+		ui.elementExtraSlot = new IAPExtraSlot[] { ExtraSlot(store.coinPackMenu), ExtraSlot(store.gemPackMenu) };
+		ui.coinOfferPrice = SceneKit.Label("Price", ui.elementExtraSlot[0].title.transform.parent.gameObject);
+		ui.gemsOfferPrice = SceneKit.Label("Price", ui.elementExtraSlot[1].title.transform.parent.gameObject);
+		// The older pitch's starter pack popup: its coin and gem packs with their amounts and prices.
+		GameObject starterCoins = SceneKit.Obj("PitchCoinPack", SceneServices.pitch.starterPack);
+		GameObject starterGems = SceneKit.Obj("PitchGemPack", SceneServices.pitch.starterPack);
+		ui.starterCoinValueText = new Text[] { SceneKit.Label("Amount", starterCoins) };
+		ui.starterGemValueText = new Text[] { SceneKit.Label("Amount", starterGems) };
+		ui.starterPackPrice = new Text[] { SceneKit.Label("Price", starterCoins), SceneKit.Label("Price", starterGems) };
 		// The offers tab: the offer cards go into the slots of its grid.
 		store.specialOfferMenu = SceneKit.Obj("SpecialOfferMenu", store.iapScreen, false);
 		ui.gridSpecialOfferPack = Grid("SpecialOfferGrid", store.specialOfferMenu, 8);
@@ -435,6 +439,16 @@ public static class MenuObjects
 		ui.inviteDisabledText = SceneKit.Label("DisabledText", store.freePacks[1].inactiveButton);
 		ui.likeDisabledText = SceneKit.Label("DisabledText", store.freePacks[3].inactiveButton);
 		store.invitePopUp = SceneKit.Screen("InvitePopUp");
+	}
+
+	private static IAPExtraSlot ExtraSlot(GameObject menu)
+	{
+		GameObject go = SceneKit.Obj("ExtraSlot", menu);
+		IAPExtraSlot slot = new IAPExtraSlot();
+		slot.title = SceneKit.Label("Title", go);
+		slot.subTitle = SceneKit.Label("SubTitle", go);
+		slot.buttonText = SceneKit.Label("ButtonText", go);
+		return slot;
 	}
 
 	private static IAPElement PackTile(string name, GameObject menu)

@@ -18,6 +18,9 @@ public static class SceneServices
 	/// <summary>The starter pack offer of the scene being built.</summary>
 	public static PersistentStarterPackSystem starterPacks;
 
+	/// <summary>The older starter and offer pack pitch of the scene being built.</summary>
+	public static PitchSystem pitch;
+
 	/// <summary>The daily quest panel of the scene being built.</summary>
 	public static DailyQuestUIHandler quests;
 
@@ -126,12 +129,18 @@ public static class SceneServices
 		SceneKit.Obj("Header", endPanel);
 		SceneKit.Label("Text", endPanel);
 		SceneKit.Obj<Button>("OfferEndedCloseButton", chinese.chineseOfferEventEndPopup).onClick.AddListener(chinese.DisableEventOverPopUp);
-		PitchSystem pitch = SceneKit.Obj<PitchSystem>("PitchSystem");
+		pitch = SceneKit.Obj<PitchSystem>("PitchSystem");
 		pitch.starterPack = SceneKit.Screen("PitchStarterPackPopup", pitch.gameObject);
 		pitch.offerPopup = SceneKit.Screen("PitchOfferPopup", pitch.gameObject);
-		// The mini store: its first child is the popup panel that DisplayMiniStore opens.
+		// The mini store: its first child is the popup panel that DisplayMiniStore opens, with the
+		// game config's titles and a label per pack.
 		MiniStoreScript miniStore = SceneKit.Canvas("MiniStoreScript").AddComponent<MiniStoreScript>();
-		SceneKit.Obj("MiniStorePopup", miniStore.gameObject, false);
+		GameObject miniPopup = SceneKit.Obj("MiniStorePopup", miniStore.gameObject, false);
+		miniStore.titleText = SceneKit.Label("Title", miniPopup);
+		miniStore.subTitleText = SceneKit.Label("SubTitle", miniPopup);
+		miniStore.infoText = SceneKit.Label("Info", miniPopup);
+		miniStore.lableOneText = SceneKit.Label("Label", SceneKit.Obj("PackOne", miniPopup));
+		miniStore.lableTwoText = SceneKit.Label("Label", SceneKit.Obj("PackTwo", miniPopup));
 		SceneKit.Obj<InitPlugins>("InitPlugins");
 
 		// The city art: one bundle file per city, downloaded into persistentDataPath.

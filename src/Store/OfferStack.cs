@@ -1,13 +1,14 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
 /// One special-offer card of the store (prefabs specialOffer*Object of ServerDataConfigHandler):
-/// multiplier badges, amounts, price, remaining count, timer and the SKU it sells. The statics
-/// hold the card purchase that waits for the store to initialise (Purchaser.OnInitialized resumes
-/// it; nothing in the scripts queues one).
+/// multiplier badges, amounts, price, remaining count, timer and the SKU it sells. A tap buys it;
+/// the statics hold the card purchase that waits for the store to initialise (Purchaser.OnInitialized
+/// resumes it).
 /// </summary>
-public class OfferStack : MonoBehaviour
+public class OfferStack : MonoBehaviour, IPointerClickHandler
 {
 	/// <summary>SKU of a card purchase waiting for store initialisation ("" = none).</summary>
 	public static string skuToBuy = string.Empty;
@@ -26,4 +27,21 @@ public class OfferStack : MonoBehaviour
 	public Text offerLimit;
 	public Text timerText;
 	public GameObject limit;
+
+	/// <summary>
+	/// The card's tap: its bonus coins and gems (the amounts it shows) for the purchase to read, then
+	/// the purchase, or its wait for the store to initialise.
+	/// </summary>
+	public void OnPointerClick(PointerEventData eventData)
+	{
+		coinBonusAmount = coinBonusAmountText != null ? coinBonusAmountText.text : "0";
+		gemBonusAmount = gemBonusAmountText != null ? gemBonusAmountText.text : "0";
+		if (CompleteProject.Purchaser.IsInitialized())
+			InAppPurchaseScript.instance.PurchaseOfferIapOfOfferStack(sku);
+		else
+		{
+			skuToBuy = sku;
+			CompleteProject.Purchaser.instance.InitializePurchasing();
+		}
+	}
 }

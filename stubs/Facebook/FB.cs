@@ -1,4 +1,4 @@
-// Stands in for the Facebook SDK for Unity (Facebook.Unity): nobody is logged in, and app events are printed as `[Facebook] name {k=v, ...}`.
+// Stands in for the Facebook SDK for Unity (Facebook.Unity): nobody is logged in (a login is answered cancelled), and app events are printed as `[Facebook] name {k=v, ...}`.
 using System.Collections.Generic;
 using StandIn;
 
@@ -26,12 +26,33 @@ namespace Facebook.Unity
 			get { return false; }
 		}
 
+		/// <summary>Asks for a login: nobody can log in here, so the callback gets a cancelled login.</summary>
+		public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
+		{
+			if (callback != null) callback(new LoginResult());
+		}
+
 		public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null)
 		{
 			List<KeyValuePair<string, object>> values = new List<KeyValuePair<string, object>>();
 			if (valueToSum.HasValue) values.Add(new KeyValuePair<string, object>("valueToSum", valueToSum.Value));
 			if (parameters != null) values.AddRange(parameters);
 			VendorEvents.PrintPairs("Facebook", logEvent, values);
+		}
+	}
+
+	public delegate void FacebookDelegate<T>(T result);
+
+	public interface ILoginResult
+	{
+		bool Cancelled { get; }
+	}
+
+	class LoginResult : ILoginResult
+	{
+		public bool Cancelled
+		{
+			get { return true; }
 		}
 	}
 
