@@ -20,7 +20,6 @@ public class FacebookManager : MonoBehaviour
 
 	/// <summary>Set when the last Facebook request failed.</summary>
 	public bool isFBError;
-	public GameObject fbLikePopup;
 
 	void Awake()
 	{

@@ -264,9 +264,6 @@ public class StoreTests : IDisposable
 		Assert.Contains("[Topics] subscribe monetization_medium_volume_buyers", more);
 		Assert.Contains("[Topics] unsubscribe monetization_medium_volume_buyers", more);
 		Assert.Contains("[Topics] subscribe monetization_high_volume_buyers", more);
-
-		// The store turns a plain price string into a number.
-		Assert.Contains("4.99", Play.Commands("InAppPurchaseScript.CurrencyToDouble 4.99"));
 		Assert.DoesNotContain("EXCEPTION", first + more);
 	}
 

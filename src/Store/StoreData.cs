@@ -106,7 +106,6 @@ public class IapData
 public class PurchasedProduct
 {
 	public string productId;
-	public string transactionId;
 	public string receipt;
 }
 
@@ -117,12 +116,6 @@ public class PopupDetails
 	public string id;
 	public string title;
 	public string description;
-	public string iconImage;
-	public string bgImage;
-	public string launchTime;
-	public string showIcon;
-	public string showPopUp;
-	public string showOnLaunch;
 }
 
 /// <summary>Outer Unity IAP receipt: the store name and the store's payload (a JSON string).</summary>
@@ -174,24 +167,9 @@ public class PersistentStarterPack
 
 	/// <summary>One pack of a starter list; it has the fields of an offer card plus the shown amounts.</summary>
 	[Serializable]
-	public class PersistentPackCycleData
+	public class PersistentPackCycleData : OfferStackElement
 	{
-		public string id;
-		public string skuName;
-		public string price;
-		public string type;
 		public string coinDisplay;
 		public string gemDisplay;
-		public string coinRewarded;
-		public string gemRewarded;
-		public string offerCoinMultipier;
-		public string offerGemMultipier;
-		public string offerCoinRewarded;
-		public string offerGemRewarded;
-		public string showTimer;
-		public string showCount;
-		public string maxCount;
-		public string popUpId;
-		public string usdPrice;
 	}
 }
