@@ -455,13 +455,13 @@ public partial class CitySelectionState : MenuState
 	public void resettingChallengeDate ()
 	{
 		for (int i = 0; i < Global.starsAchievedPerChallangeLevel.Length; i++) {
-			PlayerPrefs.SetInt ("starsChallangeAchievedPerLevel" + i, 0);
+			PlayerPrefs.SetInt ("starsChallangeAchievedPerLevel" + i, Global.Shuffle (0));
 		}
 		for (int i = 0; i < Global.totalCoinsEarnedPerChallengeLocation.Length; i++) {
-			PlayerPrefs.SetInt ("totalCoinsEarnedPerChallengeLocation" + i, 0);
+			PlayerPrefs.SetInt ("totalCoinsEarnedPerChallengeLocation" + i, Global.Shuffle (0));
 		}
 		for (int i = 0; i < Global.totalGemsEarnedPerChallengeLocation.Length; i++) {
-			PlayerPrefs.SetInt ("totalGemsEarnedPerChallengeLocation" + i, 0);
+			PlayerPrefs.SetInt ("totalGemsEarnedPerChallengeLocation" + i, Global.Shuffle (0));
 		}
 	}
 

@@ -1223,11 +1223,9 @@ public partial class Global
 
 	public static int GetSecureInt( string name, int defaultValue)
 	{
-		// A missing key yields defaultValue here. Any raw value at or below defaultValue is also
-		// returned as defaultValue without unscrambling. Since scrambled negatives stay negative,
-		// a saved negative value always reads back as the default. A saved 0 is stored as
-		// 0x55555555, which is above 0, and unscrambles to 0.
-		if (UnityEngine.PlayerPrefs.GetInt (name, defaultValue)<=defaultValue)
+		// A missing key yields defaultValue; every saved raw value is unscrambled, so a saved
+		// 65535 (stored as 0) reads back as 65535. A saved 0 is stored as 0x55555555.
+		if (!UnityEngine.PlayerPrefs.HasKey (name))
 		{
 			return defaultValue;
 		}

@@ -91,12 +91,12 @@ public class SplashAndMenuTests
 		string maintenance = Play.Commands("MainMenuState.DisplayNotificationPopUp true \"Maintenance time\" \"Back soon\"",
 			"MainMenuState.DisableNotificationPopUp", "wait 3", "show");
 		Assert.Contains("scene: Splash", maintenance);
-		Assert.True(Global.m_bIsRefreshFromSettings);
+		Assert.False(ServerDataHandler.sceneLoadCalled);
 		Assert.DoesNotContain("EXCEPTION", noInternet + server + iap + maintenance);
 	}
 
 	[Fact]
-	public void RefreshOnTheMainMenuReloadsTheSplashToItsLoginScreen()
+	public void RefreshOnTheMainMenuReloadsTheSplashToItsLoginScreenAndAGuestLoginReachesTheCityMap()
 	{
 		Play.ReturningPlayer();
 
@@ -104,7 +104,10 @@ public class SplashAndMenuTests
 		Assert.Contains("scene: Splash", reload);
 		Assert.Contains("GuestButton/GuestText: Play as Guest", reload);
 		Assert.Equal(string.Empty, Global.previousSceneName);
-		Assert.DoesNotContain("EXCEPTION", reload);
+
+		string map = Play.Commands("click GuestButton", "wait 2", "show");
+		Assert.Contains("state: CitySelectionState", map);
+		Assert.DoesNotContain("EXCEPTION", reload + map);
 	}
 
 	[Fact]

@@ -20,6 +20,14 @@ public class WalletTests
 	}
 
 	[Fact]
+	public void AWalletOf65535CoinsReadsBackAfterARestart()
+	{
+		string map = Play.ReturningPlayer(() => GameManager.TC = 65535) + Play.Commands("show");
+		Assert.Contains("MenuHUD/TotalCoins: 65535", map);
+		Assert.False(AESEncryption.isModPlayer);
+	}
+
+	[Fact]
 	public void ACopyChangedBehindTheGamesBackReadsAsZeroAndMarksAModPlayer()
 	{
 		Play.Fresh();

@@ -26,6 +26,14 @@ public static class SplashScene
 		session.serverDataConfigHandler.specialOfferComboObject = OfferCard("ComboOfferCard", cards);
 		session.serverDataConfigHandler.specialOfferBonusObject = OfferCard("BonusOfferCard", cards);
 		SceneKit.Obj<PBManager>("PBManager");
+		// A reload from the menu (refresh, the maintenance close) logs in again: the first login's
+		// scene-load flags are cleared.
+		if (Global.m_bIsRefreshFromSettings)
+		{
+			Global.m_bIsRefreshFromSettings = false;
+			ServerDataHandler.sceneLoadCalled = false;
+			PBManager.instance.isSceneLoadCalled = false;
+		}
 
 		// The phone bridges of this scene.
 		SceneKit.Obj<AndroidNative>("AndroidNative");
