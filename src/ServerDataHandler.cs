@@ -669,6 +669,12 @@ public class ServerDataHandler : MonoBehaviour
 		{
 			try
 			{
+				// The game's server answers from this machine: its ad config is the bundled copy.
+				TextAsset adTextAsset = Resources.Load("ServerDataForAd") as TextAsset;
+				new AdConfigResponse().WriteAdDataIntoText(adTextAsset.text);
+				savedDate = DateTime.Now;
+				SaveDay();
+				IsAdDataLoaded = true;
 			}
 			catch (System.Exception)
 			{

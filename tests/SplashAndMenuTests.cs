@@ -111,21 +111,31 @@ public class SplashAndMenuTests
 	}
 
 	[Fact]
-	public void TheAdConfigIsWrittenToItsSavedFileOnceAndThenReadFromIt()
+	public void TheAdConfigIsWrittenAtTheFirstLaunchAndLoadedOnceOnANewDay()
 	{
 		string data = Play.Fresh();
 		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
+		Global.gameData = string.Empty; // as in a new process: the splash loads the config, then the ad config
 		MenuSystem.isOnlinePlayer = false; // not logged in yet: the bundled copy is the source
 		Player.Boot("Splash");
-
-		string first = Play.Commands("wait 1", "ServerDataHandler.checkToDownloadAdConfig", "wait 3",
-			"ServerDataHandler.IsFileExists ServerDataForAd");
-		Assert.EndsWith("true", first.Trim());
+		Play.Commands("wait 6");
 		string saved = System.IO.File.ReadAllText(System.IO.Path.Combine(data, "ServerDataForAd.txt"));
 		Assert.Contains("\"ads\"", saved);
 		Assert.True(ServerDataHandler.IsAdDataLoaded);
 
-		AdAssemblyCSharp.AdConfigResponse.adData = null;
+		// A day later, for a player logged in online: the server's ad config is loaded and the day saved.
+		PlayerPrefs.SetString("currentDay", string.Empty + System.DateTime.Now.AddDays(-1));
+		PlayerPrefs.Save();
+		Play.Fresh(data);
+		Global.gameData = string.Empty;
+		MenuSystem.isOnlinePlayer = true;
+		ServerDataHandler.reachedCounter = string.Empty;
+		Player.Boot("Splash");
+		Play.Commands("wait 4");
+		Assert.Contains("10 11 12 18 ", ServerDataHandler.reachedCounter);
+		Assert.Equal(System.DateTime.Now.Date, System.Convert.ToDateTime(PlayerPrefs.GetString("currentDay")).Date);
+
+		// The same day it is read from the saved file, not loaded again.
 		ServerDataHandler.reachedCounter = string.Empty;
 		Play.Commands("ServerDataHandler.checkToDownloadAdConfig");
 		Assert.Equal("10 15 19 ", ServerDataHandler.reachedCounter);

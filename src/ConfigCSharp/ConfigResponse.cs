@@ -2,7 +2,7 @@
  * The game config ("ServerData"): WriteDataIntoText keeps the text in the persistent file
  * ServerData.txt, ReadDataFromText reads that file; both then put the config into Global
  * (Global.gameData, the city, level, unlock, bonus and challenge tables and the dish burn time)
- * and Products' item XP table.
+ * and Products' item XP table, then start the splash's daily ad config check.
  */
 using System.IO;
 using SimpleJSON;
@@ -96,6 +96,8 @@ namespace ConfigCSharp
 
 			// Set last: the splash goes on as soon as the config text is there.
 			Global.gameData = text;
+			if (ServerDataHandler.instance != null)
+				ServerDataHandler.instance.checkToDownloadAdConfig();
 		}
 
 		private static int ReadInt(JSONNode config, string key, int fallback)
