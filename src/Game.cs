@@ -176,6 +176,9 @@ public class Game : MonoBehaviour
         {
             if (Global.citiesDownloaded[index] == false)
             {
+                // The focus handler stops and resumes this city, also while it waits offline.
+                currentIndex = index;
+
                 // Offline on a first download, the city popup shows its no-internet notice and the
                 // coroutine waits below until the connection returns.
                 if (MenuSystem.CheckInternetConnection() == false)

@@ -120,13 +120,17 @@ public class MenuArtTests : IDisposable
 		string data = OnTheCityMap(null, true);
 		try
 		{
-			string off = Play.Commands("network off", "click City_3/Unlocked/Signboard/Frame/Play", "wait 0.5", "show");
+			// The app loses and regains focus while it waits: the bundles downloaded before stay.
+			string off = Play.Commands("network off", "click City_3/Unlocked/Signboard/Frame/Play", "wait 0.5",
+				"Game.OnApplicationFocus true", "wait 1.5", "show");
 			Assert.Contains("DownloadCityPopup/Header: Tex-Mex Street", off);
 			CitySelectionState map = CitySelectionState.instance;
 			Assert.True(map.downloadCityPopup.activeSelf);
 			Assert.True(map.noInternetDownloadCityPopup.activeSelf);
 			Assert.False(map.internetDownloadCityPopup.activeSelf);
 			Assert.False(File.Exists(Path.Combine(data, "assetCity3")));
+			Assert.True(File.Exists(Path.Combine(data, "assetCity1")));
+			Assert.True(File.Exists(Path.Combine(data, "assetCity2")));
 
 			string back = Play.Commands("network on", "wait 1", "show");
 			Assert.Contains("StatScreen/StatPlayButton/PlayText: Play", back);
@@ -147,6 +151,27 @@ public class MenuArtTests : IDisposable
 		Assert.Contains("StatScreen/StatPlayButton/PlayText: Play", back);
 		Assert.True(File.Exists(Path.Combine(data, "assetCity3")));
 		Assert.DoesNotContain("EXCEPTION", cut + back);
+	}
+
+	[Fact]
+	public void AMainMenuDownloadCutByNoInternetResumesWithTheRetryOnceOnline()
+	{
+		string data = OnTheCityMap(null, true);
+		try
+		{
+			string cut = Play.Commands("click City_3/Unlocked/Signboard/Frame/Play", "wait 1", "PlayerPrefs.SetInt bundleVersion2 0",
+				"SceneManager.LoadScene MainMenu", "network off", "wait 1", "click DownloadRetryButton", "wait 1");
+			MainMenuState menu = MainMenuState.instance;
+			Assert.True(menu.assetDownloadingScreenNoInternet.activeSelf);
+			Assert.False(File.Exists(Path.Combine(data, "assetCity3")));
+
+			string back = Play.Commands("network on", "click DownloadRetryButton", "wait 3", "show");
+			Assert.Contains("state: CitySelectionState", back);
+			Assert.False(menu.assetDownloadingScreen.activeSelf);
+			Assert.True(File.Exists(Path.Combine(data, "assetCity3")));
+			Assert.DoesNotContain("EXCEPTION", cut + back);
+		}
+		finally { Play.Commands("network on"); }
 	}
 
 	[Fact]

@@ -89,6 +89,8 @@ public static class MenuObjects
 		state.assetDownloadingScreen = SceneKit.Screen("AssetDownloadingScreen");
 		state.assetDownloadingScreenWithInternet = SceneKit.Obj("WithInternet", state.assetDownloadingScreen, false);
 		state.assetDownloadingScreenNoInternet = SceneKit.Obj("NoInternet", state.assetDownloadingScreen, false);
+		// Its retry runs the download check again: online, the stopped downloads start over.
+		SceneKit.Obj<Button>("DownloadRetryButton", state.assetDownloadingScreenNoInternet).onClick.AddListener(SceneServices.game.CheckDownloading);
 		state.tiptxt = SceneKit.Label("TipText", state.assetDownloadingScreen);
 		SceneServices.game.progressBarAllPatchDownloads = SceneKit.Obj<Image>("ProgressBar", state.assetDownloadingScreenWithInternet);
 		SceneServices.game.progressTextAllPatchDownloads = SceneKit.Label("ProgressText", state.assetDownloadingScreenWithInternet);
