@@ -292,6 +292,7 @@ public partial class CitySelectionState : MenuState
         CheckCities();
         CheckRamenStreetAbTest();
         CheckTacoStreetAbTest();
+        SeasonalEventManager.instance.CheckSeasonalEvent();
         LocalizeChallangeText(Global.cityIDForEnableChallenge);
 
         // The challenge city is picked before the UI and the timers that read it.

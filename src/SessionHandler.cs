@@ -1,6 +1,7 @@
 /*
  * The session and the server clock. The server time is this machine's clock: GetServerTime
- * reads it at once and, on the splash, goes on to the login screen.
+ * reads it at once and, on the splash, goes on to the login screen. Each launch counts one
+ * session; the first sets the first launch date; a pause or quit saves the play time.
  */
 using System;
 using System.Collections;
@@ -32,6 +33,8 @@ public class SessionHandler : MonoBehaviour
 	public SessionData previousWeekDaySessionData = new SessionData();
 
 	private DateTime sessionStartTime;
+	/// <summary>The play time of the sessions before this one (lifetime_seconds adds this session's).</summary>
+	private float lifeTimeBeforeThisSession;
 
 	public DateTime CurrentTimeFromServer
 	{
@@ -54,6 +57,33 @@ public class SessionHandler : MonoBehaviour
 		previousWeekDaySessionData.sessionStartTime = PlayerPrefs.GetString("sessionStartTime", string.Empty);
 		sessionStartTime = DateTime.Now;
 		currentTimeFromServer = DateTime.Now;
+	}
+
+	void Start()
+	{
+		if (instance != this)
+			return;
+		Global.SessionCount++;
+		if (Global.IsFirstLaunch)
+		{
+			Global.FirstLaunchDate = sessionStartTime.ToString();
+			Global.IsFirstLaunch = false;
+		}
+		lifeTimeBeforeThisSession = Global.LifeTimeSessionTime;
+	}
+
+	/// <summary>
+	/// Paused, the total holds this session's time too (the phone may end the app in the
+	/// background); resumed, it holds the earlier sessions' again.
+	/// </summary>
+	void OnApplicationPause(bool paused)
+	{
+		Global.LifeTimeSessionTime = lifeTimeBeforeThisSession + (paused ? Time.realtimeSinceStartup : 0f);
+	}
+
+	void OnApplicationQuit()
+	{
+		OnApplicationPause(true);
 	}
 
 	void Update()

@@ -233,7 +233,7 @@ public class LevelMapTests
 	}
 
 	// The seasonal event has no switch in the game's code yet: the tests turn it on as the server would.
-	static void EndTheSeasonalEvent()
+	internal static void EndTheSeasonalEvent()
 	{
 		SeasonalEventManager.isSeasonalEventRunning = false;
 		SeasonalEventManager.IsSeasonalEventClicked = 0;

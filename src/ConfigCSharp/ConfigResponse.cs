@@ -1,8 +1,8 @@
 /*
  * The game config ("ServerData"): WriteDataIntoText keeps the text in the persistent file
  * ServerData.txt, ReadDataFromText reads that file; both then put the config into Global
- * (Global.gameData, the city, level, unlock, bonus and challenge tables and the dish burn time)
- * and Products' item XP table.
+ * (Global.gameData, the city, level, unlock, bonus and challenge tables and the dish burn time),
+ * Products' item XP table and the seasonal event's window.
  */
 using System.IO;
 using SimpleJSON;
@@ -42,6 +42,8 @@ namespace ConfigCSharp
 			Global.welcomeBackRewardAmount = ReadInt(config, "welcomeBackRewardAmount", Global.welcomeBackRewardAmount);
 			Global.seasonalEventCoinRewarded = ReadInt(config, "seasonalEventCoinRewarded", Global.seasonalEventCoinRewarded);
 			Global.seasonalEventGemRewarded = ReadInt(config, "seasonalEventGemRewarded", Global.seasonalEventGemRewarded);
+			SeasonalEventManager.eventStartDate = config["seasonalEventStartDate"].Value;
+			SeasonalEventManager.eventEndDate = config["seasonalEventEndDate"].Value;
 			Global.upgradeCostForMission = ReadInt(config, "upgradeCostForMission", Global.upgradeCostForMission);
 			Global.persistentStarterPackGapDay = ReadInt(config, "persistentStarterPackGapDay", Global.persistentStarterPackGapDay);
 			// The seconds a cooked dish waits on its pan before it burns (Global.dishBurnTime).

@@ -162,6 +162,12 @@ public static class MainMenuScene
 		map.fortuneWheelGameObject = SceneKit.Screen("FortuneWheel", map.CityMapScreenCanvas);
 		map.cruiseRoyalShip = SceneKit.Obj("CruiseRoyalShip", map.CityMapScreenCanvas, false);
 		map.cruiseRoyaltext = new Text[] { SceneKit.Label("CruiseRoyalText1", map.cruiseRoyalShip), SceneKit.Label("CruiseRoyalText2", map.cruiseRoyalShip) };
+		// The seasonal event's entry, shown while the event runs, with city slot 6's event labels.
+		SeasonalEventManager events = Object.FindObjectOfType<SeasonalEventManager>();
+		events.seasonalEventButton = SceneKit.Obj<Button>("SeasonalEventButton", map.CityMapScreenCanvas, false).gameObject;
+		events.seasonalEventButton.GetComponent<Button>().onClick.AddListener(events.OnClickSeasonalEvent);
+		map.cities[6].challengeText = SceneKit.Label("ChallengeText", events.seasonalEventButton);
+		map.cities[6].carnivalText = SceneKit.Label("EventName", events.seasonalEventButton);
 		map.forSaleDiscountTag = SceneKit.Obj("ForSaleDiscountTag", map.CityMapScreenCanvas, false);
 		map.cityUnlockPopUpDiscountTimerObject = SceneKit.Obj("DiscountTimer", map.cityUnlockInfoObjects.cityLockedPopUp, false);
 		map.cityUnlockPopUpDiscountTimer = SceneKit.Label("Timer", map.cityUnlockPopUpDiscountTimerObject);
