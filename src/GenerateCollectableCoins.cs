@@ -71,6 +71,11 @@ public class GenerateCollectableCoins : MonoBehaviour
 			yield return new WaitForSecondsRealtime(spawnInterval);
 		}
 		yield return new WaitForSecondsRealtime(flyTime);
+		// The XP counter shows the XP the caller credited once its icons have landed.
+		if (prefab == xpPrefab)
+		{
+			PlayerExperience.SetHUDValue();
+		}
 		if (menuHUD)
 		{
 			isMenuHUD = false;

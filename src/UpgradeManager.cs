@@ -254,7 +254,12 @@ public class UpgradeManager : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
-		// Installs bought in an earlier session go on where they stopped.
+	}
+
+	// Installs bought in an earlier session go on where they stopped, once the scene's
+	// AdManager and MenuSystem are awake (their slots and the current screen are read).
+	void Start()
+	{
 		for (int city = 0; city < exteriorUpgradePerCity.Length; city++)
 		{
 			for (int item = 0; item < exteriorUpgradePerCity[city].interiorUpgrade.Length; item++)

@@ -307,4 +307,43 @@ public class UpgradeTests : IDisposable
 		Assert.True(Global.isExteriorUpgradeOnBoardingDone);
 		Assert.DoesNotContain("EXCEPTION", intro + tour + bought);
 	}
+
+	// Issue 19: installs after a restart, the XP counter, the shortfall's buttons, special item
+	// prices, every city's auto-cooker and the items each city has.
+	[Fact]
+	public void AnInstallBoughtBeforeARestartCountsDownOnTheExteriorScreen()
+	{
+		string boot = ToTheCity(() =>
+		{
+			Global.isExteriorUpgradeOnBoardingDone = true;
+			PlayerPrefs.SetInt("exteriorUpgrade0_0_started", 1);
+			PlayerPrefs.SetString("exteriorUpgrade0_0_startDate", DateTime.Now.AddSeconds(-10).ToString());
+		});
+		string screen = Play.Commands("CitySelectionState.LoadExteriorUpgradeScreen", "wait 3", "show");
+		Assert.Contains("ExteriorItem_1/Timer/InstallTimer: 00:04:4", screen);
+		Assert.DoesNotContain("EXCEPTION", boot + screen);
+	}
+
+	[Fact]
+	public void TheHUDShowsTheXPOfABuyOnceItsIconsLand()
+	{
+		ToTheCity(() => { Global.isUpgradeScreenOnBoardingDone = true; GameManager.TC = 1000; });
+		string bought = Play.Commands("CitySelectionState.LoadInteriorUpgradeScreen", "wait 3",
+			"UpgradeMenuState.OnApplianceBuyClick 2", "wait 2", "show");
+		Assert.Equal(5, PlayerExperience.PX);
+		Assert.Contains("MenuHUD/PlayerXP: 5/100", bought);
+	}
+
+	[Fact]
+	public void AKitchenShortfallsOkClosesThePopupAndItsStoreButtonOpensTheStore()
+	{
+		ToTheCity(() => { Global.isUpgradeScreenOnBoardingDone = true; GameManager.TC = 0; });
+		string closed = Play.Commands("CitySelectionState.LoadInteriorUpgradeScreen", "wait 3",
+			"UpgradeMenuState.OnApplianceBuyClick 2", "click TextPopUpOkButton1", "show");
+		Assert.DoesNotContain("PopupText: Not enough coins", closed);
+
+		string store = Play.Commands("UpgradeMenuState.OnApplianceBuyClick 2", "click UpgradeStoreOkButton", "wait 3", "show");
+		Assert.Contains("state: StoreMenuState", store);
+		Assert.DoesNotContain("EXCEPTION", closed + store);
+	}
 }

@@ -98,6 +98,9 @@ public static class MenuObjects
 		state.textPopUp = SceneKit.Screen("TextPopUp");
 		state.popupText = SceneKit.Label("PopupText", state.textPopUp);
 		state.textPopUpOkButtons = SceneKit.Many("TextPopUpOkButton", 3, state.textPopUp, false);
+		// Each OK button closes the popup (DisableTextPopUp opens what follows a shortfall or an ended offer).
+		foreach (GameObject ok in state.textPopUpOkButtons)
+			SceneKit.Add<Button>(ok).onClick.AddListener(state.DisableTextPopUp);
 		state.notificationPopUp = SceneKit.Screen("NotificationPopUp");
 		state.notificationTitleText = SceneKit.Label("NotificationTitleText", state.notificationPopUp);
 		state.notificationText = SceneKit.Label("NotificationText", state.notificationPopUp);
@@ -115,6 +118,10 @@ public static class MenuObjects
 		// The products sit in the ingredients row, after the ingredients.
 		GameObject productsGrid = state.ingredientsGrid.gameObject;
 		// Tabs: 0 equipment, 1 ingredients (with the products), each with its notify dot.
+		// The shortfall's store button: the store on the tab CitySelectionState.storeID names.
+		state.storeOkButton = SceneKit.Obj<Button>("UpgradeStoreOkButton", state.upgradeScreen, false).gameObject;
+		state.storeOkButton.GetComponent<Button>().onClick.AddListener(() => CitySelectionState.instance.OnStoreClick());
+		state.storeOkButton.GetComponent<Button>().onClick.AddListener(() => state.storeOkButton.SetActive(false));
 		state.availabilityIndicators = new AvailabilityIndicators();
 		state.availabilityIndicators.indicators = SceneKit.Many("Available", 2, state.upgradeScreen, false);
 		state.upgradeCategory = new UiButtonsUpgradeMenu();
