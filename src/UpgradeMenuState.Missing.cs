@@ -61,6 +61,17 @@ public partial class UpgradeMenuState : MenuState
 		totalUpgradesNumber = total;
 	}
 
+	// Every cell leaves its row before the city's lock code shows the items the city has.
+	void HideAllItems()
+	{
+		for (int i = 0; i < kitchenUpgradeDetails[0].upgradeDetailsForKitchen.Length; i++)
+			SetKitchenApplianceAvailabilty(i, false);
+		for (int i = 0; i < ingredientUpgradeDetails[0].upgradeDetailsForIngredients.Length; i++)
+			SetIngredientsAvailabilty(i, false);
+		for (int i = 0; i < productUpgradeDetails[0].upgradeDetailsForProduct.Length; i++)
+			SetProductAvailabilty(i, false);
+	}
+
 	// A locked item's cell is taken out of its row; the rows are sized from their active cells.
 	void SetKitchenApplianceAvailabilty(int index, bool isAvailable)
 	{

@@ -709,7 +709,8 @@ public partial class UpgradeMenuState : MenuState {
 
     public void CheckLockedItems() // Check for unlocked/locked items and show status on item buttons accordingly.
     {
-        // Cities 17 to 23, and any ID not listed, change nothing here.
+        // Each city's branch shows the items it has; cities 17 to 23, and any ID not listed, show none.
+        HideAllItems();
         switch(Global.cityID)
         {
             case 0: CheckLockedItemsForPastaStreet();break;

@@ -192,11 +192,11 @@ public class UpgradeTests : IDisposable
 	[Fact]
 	public void TheCheesecakeUnlocksAndIsRefilledForGemsFromTheMenu()
 	{
-		ToTheCity(() => { Global.isUpgradeScreenOnBoardingDone = true; GameManager.TG = 10; });
+		ToTheCity(() => { Global.isUpgradeScreenOnBoardingDone = true; GameManager.TG = 20; });
 
 		string unlocked = Play.Commands("CitySelectionState.LoadInteriorUpgradeScreen", "wait 3",
 			"UpgradeMenuState.UnlockSpecialItems 5", "wait 1", "show");
-		Assert.Contains("[Swrve] purchase {item=special_item.pasta_street.product6.outside_gameplay", unlocked);
+		Assert.Contains("[Swrve] purchase {item=special_item.pasta_street.cheese_cake.outside_gameplay, currency=Gem, cost=10,", unlocked);
 		Assert.Equal(UpgradeManager.maxSI2, Global.SI_2_Count);
 		Assert.Equal(InGameBoardingIDs.youCanServeCheeseCakeUI, OnBoarding.instance.currentBoardingID);
 
@@ -345,5 +345,61 @@ public class UpgradeTests : IDisposable
 		string store = Play.Commands("UpgradeMenuState.OnApplianceBuyClick 2", "click UpgradeStoreOkButton", "wait 3", "show");
 		Assert.Contains("state: StoreMenuState", store);
 		Assert.DoesNotContain("EXCEPTION", closed + store);
+	}
+
+	[Fact]
+	public void ASpecialItemIsRefusedWhenShortOfItsGemPrice()
+	{
+		ToTheCity(() => { Global.isUpgradeScreenOnBoardingDone = true; GameManager.TG = 9; });
+		string shortOfGems = Play.Commands("CitySelectionState.LoadInteriorUpgradeScreen", "wait 3",
+			"UpgradeMenuState.UnlockSpecialItems 5", "wait 1", "show");
+		Assert.Contains("TextPopUp/PopupText: Not enough gems", shortOfGems);
+		Assert.Equal(0, Global.IsSpecialItem_2_Unlocked);
+		Assert.Equal(9, GameManager.TG);
+	}
+
+	[Fact]
+	public void TexMexShowsItsAutoCookerOfferWhichIsBoughtForGemsAndToggles()
+	{
+		ToTheCity(() =>
+		{
+			Global.isUpgradeScreenOnBoardingDone = true;
+			GameManager.TG = 40;
+			PlayerPrefsX.SetBool("CUL2", true);
+			// 21 levels of Tex-Mex (levels 80-119 of the flat array) have stars.
+			for (int i = 80; i < 101; i++) Global.starsAchievedPerLevel[i] = 3;
+			Global.SaveStarsAchievedPerLevel();
+		});
+		string offer = Play.Commands("click StatCloseButton", "click City_3/Unlocked/Signboard/Frame/Play", "wait 2",
+			"CitySelectionState.LoadInteriorUpgradeScreen", "wait 3", "show");
+		Assert.Contains("AutoCookerUnlockInfoPopupTexMex/Timer/TimeLeft: 2d:23h:59m", offer);
+		Assert.Contains("AutoCookerTexMex/AutoCookerUnlockButton/GemCost: 30", offer);
+
+		string bought = Play.Commands("click AutoCookerUnlockInfoPopupTexMex/AutoCookerInfoCloseButton",
+			"click AutoCookerTexMex/AutoCookerUnlockButton", "wait 1", "click AutoCookerTexMex/AutoCookerToggleButton", "wait 1", "show");
+		Assert.Contains("MenuHUD/TotalGems: 10", bought);
+		Assert.Contains("AutoCookerTexMex/AutoCookerToggleButton/Off: OFF", bought);
+		Assert.DoesNotContain("AutoCookerUnlockInfoPopupTexMex/", bought);
+		Assert.DoesNotContain("EXCEPTION", offer + bought);
+	}
+
+	[Fact]
+	public void EachCityShowsOnlyTheItemsItsLockCodeNames()
+	{
+		ToTheCity(() => { Global.isUpgradeScreenOnBoardingDone = true; PlayerPrefsX.SetBool("CUL1", true); });
+		string pasta = Play.Commands("CitySelectionState.LoadInteriorUpgradeScreen", "wait 3", "show",
+			"UpgradeMenuState.OnClickUpgradeType 1", "show");
+		Assert.Contains("AppliancesGrid/Appliance_3/", pasta);
+		Assert.DoesNotContain("Appliance_8/", pasta);
+		Assert.Contains("IngredientsGrid/Product_1/", pasta);
+		Assert.DoesNotContain("Product_3/", pasta);
+		Assert.DoesNotContain("Product_5/", pasta);
+
+		string pizza = Play.Commands("MenuSystem.changeState CitySelectionState false", "wait 3", "click City_2/Unlocked/Signboard/Frame/Play", "wait 2",
+			"CitySelectionState.LoadInteriorUpgradeScreen", "wait 3", "show");
+		Assert.Contains("AppliancesGrid/Appliance_4/", pizza);
+		Assert.DoesNotContain("Appliance_5/", pizza);
+		Assert.Equal(10, UpgradeManager.exteriorUpgradePerCity[1].interiorUpgrade.Length);
+		Assert.DoesNotContain("EXCEPTION", pasta + pizza);
 	}
 }

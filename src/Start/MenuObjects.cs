@@ -4,7 +4,10 @@
  * HUD, the clouds of the scene transitions, the text and notification popups and the screens
  * each state opens.
  */
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static class MenuObjects
@@ -207,6 +210,21 @@ public static class MenuObjects
 		state.autoCookerUnlockInfoPopupTimerLable = SceneKit.Label("TimeLeft", state.timerObjectUnlockInfoPopup);
 		state.autoCookerUnlockInfoPopupXPObj = SceneKit.Obj("XP", state.autoCookerUnlockInfoPopup).transform;
 		SceneKit.Obj<Button>("AutoCookerInfoCloseButton", state.autoCookerUnlockInfoPopup).onClick.AddListener(state.DisableAutoCookerUnlockInfoPopup);
+		// The pans the pasta cooker stands in for while it runs.
+		state.redSaucePanPanel = SceneKit.Obj("RedSaucePanPanel", state.appliancesGrid.gameObject, false);
+		state.whiteSaucePanPanel = SceneKit.Obj("WhiteSaucePanPanel", state.appliancesGrid.gameObject, false);
+		// The other cities' cookers and ovens, each with its gem price and its handlers.
+		AutoCooker(state, state.autoCookerTexMex = new AutoCookerTexMex(), "TexMex", 30, state.UnlockAutoCookerForTexMex, state.DisableAutoCookerUnlockInfoPopupTexMex);
+		AutoCooker(state, state.autoCookerAsian = new AutoCookerAsianCafe(), "Asian", 30, state.UnlockAutoCookerForAsian, state.DisableAutoCookerUnlockInfoPopupAsian);
+		AutoCooker(state, state.autoOvenBBQ = new AutoOvenBBQ(), "BBQ", 15, state.UnlockAutoOvenForBBQ, state.DisableAutoOvenUnlockInfoPopupBBQ);
+		AutoCooker(state, state.autoCookerBreakFast = new AutoCookerBreakFast(), "BreakFast", 50, state.UnlockAutoCookerForBreakFast, state.DisableAutoCookerUnlockInfoPopupBreakFast);
+		AutoCooker(state, state.autoCookerIceCream = new AutoCookerIceCream(), "IceCream", 30, state.UnlockAutoCookerForIceCream, state.DisableAutoCookerUnlockInfoPopupIceCream);
+		AutoCooker(state, state.autoCookerBubbleTea = new AutoCookerBubbleTea(), "BubbleTea", 40, state.UnlockAutoCookerForBubbleTea, state.DisableAutoCookerUnlockInfoPopupBubbleTea);
+		AutoCooker(state, state.autoCookerAlpine = new AutoCookerAlpine(), "Alpine", 30, state.UnlockAutoCookerForAlpine, state.DisableAutoCookerUnlockInfoPopupAlpine);
+		AutoCooker(state, state.autoCookerTapas = new AutoCookerTapas(), "Tapas", 40, state.UnlockAutoCookerForTapas, state.DisableAutoCookerUnlockInfoPopupTapas);
+		AutoCooker(state, state.autoCookerSpaceStreet = new AutoCookerSpaceStreet(), "SpaceStreet", 20, state.UnlockAutoCookerForSpaceStreet, state.DisableAutoCookerUnlockInfoPopupSpaceStreet);
+		AutoCooker(state, state.autoOvenRamenStreet = new AutoOvenRamenStreet(), "RamenStreet", 20, state.UnlockAutoOvenForRamenStreet, state.DisableAutoOvenUnlockInfoPopupRamenStreet);
+		AutoCooker(state, state.autoCookerTacoStreet = new AutoCookerTaco(), "Taco", 40, state.UnlockAutocookerForTacoStreet, state.DisableAutoOvenUnlockInfoPopupTacoStreet);
 
 		// The tutorial's card: appliance 2 as a cell of its own, on the prompt of its onboarding step.
 		UpgradeDetailsForKitchen card = new UpgradeDetailsForKitchen();
@@ -219,6 +237,46 @@ public static class MenuObjects
 		card.itemDescriptionText = Part(card.itemInfo, "DescriptionBox/Description").GetComponent<Text>();
 		card.itemInfoText = Part(card.itemInfo, "Info").GetComponent<Text>();
 		state.tutorialForUpgrade = card;
+	}
+
+	// A city's cooker (or oven) built as pasta's: a cell of the appliance row named AutoCooker<city>
+	// with its buy button (gem price, offer countdown) or on/off toggle, its offer popup
+	// AutoCookerUnlockInfoPopup<city>, and the pans it stands in for (the holder's other panels).
+	// The holder's fields are named autoCooker/autoOven + part + the city's suffix.
+	private static void AutoCooker(UpgradeMenuState state, object holder, string city, int gems, UnityAction unlock, UnityAction closePopup)
+	{
+		GameObject grid = state.appliancesGrid.gameObject;
+		GameObject panel = SceneKit.Obj("AutoCooker" + city, grid, false);
+		Button unlockButton = SceneKit.Obj<Button>("AutoCookerUnlockButton", panel);
+		unlockButton.onClick.AddListener(unlock);
+		Button toggle = SceneKit.Obj<Button>("AutoCookerToggleButton", panel, false);
+		toggle.onClick.AddListener(state.ToggleAutoCooker);
+		GameObject timer = SceneKit.Obj("Timer", unlockButton.gameObject);
+		GameObject popup = SceneKit.Screen("AutoCookerUnlockInfoPopup" + city);
+		GameObject popupTimer = SceneKit.Obj("Timer", popup);
+		SceneKit.Obj<Button>("AutoCookerInfoCloseButton", popup).onClick.AddListener(closePopup);
+		Dictionary<string, object> parts = new Dictionary<string, object>
+		{
+			{ "Panel", panel }, { "UnlockButton", unlockButton.gameObject }, { "ToggleButton", toggle.gameObject },
+			{ "GemCost", SceneKit.Label("GemCost", unlockButton.gameObject, gems.ToString()).gameObject },
+			{ "timerObject", timer }, { "TimerLable", SceneKit.Label("TimeLeft", timer) },
+			{ "XPObj", SceneKit.Obj("XP", panel).transform },
+			{ "OnButton", SceneKit.Label("On", toggle.gameObject, "ON").gameObject },
+			{ "OffButton", SceneKit.Label("Off", toggle.gameObject, "OFF").gameObject },
+			{ "UnlockInfoPopup", popup }, { "timerObjectUnlockInfoPopup", popupTimer },
+			{ "UnlockInfoPopupTimerLable", SceneKit.Label("TimeLeft", popupTimer) },
+			{ "UnlockInfoPopupXPObj", SceneKit.Obj("XP", popup).transform },
+		};
+		foreach (FieldInfo field in holder.GetType().GetFields())
+		{
+			string part = field.Name.Replace("autoCooker", "").Replace("autoOven", "");
+			if (part.EndsWith(city))
+				part = part.Substring(0, part.Length - city.Length);
+			if (parts.ContainsKey(part))
+				field.SetValue(holder, parts[part]);
+			else if (part.EndsWith("Panel"))
+				field.SetValue(holder, SceneKit.Obj(char.ToUpper(part[0]) + part.Substring(1), grid, false));
+		}
 	}
 
 	// A cell of an upgrade grid: its image, level pips, highlight and info panel. The panel holds
@@ -265,7 +323,7 @@ public static class MenuObjects
 		return t.Find(path);
 	}
 
-	// The exterior upgrade screen: the city's street with one slot per exterior item (14 per city),
+	// The exterior upgrade screen: the city's street with one slot per exterior item (10 per city),
 	// each slot's buttons named as ExteriorUpgradeTapIssue reads them, and the item info popup.
 	private static void Exterior(ExteriorUpgradeState state)
 	{
@@ -281,8 +339,8 @@ public static class MenuObjects
 		state.alphaValue = new float[] { 0.5f, 1f, 0.3f };
 		state.tourTime = 4f;
 		state.exteriorUpgradeDetails = new ExteriorUpgradeDetails[] { new ExteriorUpgradeDetails() };
-		state.exteriorUpgradeDetails[0].exteriorUpgradeItems = new ExteriorUpgradeItemsUI[14];
-		for (int i = 0; i < 14; i++)
+		state.exteriorUpgradeDetails[0].exteriorUpgradeItems = new ExteriorUpgradeItemsUI[10];
+		for (int i = 0; i < 10; i++)
 			state.exteriorUpgradeDetails[0].exteriorUpgradeItems[i] = ExteriorSlot("ExteriorItem_" + (i + 1), state.exteriorUpgradePerCity, i);
 		// The first-visit tutorial: its intro prompt closes on a tap, the "select an item" prompt's
 		// tap shows the tutorial's copy of slot 1, whose buttons buy and speed up the item.
