@@ -52,5 +52,12 @@ public class AlpineKitchenManager : CityKitchen
 		instance = this;
 	}
 
+	// The sausage cooks from the raw sausage's sprites, the rosti from its own.
+	protected override void LayRaw(Transform item, int dish)
+	{
+		item.GetComponent<SpriteRenderer>().sprite = dish == (int)IngredientTypes.Rosti
+			? RawLook(fryingPanRostiCombination, (int)Ingredients.Rosti) : RawLook(fryingPanSausageCombination, (int)Ingredients.RawSausage);
+	}
+
 	protected override string ItemUnlockedKey { get { return "AlpineItemUnlocked"; } }
 }

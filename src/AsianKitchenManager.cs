@@ -51,5 +51,7 @@ public class AsianKitchenManager : CityKitchen
 		instance = this;
 	}
 
+	protected override FryingPanCombination[][] Looks { get { return new FryingPanCombination[][] { fryingPanTofuCombination, fryingPanFishCombination, fryingPanSteakCombination }; } }
+
 	protected override string ItemUnlockedKey { get { return "AsianItemUnlocked"; } }
 }

@@ -42,5 +42,11 @@ public class BBQKitchenManager : CityKitchen
 		instance = this;
 	}
 
+	// The cooking step finds its one dish by this name.
+	protected override void LayRaw(Transform item, int dish)
+	{
+		item.name = "PorkChops_Cooking";
+	}
+
 	protected override string ItemUnlockedKey { get { return "BBQItemUnlocked"; } }
 }

@@ -51,5 +51,7 @@ public class BreakfastKitchenManager : CityKitchen
 		instance = this;
 	}
 
+	protected override FryingPanCombination[][] Looks { get { return new FryingPanCombination[][] { fryingPanBaconCombination, fryingPanEggCombination, fryingPanSausageCombination }; } }
+
 	protected override string ItemUnlockedKey { get { return "BreakfastItemUnlocked"; } }
 }

@@ -19,6 +19,13 @@ public abstract class CityKitchen : MonoBehaviour
 	public GameObject[] unlockableItems = new GameObject[0];
 	public int[] unlockLevel = new int[0];
 
+	// The ingredients the kitchen's storage offers, each named by the dish it cooks into
+	// (IngredientDetails.ID); the customers order among them.
+	public IngredientDetails[] ingredients = new IngredientDetails[0];
+
+	/// <summary>The pan whose cooked dish the player carries, or null.</summary>
+	public static FryingPanDetails panInHand;
+
 	/// <summary>
 	/// The start of the PlayerPrefs keys that keep the city's unlocked items ("&lt;City&gt;ItemUnlocked"
 	/// followed by the item's index). A city that keeps its unlocks elsewhere overrides UnlockFlag
@@ -48,6 +55,63 @@ public abstract class CityKitchen : MonoBehaviour
 				stationItems[i].SetActive(false);
 			}
 		}
+	}
+
+	/// <summary>
+	/// Puts the raw item of dish on the first free pan, looking as the city's pans expect it, and
+	/// starts it cooking. With every pan busy the tap does nothing.
+	/// </summary>
+	public void PutOnPan(int dish)
+	{
+		for (int i = 0; i < fryingPan.Length; i++)
+		{
+			FryingPanDetails pan = fryingPan[i];
+			if (pan != null && pan.isEmpty && !pan.isIngredientInHand)
+			{
+				Transform item = pan.transform.GetChild(0);
+				item.gameObject.SetActive(true);
+				// Not a dish until it is cooked.
+				item.GetComponent<IngredientDetails>().ID = -1;
+				LayRaw(item, dish);
+				pan.isEmpty = false;
+				pan.enabled = true;
+				pan.startNow();
+				return;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Takes the cooked dish of pan in hand; a raw or burnt item stays where it is.
+	/// </summary>
+	public void Take(FryingPanDetails pan)
+	{
+		if (pan.isEmpty || pan.transform.GetChild(0).GetComponent<IngredientDetails>().ID < 0)
+			return;
+		if (panInHand != null && panInHand != pan)
+			panInHand.ResetAfterPuttingInWrongPlace();
+		pan.isIngredientInHand = true;
+		panInHand = pan;
+	}
+
+	/// <summary>
+	/// The sprite sets of the city's dishes, by dish, where the cooking step finds a dish by its
+	/// sprite and each dish is cooked from the ingredient slot of the same number.
+	/// </summary>
+	protected virtual FryingPanCombination[][] Looks { get { return null; } }
+
+	/// <summary>
+	/// Gives the raw item of dish on a pan the name or sprite that the city's cooking step looks for.
+	/// </summary>
+	protected virtual void LayRaw(Transform item, int dish)
+	{
+		item.GetComponent<SpriteRenderer>().sprite = RawLook(Looks[dish], dish);
+	}
+
+	/// <summary>The raw sprite (sprite 0) of looks at the upgrade level of the city's ingredient slot.</summary>
+	protected static Sprite RawLook(FryingPanCombination[] looks, int ingredient)
+	{
+		return looks[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[ingredient].upgradeLevel].sprite[0];
 	}
 
 	/// <summary>

@@ -24,6 +24,8 @@ public class CustomerDetail
 	public float SpawnTime;
 	/// <summary>Coins the customer pays once served.</summary>
 	public int CoinAmount;
+	/// <summary>The dish the customer orders (the IngredientDetails.ID of a cooked dish).</summary>
+	public int OrderedItem;
 
 	public CustomerDetail Copy()
 	{

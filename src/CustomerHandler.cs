@@ -2,10 +2,13 @@
  * Runs the customers of a level: builds them from LevelData when the level starts, keeps the
  * level clock (time), sends each customer in at its arrival time and lets it leave when its
  * patience runs out. customerDetails holds the live values and customerDetailsForTotal the
- * values each customer started with, both indexed by CustomerDetail.Id.
+ * values each customer started with, both indexed by CustomerDetail.Id. The customers order the
+ * kitchen's dishes in turn, and a served one leaves its coins on the counter.
  */
+using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 public class CustomerHandler : MonoBehaviour
 {
@@ -39,7 +42,12 @@ public class CustomerHandler : MonoBehaviour
 
 	void Start()
 	{
-		LevelData.Load(Global.cityID, Global.levelNumber);
+		// A challenge level plays the challenge's own levels.
+		if (Global.isChallangeUnlocked[Global.cityID] && Global.isChallengeEnabled[Global.cityID] && !CitySelectionState.isPlayButtonClicked)
+			LevelData.Load(Global.cityID, Global.challangeLevelNumber, "challengeLevelData");
+		else
+			LevelData.Load(Global.cityID, Global.levelNumber);
+		IngredientDetails[] menu = FindObjectOfType<CityKitchen>().ingredients;
 		customerDetails.Clear();
 		customerDetailsForTotal.Clear();
 		for (int i = 0; i < LevelData.maxCustomer; i++)
@@ -50,6 +58,7 @@ public class CustomerHandler : MonoBehaviour
 			detail.WaitingTime = LevelData.customerWaitingTime;
 			detail.NumberOfItemOrdered = LevelData.itemsPerCustomer;
 			detail.CoinAmount = LevelData.coinsPerCustomer;
+			detail.OrderedItem = menu.Length > 0 ? menu[i % menu.Length].ID : -1;
 			customerDetails.Add(detail);
 			customerDetailsForTotal.Add(detail.Copy());
 		}
@@ -108,6 +117,11 @@ public class CustomerHandler : MonoBehaviour
 				customer.customerDetail.Clear();
 				customer.customerDetail.Add(detail);
 				customer.customerNumber = i;
+				// The order bubble names the dish.
+				IngredientDetails dish = Array.Find(FindObjectOfType<CityKitchen>().ingredients, d => d.ID == detail.OrderedItem);
+				Text order = Customers[i].GetComponentInChildren<Text>(true);
+				if (order != null && dish != null)
+					order.text = dish.name;
 				customer.isGoing = false;
 				customer.target = customer.customerGoingTarget[0];
 				Customers[i].SetActive(true);
@@ -128,6 +142,44 @@ public class CustomerHandler : MonoBehaviour
 				return customer;
 		}
 		return null;
+	}
+
+	/// <summary>
+	/// Hands customer the dish in hand. The dish it ordered, brought while it waits at the counter,
+	/// empties the pan; once all its items are served it leaves its coins (with a coin of tip for
+	/// each second of patience left) and the level's XP on its counter place and walks out. Any
+	/// other dish is refused and goes back on its pan.
+	/// </summary>
+	public void Serve(MoveCustomer customer)
+	{
+		FryingPanDetails pan = CityKitchen.panInHand;
+		if (pan == null)
+			return;
+		CityKitchen.panInHand = null;
+		CustomerDetail detail = customer.customerDetail.Count > 0 ? customer.customerDetail[0] : null;
+		if (detail == null || !detail.IsOrdered || detail.IsServed || detail.IsWaitingTimeOver
+			|| pan.transform.GetChild(0).GetComponent<IngredientDetails>().ID != detail.OrderedItem)
+		{
+			pan.ResetAfterPuttingInWrongPlace();
+			return;
+		}
+		pan.ResetAfterPuttingInRightPlace();
+		detail.NumberOfItemOrdered--;
+		if (detail.NumberOfItemOrdered > 0)
+			return;
+		detail.IsServed = true;
+		Global.noOfCustomersServedInCurrentLevel++;
+		int tip = (int)detail.WaitingTime;
+		Global.tipEarnedInCurrentLevel += tip;
+		CoinValue coin = GameManager.instance.coins[customer.customerNumber].GetComponent<CoinValue>();
+		coin.transform.parent.gameObject.SetActive(true);
+		coin.gameObject.SetActive(true);
+		coin.amount += detail.CoinAmount + tip;
+		coin.XP += LevelData.xpPerCustomer;
+		coin.placeID = customer.customerNumber;
+		coin.customerID = detail.Id;
+		customer.isGoing = true;
+		customer.target = customer.customerGoingTarget[1];
 	}
 
 	/// <summary>The customers that have not come in yet, or null when all have.</summary>

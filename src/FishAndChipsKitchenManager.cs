@@ -40,5 +40,7 @@ public class FishAndChipsKitchenManager : CityKitchen
 		instance = this;
 	}
 
+	protected override FryingPanCombination[][] Looks { get { return new FryingPanCombination[][] { fryingPanCodCombination }; } }
+
 	protected override string ItemUnlockedKey { get { return "FishAndChipsItemUnlocked"; } }
 }

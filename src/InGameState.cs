@@ -33,6 +33,8 @@ public class InGameState : MenuState
 	{
 		enabled = true;
 		isPlayerPlaying = true;
+		// A level runs in game time (the pause menu stopped it).
+		Time.timeScale = 1f;
 		if (inGameHUD != null)
 		{
 			inGameHUD.transform.parent.gameObject.SetActive(true);

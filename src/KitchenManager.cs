@@ -68,6 +68,16 @@ public class KitchenManager : CityKitchen
 		particle.gameObject.SetActive(false);
 	}
 
+	// A raw sauce cooks by its name, red (Ingredient1) or white (Ingredient5), at the raw sauce's
+	// upgrade level; the pan shows the sauce.
+	protected override void LayRaw(Transform item, int dish)
+	{
+		bool white = dish == (int)PastaKitchenManager.Ingredients.Ingredient5;
+		int level = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)(white ? PastaKitchenManager.Ingredients.raw_whiteSauce : PastaKitchenManager.Ingredients.raw_redSauce)].upgradeLevel;
+		item.name = white ? "Ingredient5_Raw" + level + "_0Cooking" : "Ingredient1_Raw" + level + "Cooking";
+		item.GetComponent<SpriteRenderer>().sprite = white ? whiteSauceCooked[level] : redSauceCooked[level];
+	}
+
 	// The flags the upgrade screen reads for this city (UpgradeMenuState.CheckLockedItemsForPastaStreet).
 	protected override void UnlockFlag(int i)
 	{

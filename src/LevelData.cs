@@ -1,6 +1,6 @@
 /*
- * The values of the level being played, read from the game config ("levelData": one list per
- * city, one entry per level) by Load.
+ * The values of the level being played, read from the game config ("levelData", and
+ * "challengeLevelData" for the challenge's levels: one list per city, one entry per level) by Load.
  */
 using SimpleJSON;
 using UnityEngine;
@@ -20,15 +20,17 @@ public static class LevelData
 	public static int itemsPerCustomer = 1;
 	/// <summary>Coins a served customer pays.</summary>
 	public static int coinsPerCustomer;
+	/// <summary>XP a served customer leaves with its coins.</summary>
+	public static int xpPerCustomer;
 
 	/// <summary>
-	/// Reads level levelNumber (1-based) of city cityIndex from Global.gameData.
+	/// Reads level levelNumber (1-based) of city cityIndex from the list table of Global.gameData.
 	/// </summary>
-	public static void Load(int cityIndex, int levelNumber)
+	public static void Load(int cityIndex, int levelNumber, string table = "levelData")
 	{
 		if (string.IsNullOrEmpty(Global.gameData))
 			return;
-		JSONNode cities = JSON.Parse(Global.gameData)["levelData"];
+		JSONNode cities = JSON.Parse(Global.gameData)[table];
 		if (cities == null || cityIndex < 0 || cityIndex >= cities.Count)
 			return;
 		JSONNode levels = cities[cityIndex];
@@ -45,5 +47,6 @@ public static class LevelData
 		customerInterval = level["interval"].AsFloat;
 		itemsPerCustomer = level["items"].AsInt;
 		coinsPerCustomer = level["coins"].AsInt;
+		xpPerCustomer = level["xp"].AsInt;
 	}
 }

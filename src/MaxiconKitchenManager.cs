@@ -56,6 +56,8 @@ public class MaxiconKitchenManager : CityKitchen
 		instance = this;
 	}
 
+	protected override FryingPanCombination[][] Looks { get { return new FryingPanCombination[][] { fryingPanQuesadillaCombination, fryingPanChickenSteakCombination, fryingPanChickenChimichangaCombination }; } }
+
 	protected override string ItemUnlockedKey { get { return "TexMexItemUnlocked"; } }
 
 	/// <summary>

@@ -1,11 +1,13 @@
 /*
  * Walks one customer: to customerGoingTarget[0] (the counter), where it orders, and out to
- * customerGoingTarget[1] once it is going. Leaving frees the object for the next customer.
+ * customerGoingTarget[1] once it is going. Leaving frees the object for the next customer. A tap
+ * hands it the dish in hand.
  */
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
-public class MoveCustomer : MonoBehaviour
+public class MoveCustomer : MonoBehaviour, IPointerClickHandler
 {
 	/// <summary>The customer this object shows; entry 0 is the current one.</summary>
 	public List<CustomerDetail> customerDetail = new List<CustomerDetail>();
@@ -46,6 +48,11 @@ public class MoveCustomer : MonoBehaviour
 		{
 			customerDetail[0].IsOrdered = true;
 		}
+	}
+
+	public void OnPointerClick(PointerEventData eventData)
+	{
+		CustomerHandler.instance.Serve(this);
 	}
 
 	public void DestroySpecialItem()

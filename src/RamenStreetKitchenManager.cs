@@ -41,5 +41,11 @@ public class RamenStreetKitchenManager : CityKitchen
 		instance = this;
 	}
 
+	// The cooking step finds its one dish by this name.
+	protected override void LayRaw(Transform item, int dish)
+	{
+		item.name = "Noodles_Cooking";
+	}
+
 	protected override string ItemUnlockedKey { get { return "RamenStreetItemUnlocked"; } }
 }

@@ -49,6 +49,8 @@ public class SpaceStreetKitchenManager : CityKitchen
 		instance = this;
 	}
 
+	protected override FryingPanCombination[][] Looks { get { return new FryingPanCombination[][] { fryingPanStarSteakCombination, fryingPanGrilledSpaceCrabCombination, fryingPanAstroBurritoCombination }; } }
+
 	protected override string ItemUnlockedKey { get { return "SpaceStreetItemUnlocked"; } }
 
 	/// <summary>

@@ -55,5 +55,7 @@ public class TapasKitchenManager : CityKitchen
 		instance = this;
 	}
 
+	protected override FryingPanCombination[][] Looks { get { return new FryingPanCombination[][] { fryingPanCalamariCombination, fryingPanPatatasBravasCombination, fryingPanChickenChorizoCombination, fryingPanPadronPepperCombination }; } }
+
 	protected override string ItemUnlockedKey { get { return "TapasItemUnlocked"; } }
 }

@@ -120,6 +120,9 @@ public class LevelTests
 		Assert.Contains("[Swrve] content.level.abandoned {location_name=Pasta Street, location_id=1, level_number=1, mode=campaign}", restart);
 		Assert.Contains("state: InGameState", restart);
 		Assert.Matches(@"InGameHUD/Timer: 01:(2\d|3\d)\n", restart);
+		// The restarted level's clock runs.
+		string[] restarted = Array.FindAll((restart + Play.Commands("wait 3", "show")).Split('\n'), l => l.Contains("InGameHUD/Timer: "));
+		Assert.NotEqual(restarted[0], restarted[1]);
 
 		string quit = Play.Commands("click PauseButton", "click QuitButton", "wait 3", "show");
 		Assert.Contains("scene: MainMenu", quit);
@@ -276,5 +279,85 @@ public class LevelTests
 		Assert.True(cheese.GetComponent<SpriteRenderer>().enabled);
 		Assert.False(pan.item.GetChild(1).GetComponent<SpriteRenderer>().enabled && pan.item.GetChild(1).gameObject.activeSelf);
 		Assert.DoesNotContain("EXCEPTION", start + end);
+	}
+
+	[Fact]
+	public void ATapOnAnIngredientPutsItRawOnAFreePanWhereItCooks()
+	{
+		StartLevel(1);
+		FryingPanDetails[] pans = KitchenManager.instance.fryingPan;
+		string taps = Play.Commands("click Ingredients/WhiteSauce", "click Ingredients/RedSauce", "click Ingredients/RedSauce");
+		Assert.Equal("Ingredient5_Raw0_0Cooking", pans[0].item.name);
+		Assert.Equal("Ingredient1_Raw0Cooking", pans[1].item.name);
+		Assert.True(pans[0].item.gameObject.activeSelf && !pans[0].isEmpty && pans[0].enabled);
+
+		string cooked = Play.Commands("wait 7");
+		Assert.Equal("Ingredient5_Cooked0_0", pans[0].item.name);
+		Assert.Equal((int)PastaKitchenManager.Ingredients.Ingredient5, pans[0].item.GetComponent<IngredientDetails>().ID);
+		Assert.Equal("Ingredient1_Cooked0", pans[1].item.name);
+		Assert.DoesNotContain("EXCEPTION", taps + cooked);
+	}
+
+	[Fact]
+	public void AServedCustomerLeavesItsCoinsOnTheCounterAndAWrongDishIsRefused()
+	{
+		StartLevel(1);
+		// The first customer orders red sauce: a white one is taken, refused and put back on its pan.
+		CustomerDetail first = CustomerHandler.instance.customerDetails[0];
+		FryingPanDetails pan = KitchenManager.instance.fryingPan[0];
+		string wrong = Play.Commands("click Ingredients/WhiteSauce", "wait 7", "click Pan1/Ingredient5_Cooked0_0");
+		Assert.True(pan.isIngredientInHand);
+		wrong += Play.Commands("click Customer1");
+		Assert.False(first.IsServed || pan.isIngredientInHand || pan.isEmpty);
+
+		string served = Play.Serve(0);
+		Assert.True(first.IsServed);
+		Assert.Equal(1, Global.noOfCustomersServedInCurrentLevel);
+		Assert.True(KitchenManager.instance.fryingPan[1].isEmpty);
+		int tip = Global.tipEarnedInCurrentLevel;
+		Assert.InRange(tip, 1, 20);
+		CoinValue coin = GameManager.instance.coins[0].GetComponent<CoinValue>();
+		Assert.True(coin.gameObject.activeInHierarchy);
+		Assert.Equal(53 + tip, coin.amount);
+		Assert.Equal(2, coin.XP);
+		Assert.True(GameObject.Find("Customer1").GetComponent<MoveCustomer>().isGoing);
+		Assert.DoesNotContain("EXCEPTION", wrong + served);
+	}
+
+	[Fact]
+	public void ServingEveryCustomerAndCollectingTheirCoinsWinsTheLevel()
+	{
+		StartLevel(1);
+		int px = PlayerExperience.PX, xp = Global.totalXPEarned;
+		string play = Play.Serve(0) + Play.Commands("click CoinPlace1/Coin", "show");
+		int earned = 53 + Global.tipEarnedInCurrentLevel;
+		Assert.Equal(earned, GameManager.coinsCollected);
+		Assert.Contains("InGameHUD/Earning: " + earned, play);
+		Assert.Equal(px + 2, PlayerExperience.PX);
+		Assert.True(CustomerHandler.instance.customerDetails[0].IsCoinCollected);
+		Assert.False(GameManager.instance.coins[0].activeInHierarchy);
+
+		for (int i = 1; i < 5; i++) play += Play.Serve(i);
+		string end = Play.Commands("wait 5", "show");
+		Assert.Contains("state: LevelResultState", end);
+		Assert.Contains("ResultScreen/Ribbon/LevelStatus: Level 1 Completed", end);
+		Assert.Contains("ResultScreen/Customers/CustomersServed: 5/5", end);
+		Assert.Equal(5 * 53 + Global.tipEarnedInCurrentLevel, GameManager.TC);
+		Assert.Equal(xp + 5 * 2, Global.totalXPEarned);
+		Assert.Equal(3, Global.starsAchievedPerLevel[0]);
+		Assert.Equal(2, Global.latestLevelUnlocked[0]);
+		Assert.DoesNotContain("EXCEPTION", play + end);
+	}
+
+	[Fact]
+	public void TexMexDishesCookOnItsPansAndItsCustomersAreServed()
+	{
+		string start = StartCityLevel(3, 1);
+		Assert.Contains("scene: City3", start);
+		string play = Play.Serve(0) + Play.Serve(1) + Play.Commands("click CoinPlace1/Coin", "click CoinPlace2/Coin", "show");
+		Assert.Equal(2, Global.noOfCustomersServedInCurrentLevel);
+		Assert.Contains("InGameHUD/Earning: " + GameManager.coinsCollected, play);
+		Assert.True(GameManager.coinsCollected > 2 * LevelData.coinsPerCustomer);
+		Assert.DoesNotContain("EXCEPTION", start + play);
 	}
 }

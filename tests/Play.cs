@@ -67,6 +67,22 @@ static class Play
 		return output.ToString();
 	}
 
+	/// <summary>
+	/// Serves customer id (CustomerDetail.Id) of the level by taps: its dish's ingredient from the kitchen's
+	/// storage onto a free pan, then, once the dish is cooked and the customer orders, the dish and the customer.
+	/// </summary>
+	public static string Serve(int id)
+	{
+		CityKitchen kitchen = UnityEngine.Object.FindObjectOfType<CityKitchen>();
+		CustomerDetail detail = CustomerHandler.instance.customerDetails[id];
+		FryingPanDetails pan = Array.Find(kitchen.fryingPan, p => p.isEmpty);
+		string output = Commands("click Ingredients/" + Array.Find(kitchen.ingredients, d => d.ID == detail.OrderedItem).name);
+		for (int i = 0; i < 40 && (pan.item.GetComponent<IngredientDetails>().ID != detail.OrderedItem || !detail.IsOrdered); i++)
+			output += Commands("wait 0.5");
+		MoveCustomer customer = Array.Find(UnityEngine.Object.FindObjectsOfType<MoveCustomer>(), c => c.customerDetail.Count > 0 && c.customerDetail[0] == detail);
+		return output + Commands("click " + pan.name + "/" + pan.item.name, "click " + customer.name);
+	}
+
 	/// <summary>Coins left on the level's counter, as paying customers leave them.</summary>
 	public static void CoinsOnCounter(params int[] amounts)
 	{

@@ -128,6 +128,8 @@ public class ResultTests
 		Assert.Contains("scene: City1", start);
 		Assert.Contains("state: InGameState", start);
 		Assert.Equal(1, Global.challangeLevelNumber);
+		// The challenge's own first level: seven customers.
+		Assert.Equal(7, LevelData.maxCustomer);
 		int tc = GameManager.TC;
 		Play.CoinsOnCounter(300, 300);
 

@@ -2,9 +2,12 @@
  * The city scenes "City1".."City17": the level being played. Each holds the menu system (starting
  * in InGameState, with the pause and result screens), GameManager with the level's HUD (coins,
  * stars, timer), CustomerHandler with the customers that walk to the counter, and the city's
- * kitchen manager; the pasta city's kitchen has its sauce pans (FryingPanDetails).
+ * kitchen manager; each kitchen that cooks on pans (FryingPanDetails) has its pans and the
+ * ingredients of its storage.
  */
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -16,6 +19,13 @@ public static class CityScene
 		typeof(BreakfastKitchenManager), typeof(WaffleKitchenManager), typeof(IcecreamKitchenManager), typeof(BubbleTeaKitchenManager),
 		typeof(FishAndChipsKitchenManager), typeof(AlpineKitchenManager), typeof(TapasKitchenManager), typeof(SpaceStreetKitchenManager),
 		typeof(RamenStreetKitchenManager), typeof(TacoKitchenManager) };
+
+	/// <summary>The dishes of each kitchen that cooks on plain pans, by its kitchen manager.</summary>
+	private static readonly Dictionary<Type, Type> PanDishes = new Dictionary<Type, Type> {
+		{ typeof(MaxiconKitchenManager), typeof(MaxiconKitchenManager.IngredientTypes) }, { typeof(AsianKitchenManager), typeof(AsianKitchenManager.IngredientTypes) },
+		{ typeof(BBQKitchenManager), typeof(BBQKitchenManager.IngredientTypes) }, { typeof(BreakfastKitchenManager), typeof(BreakfastKitchenManager.IngredientTypes) },
+		{ typeof(FishAndChipsKitchenManager), typeof(FishAndChipsKitchenManager.IngredientsType) }, { typeof(TapasKitchenManager), typeof(TapasKitchenManager.IngredientsType) },
+		{ typeof(SpaceStreetKitchenManager), typeof(SpaceStreetKitchenManager.IngredientType) }, { typeof(RamenStreetKitchenManager), typeof(RamenStreetKitchenManager.IngredientTypes) } };
 
 	private const int CustomerSlots = 3;
 
@@ -54,6 +64,7 @@ public static class CityScene
 			GameObject customer = SceneKit.Obj("Customer" + (i + 1), street, false);
 			customer.transform.position = new Vector3(-10f, 0f, 0f);
 			SceneKit.Obj<SpriteRenderer>("Body", customer);
+			SceneKit.Obj<Text>("Order", customer);
 			MoveCustomer walk = customer.AddComponent<MoveCustomer>();
 			walk.customerGoingTarget = new Transform[] { counter, exit };
 			walk.enabled = false;
@@ -105,28 +116,69 @@ public static class CityScene
 			SandwichKitchen((SandwichKitchenManager)kitchen);
 		else if (kitchen is AlpineKitchenManager)
 			AlpineKitchen((AlpineKitchenManager)kitchen);
+		else if (PanDishes.ContainsKey(kitchen.GetType()))
+		{
+			Pans((CityKitchen)kitchen, "Pan");
+			Type dishes = PanDishes[kitchen.GetType()];
+			Storage((CityKitchen)kitchen, Enum.GetNames(dishes), (int[])Enum.GetValues(dishes));
+		}
+	}
+
+	// Two cooking slots named name1, name2: each one's child 0 is the item it cooks, away while the
+	// slot is empty. Each sprite set of the kitchen's dishes gets its art, named apart from the
+	// others: the cooking steps tell the dishes by sprite name.
+	private static void Pans(CityKitchen kitchen, string name)
+	{
+		kitchen.fryingPan = new FryingPanDetails[2];
+		for (int i = 0; i < kitchen.fryingPan.Length; i++)
+		{
+			GameObject panObject = SceneKit.Obj(name + (i + 1), kitchen.gameObject);
+			GameObject item = SceneKit.Obj("Cooking Ingredient", panObject, false);
+			SceneKit.Add<SpriteRenderer>(item);
+			item.AddComponent<IngredientDetails>();
+			FryingPanDetails pan = panObject.AddComponent<FryingPanDetails>();
+			pan.ID = i;
+			pan.isEmpty = true;
+			pan.item = item.transform;
+			pan.fryingPanRenderer = SceneKit.Add<SpriteRenderer>(panObject);
+			pan.panCollider = SceneKit.Add<BoxCollider>(panObject);
+			pan.fryingAnimation = SceneKit.Add<Animator>(panObject);
+			kitchen.fryingPan[i] = pan;
+		}
+		foreach (FieldInfo field in kitchen.GetType().GetFields())
+		{
+			if (field.FieldType != typeof(FryingPanCombination[]))
+				continue;
+			FryingPanCombination[] looks = (FryingPanCombination[])field.GetValue(kitchen);
+			for (int level = 0; level < looks.Length; level++)
+			{
+				looks[level] = new FryingPanCombination();
+				for (int s = 0; s < looks[level].sprite.Length; s++)
+					looks[level].sprite[s] = Resources.Load<Sprite>("Kitchen/" + field.Name + level + "_" + s);
+			}
+		}
+	}
+
+	// The kitchen's storage ("Ingredients"): one ingredient a dish, named names[i], cooking into dishes[i].
+	private static void Storage(CityKitchen kitchen, string[] names, int[] dishes)
+	{
+		GameObject storage = SceneKit.Obj("Ingredients", kitchen.gameObject);
+		kitchen.ingredients = new IngredientDetails[names.Length];
+		for (int i = 0; i < names.Length; i++)
+		{
+			kitchen.ingredients[i] = SceneKit.Obj<IngredientDetails>(names[i], storage);
+			kitchen.ingredients[i].ID = dishes[i];
+		}
 	}
 
 	// Two stoves: each stove's child 0 is the sausage or rosti it cooks, with the cheese that melts
 	// on a rosti above it.
 	private static void AlpineKitchen(AlpineKitchenManager kitchen)
 	{
-		kitchen.fryingPan = new FryingPanDetails[2];
-		for (int i = 0; i < kitchen.fryingPan.Length; i++)
-		{
-			GameObject stove = SceneKit.Obj("Stove" + (i + 1), kitchen.gameObject);
-			GameObject item = SceneKit.Obj("Cooking Ingredient", stove, false);
-			SceneKit.Add<SpriteRenderer>(item);
-			item.AddComponent<IngredientDetails>();
-			FryingPanDetails pan = stove.AddComponent<FryingPanDetails>();
-			pan.ID = i;
-			pan.item = item.transform;
-			pan.cheese = SceneKit.Obj<SpriteRenderer>("Cheese", item, false).gameObject;
-			pan.fryingPanRenderer = SceneKit.Add<SpriteRenderer>(stove);
-			pan.panCollider = SceneKit.Add<BoxCollider>(stove);
-			pan.fryingAnimation = SceneKit.Add<Animator>(stove);
-			kitchen.fryingPan[i] = pan;
-		}
+		Pans(kitchen, "Stove");
+		foreach (FryingPanDetails pan in kitchen.fryingPan)
+			pan.cheese = SceneKit.Obj<SpriteRenderer>("Cheese", pan.item.gameObject, false).gameObject;
+		Storage(kitchen, new[] { "Sausage", "Rosti" }, new[] { (int)AlpineKitchenManager.Ingredients.Sausage, (int)AlpineKitchenManager.IngredientTypes.Rosti });
 	}
 
 	// Two grills: each grill's item is the sandwich, eight layers stacked from child 7 (the bottom
@@ -181,25 +233,13 @@ public static class CityScene
 	// looks and the garnish slots.
 	private static void PastaKitchen(KitchenManager kitchen)
 	{
-		kitchen.fryingPan = new FryingPanDetails[2];
-		for (int i = 0; i < kitchen.fryingPan.Length; i++)
+		Pans(kitchen, "Pan");
+		foreach (FryingPanDetails pan in kitchen.fryingPan)
 		{
-			GameObject panObject = SceneKit.Obj("Pan" + (i + 1), kitchen.gameObject);
-			GameObject item = SceneKit.Obj("Sauce", panObject);
-			SceneKit.Add<SpriteRenderer>(item);
-			item.AddComponent<IngredientDetails>();
-			SceneKit.Obj<SpriteRenderer>("RedSauce", item);
-			SceneKit.Obj<SpriteRenderer>("WhiteSauce", item);
-			SceneKit.Obj<SpriteRenderer>("Garnish", item);
-			SceneKit.Obj<SpriteRenderer>("Steam", item);
-			FryingPanDetails pan = panObject.AddComponent<FryingPanDetails>();
-			pan.ID = i;
-			pan.item = item.transform;
-			pan.fryingPanRenderer = SceneKit.Add<SpriteRenderer>(panObject);
-			pan.panCollider = SceneKit.Add<BoxCollider>(panObject);
-			pan.fryingAnimation = SceneKit.Add<Animator>(panObject);
-			kitchen.fryingPan[i] = pan;
+			foreach (string look in new[] { "RedSauce", "WhiteSauce", "Garnish", "Steam" })
+				SceneKit.Obj<SpriteRenderer>(look, pan.item.gameObject);
 		}
+		Storage(kitchen, new[] { "RedSauce", "WhiteSauce" }, new[] { (int)PastaKitchenManager.Ingredients.Ingredient1, (int)PastaKitchenManager.Ingredients.Ingredient5 });
 		kitchen.storage = SceneKit.Many("Storage", 2, kitchen.gameObject);
 		foreach (GameObject storage in kitchen.storage)
 			SceneKit.Add<BoxCollider>(storage);
