@@ -70,21 +70,23 @@ public class LevelTests
 		string start = StartLevel(4, 1, 2, 3);
 		Assert.Contains("scene: City1", start);
 		Assert.Equal(0, GameManager.TC);
-		Play.CoinsOnCounter(200, 100);
+		// Three customers served (65 coins each, and their tips), their coins left on the counter.
+		string served = Play.Serve(0, 1, 2);
+		int earned = 3 * 65 + Global.tipEarnedInCurrentLevel;
 
 		string end = Play.Commands("wait 100", "show");
-		// 300 coins against the targets 180/270/360 light two stars; level 4 is the city's first
-		// bonus level (200 coins).
+		// Against the targets 180/270/360 that lights one star; level 4 is the city's first bonus
+		// level (200 coins).
 		Assert.Contains("state: LevelResultState", end);
-		Assert.Contains("content.level.won {location_name=Pasta Street, location_id=1, level_number=4, mode=campaign, stars_earned=2, coins_earned=500}", end);
+		Assert.Contains("content.level.won {location_name=Pasta Street, location_id=1, level_number=4, mode=campaign, stars_earned=1, coins_earned=" + (earned + 200) + "}", end);
 		Assert.Contains("ResultScreen/Ribbon/LevelStatus: Level 4 Completed", end);
-		Assert.Contains("ResultScreen/Earning/Score: 300", end);
+		Assert.Contains("ResultScreen/Earning/Score: 195", end);
 		Assert.Contains("ResultScreen/Bonus/BonusAmount: 200", end);
-		Assert.Contains("ResultScreen/TotalEarnings/TotalBalance: 500", end);
-		Assert.Contains("MenuHUD/TotalCoins: 500", end);
-		Assert.Equal(500, GameManager.TC);
-		Assert.Equal(2, Global.starsAchievedPerLevel[3]);
-		Assert.DoesNotContain("EXCEPTION", start + end);
+		Assert.Contains("ResultScreen/TotalEarnings/TotalBalance: " + (earned + 200), end);
+		Assert.Contains("MenuHUD/TotalCoins: " + (earned + 200), end);
+		Assert.Equal(earned + 200, GameManager.TC);
+		Assert.Equal(1, Global.starsAchievedPerLevel[3]);
+		Assert.DoesNotContain("EXCEPTION", start + served + end);
 	}
 
 	[Fact]
@@ -337,7 +339,7 @@ public class LevelTests
 		Assert.True(CustomerHandler.instance.customerDetails[0].IsCoinCollected);
 		Assert.False(GameManager.instance.coins[0].activeInHierarchy);
 
-		for (int i = 1; i < 5; i++) play += Play.Serve(i);
+		play += Play.Serve(1, 2, 3, 4);
 		string end = Play.Commands("wait 5", "show");
 		Assert.Contains("state: LevelResultState", end);
 		Assert.Contains("ResultScreen/Ribbon/LevelStatus: Level 1 Completed", end);
@@ -356,7 +358,7 @@ public class LevelTests
 	{
 		string start = StartCityLevel(3, 1);
 		Assert.Contains("scene: City3", start);
-		string play = Play.Serve(0) + Play.Serve(1) + Play.Commands("click CoinPlace1/Coin", "click CoinPlace2/Coin", "show");
+		string play = Play.Serve(0, 1) + Play.Commands("click CoinPlace1/Coin", "click CoinPlace2/Coin", "show");
 		Assert.Equal(2, Global.noOfCustomersServedInCurrentLevel);
 		Assert.Contains("InGameHUD/Earning: " + GameManager.coinsCollected, play);
 		Assert.True(GameManager.coinsCollected > 2 * LevelData.coinsPerCustomer);

@@ -68,31 +68,24 @@ static class Play
 	}
 
 	/// <summary>
-	/// Serves customer id (CustomerDetail.Id) of the level by taps: its dish's ingredient from the kitchen's
-	/// storage onto a free pan, then, once the dish is cooked and the customer orders, the dish and the customer.
+	/// Serves the customers ids (CustomerDetail.Id) of the level in turn by taps: each one's dish's ingredient from
+	/// the kitchen's storage onto a free pan, then, once the dish is cooked and the customer orders, the dish and
+	/// the customer. The served customers' coins stay on the counter.
 	/// </summary>
-	public static string Serve(int id)
+	public static string Serve(params int[] ids)
 	{
 		CityKitchen kitchen = UnityEngine.Object.FindObjectOfType<CityKitchen>();
-		CustomerDetail detail = CustomerHandler.instance.customerDetails[id];
-		FryingPanDetails pan = Array.Find(kitchen.fryingPan, p => p.isEmpty);
-		string output = Commands("click Ingredients/" + Array.Find(kitchen.ingredients, d => d.ID == detail.OrderedItem).name);
-		for (int i = 0; i < 40 && (pan.item.GetComponent<IngredientDetails>().ID != detail.OrderedItem || !detail.IsOrdered); i++)
-			output += Commands("wait 0.5");
-		MoveCustomer customer = Array.Find(UnityEngine.Object.FindObjectsOfType<MoveCustomer>(), c => c.customerDetail.Count > 0 && c.customerDetail[0] == detail);
-		return output + Commands("click " + pan.name + "/" + pan.item.name, "click " + customer.name);
-	}
-
-	/// <summary>Coins left on the level's counter, as paying customers leave them.</summary>
-	public static void CoinsOnCounter(params int[] amounts)
-	{
-		GameManager game = UnityEngine.Object.FindObjectOfType<GameManager>();
-		for (int i = 0; i < amounts.Length; i++)
+		string output = "";
+		foreach (int id in ids)
 		{
-			game.coins[i].transform.parent.gameObject.SetActive(true);
-			game.coins[i].SetActive(true);
-			game.coins[i].GetComponent<CoinValue>().amount = amounts[i];
-			game.coins[i].GetComponent<CoinValue>().placeID = i;
+			CustomerDetail detail = CustomerHandler.instance.customerDetails[id];
+			FryingPanDetails pan = Array.Find(kitchen.fryingPan, p => p.isEmpty);
+			output += Commands("click Ingredients/" + Array.Find(kitchen.ingredients, d => d.ID == detail.OrderedItem).name);
+			for (int i = 0; i < 40 && (pan.item.GetComponent<IngredientDetails>().ID != detail.OrderedItem || !detail.IsOrdered); i++)
+				output += Commands("wait 0.5");
+			MoveCustomer customer = Array.Find(UnityEngine.Object.FindObjectsOfType<MoveCustomer>(), c => c.customerDetail.Count > 0 && c.customerDetail[0] == detail);
+			output += Commands("click " + pan.name + "/" + pan.item.name, "click " + customer.name);
 		}
+		return output;
 	}
 }

@@ -30,16 +30,18 @@ public class ResultTests
 		// The server switch of the rating popup (off in the shipped config).
 		Global.isRateEnabledFromServer = true;
 		LevelResultState.WinStreak = 0;
-		// 600 coins against level 5's targets 200/300/400: three stars, 400 over the target.
-		Play.CoinsOnCounter(300, 300);
+		// All six customers served (71 coins each, and their tips) against level 5's targets
+		// 200/300/400: three stars, over 200 above the target.
+		string served = Play.Serve(0, 1, 2, 3, 4, 5);
+		int earned = 6 * 71 + Global.tipEarnedInCurrentLevel;
 
-		string end = Play.Commands("wait 100", "show");
+		string end = Play.Commands("wait 5", "show");
 		LevelResultState result = MenuSystem.instance.GetComponent<LevelResultState>();
 		Assert.Contains("state: LevelResultState", end);
 		Assert.Contains("ResultScreen/Ribbon/LevelStatus: Level 5 Completed", end);
-		Assert.Contains("ResultScreen/Earning/Score: 600", end);
-		Assert.Contains("ResultScreen/Customers/CustomersServed: 0/6", end);
-		Assert.Contains("ResultScreen/TotalEarnings/TotalBalance: 600", end);
+		Assert.Contains("ResultScreen/Earning/Score: 426", end);
+		Assert.Contains("ResultScreen/Customers/CustomersServed: 6/6", end);
+		Assert.Contains("ResultScreen/TotalEarnings/TotalBalance: " + earned, end);
 		// Stars saved, the next level unlocked (and kept), the achievement of a high score.
 		Assert.Equal(3, Global.starsAchievedPerLevel[4]);
 		Assert.Equal(6, Global.latestLevelUnlocked[0]);
@@ -60,7 +62,7 @@ public class ResultTests
 		Play.Commands("wait 2");
 		Assert.All(result.resultScreenStars, star => Assert.True(star.activeSelf));
 		Global.isRateEnabledFromServer = false;
-		Assert.DoesNotContain("EXCEPTION", end);
+		Assert.DoesNotContain("EXCEPTION", served + end);
 	}
 
 	[Fact]
@@ -68,8 +70,8 @@ public class ResultTests
 	{
 		string start = StartLevel(4, 5, 1, 2, 3, 4);
 		Assert.Contains("state: InGameState", start);
-		// 200 coins against level 4's targets 180/270/360: one star.
-		Play.CoinsOnCounter(200);
+		// Three customers served against level 4's targets 180/270/360: one star.
+		Play.Serve(0, 1, 2);
 
 		string end = Play.Commands("wait 100", "show");
 		Assert.Contains("state: LevelResultState", end);
@@ -131,21 +133,22 @@ public class ResultTests
 		// The challenge's own first level: seven customers.
 		Assert.Equal(7, LevelData.maxCustomer);
 		int tc = GameManager.TC;
-		Play.CoinsOnCounter(300, 300);
+		string served = Play.Serve(0, 1, 2);
+		int earned = 3 * LevelData.coinsPerCustomer + Global.tipEarnedInCurrentLevel;
 
-		string end = Play.Commands("wait 100", "show");
-		// 600 coins against the ticket target: paid as they are, no progression bonus, the ticket saved.
+		string end = Play.Commands("wait 120", "show");
+		// Three customers' coins against the ticket target: paid as they are, no progression bonus, the ticket saved.
 		Assert.Contains("state: LevelResultState", end);
-		Assert.Equal(tc + 600, GameManager.TC);
+		Assert.Equal(tc + earned, GameManager.TC);
 		Assert.Contains("custom_attrib_1=Challenge Level Complete Reward, custom_attrib_2=Pasta Street, custom_attrib_3=1", end);
-		Assert.Contains("[Swrve] content.level.won {location_name=Pasta Street, location_id=1, level_number=1, mode=challenge, stars_earned=null, coins_earned=600}", end);
+		Assert.Contains("[Swrve] content.level.won {location_name=Pasta Street, location_id=1, level_number=1, mode=challenge, stars_earned=null, coins_earned=" + earned + "}", end);
 		Assert.Contains("ResultScreen/Ribbon/LevelStatus: Level 1 Completed", end);
-		Assert.Contains("ResultScreen/TotalEarnings/TotalBalance: 600", end);
+		Assert.Contains("ResultScreen/TotalEarnings/TotalBalance: " + earned, end);
 		Assert.DoesNotContain("ResultScreen/Bonus/", end);
 		Assert.Contains("[Properties] challenge_mode_clearance=1", end);
 		Assert.Equal(1, Global.starsAchievedPerChallangeLevel[0]);
-		Assert.Equal(600, Global.totalCoinsEarnedPerChallengeLocation[0]);
-		Assert.DoesNotContain("EXCEPTION", start + end);
+		Assert.Equal(earned, Global.totalCoinsEarnedPerChallengeLocation[0]);
+		Assert.DoesNotContain("EXCEPTION", start + served + end);
 	}
 
 	[Fact]
@@ -207,17 +210,18 @@ public class ResultTests
 		Assert.Contains("state: InGameState", start);
 		Assert.Equal(15, Global.seasonalEventLevelNo);
 		int tc = GameManager.TC, tg = GameManager.TG;
-		Play.CoinsOnCounter(300, 300);
+		string served = Play.Serve(0, 1, 2);
+		int earned = 3 * LevelData.coinsPerCustomer + Global.tipEarnedInCurrentLevel;
 
 		string end = Play.Commands("wait 200", "show");
 		Assert.Contains("state: LevelResultState", end);
 		Assert.Contains("ResultScreen/Ribbon/LevelStatus: Level 15 Completed", end);
-		Assert.Equal(tc + 600 + Global.seasonalEventCoinRewarded, GameManager.TC);
+		Assert.Equal(tc + earned + Global.seasonalEventCoinRewarded, GameManager.TC);
 		Assert.Equal(tg + Global.seasonalEventGemRewarded, GameManager.TG);
 		Assert.Equal(1, Global.starsAchievedPerSeasonalEvent[14]);
 		Assert.True(Global.isSeasonalEventCompleted);
 		LevelResultState result = MenuSystem.instance.GetComponent<LevelResultState>();
 		Assert.False(result.retryButton.GetComponent<UnityEngine.UI.Button>().interactable);
-		Assert.DoesNotContain("EXCEPTION", login + start + end);
+		Assert.DoesNotContain("EXCEPTION", login + start + served + end);
 	}
 }
