@@ -348,8 +348,6 @@ public class LevelTests
 		Assert.Equal(xp + 5 * 2, Global.totalXPEarned);
 		Assert.Equal(3, Global.starsAchievedPerLevel[0]);
 		Assert.Equal(2, Global.latestLevelUnlocked[0]);
-		// The process keeps the achievements: the one this win earned is left for the next test.
-		CustomAchievementsManager.customAchievements[(int)CustomAchievementsIDs.earn200MoreCoinsThanTheTargetScore].isUnlocked = false;
 		Assert.DoesNotContain("EXCEPTION", play + end);
 	}
 

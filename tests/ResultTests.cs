@@ -30,6 +30,8 @@ public class ResultTests
 		// The server switch of the rating popup (off in the shipped config).
 		Global.isRateEnabledFromServer = true;
 		LevelResultState.WinStreak = 0;
+		// The process keeps the achievements: another test's win may have earned this one.
+		CustomAchievementsManager.customAchievements[(int)CustomAchievementsIDs.earn200MoreCoinsThanTheTargetScore].isUnlocked = false;
 		// All six customers served (71 coins each, and their tips) against level 5's targets
 		// 200/300/400: three stars, over 200 above the target.
 		string served = Play.Serve(0, 1, 2, 3, 4, 5);
