@@ -651,7 +651,9 @@ public partial class CitySelectionState : MenuState
     /// Called once the popups that held the map back have closed: the carnival participation
     /// popup may surface now. With a challenge city picked and no challenge scheduled, it also
     /// triggers the week's challenge: it starts on the coming Friday at midnight by the server
-    /// clock, announced three days before.
+    /// clock, announced three days before. A start that passed while the announcement's countdown
+    /// was not running opens the challenge, and a won challenge holds the next pick only through
+    /// its own days.
     /// </summary>
     public void CheckChallengeTrigger()
     {
@@ -659,6 +661,15 @@ public partial class CitySelectionState : MenuState
         if (carnivalSurfacingCoroutine == null && MenuSystem.instance.CurrentStateID == StateID.CitySelectionState)
         {
             carnivalSurfacingCoroutine = StartCoroutine(SurfacingCarnivalParticipationPopup());
+        }
+
+        if (Global.cityIDForEnableChallenge == -1 && IsChallengeForCurrentWeekCompleted && !IsInChallengeDays())
+        {
+            // A start that has passed belongs to the won week; a start the win moved on is kept.
+            if (!string.IsNullOrEmpty(Global.ChallengeTriggerTime) && Convert.ToDateTime(Global.ChallengeTriggerTime) < SessionHandler.instance.currentTimeFromServer)
+                Global.ChallengeTriggerTime = string.Empty;
+            IsChallengeForCurrentWeekCompleted = false;
+            GetCityIDForEnableChallenge();
         }
 
         if (Global.cityIDForEnableChallenge != -1 && string.IsNullOrEmpty(Global.ChallengeTriggerTime) && MenuSystem.CheckInternetConnection())
@@ -682,6 +693,26 @@ public partial class CitySelectionState : MenuState
                 LoadAnnouncementStartTime();
             }
         }
+
+        // As the announcement's countdown does at its end.
+        if (Global.cityIDForEnableChallenge != -1 && !Global.isChallangeUnlocked[Global.cityIDForEnableChallenge] && IsInChallengeDays() && MenuSystem.CheckInternetConnection())
+        {
+            Global.isChallangeUnlocked[Global.cityIDForEnableChallenge] = true;
+            Global.SaveChallengeCityDetails();
+            settingChallengeUI();
+        }
+    }
+
+    /// <summary>
+    /// True from the challenge's start through its four days (the 96 hours of its countdown), by
+    /// the server clock.
+    /// </summary>
+    bool IsInChallengeDays()
+    {
+        if (string.IsNullOrEmpty(Global.ChallengeTriggerTime))
+            return false;
+        double days = (SessionHandler.instance.currentTimeFromServer - Convert.ToDateTime(Global.ChallengeTriggerTime)).TotalDays;
+        return days >= 0 && days < 4;
     }
 
     /// <summary>

@@ -21,9 +21,18 @@ public partial class Global
 	public static int levelNumber = 1;
 	public static int challangeLevelNumber = 1;
 	public static int seasonalEventLevelNo = 1;
-	public static int cityIDForEnableChallenge = -1;
+	/// <summary>The weekly challenge's city, -1 while none is picked; saved, as the challenge's start is.</summary>
+	public static int cityIDForEnableChallenge
+	{
+		get { return PlayerPrefs.GetInt("cityIDForEnableChallenge", -1); }
+		set { PlayerPrefs.SetInt("cityIDForEnableChallenge", value); }
+	}
 	public static int cityIDForEnableChallengeOnServer = -1;
-	public static int preCityIDForEnableChallenge = -1;
+	public static int preCityIDForEnableChallenge
+	{
+		get { return PlayerPrefs.GetInt("preCityIDForEnableChallenge", -1); }
+		set { PlayerPrefs.SetInt("preCityIDForEnableChallenge", value); }
+	}
 
 	public static int[] currentLevelNo = new int[totalCities];
 	public static int[] nextLevelNo = new int[totalCities];

@@ -186,4 +186,67 @@ public class ChallengeTests
 		Assert.False(Global.isChallengeEnabled[0]);
 		Assert.DoesNotContain("EXCEPTION", paid);
 	}
+
+	[Fact]
+	public void ALaunchAnHourIntoTheChallengeOpensItWithItsButtonAndPopup()
+	{
+		// The announcement's countdown ended while the game was closed: the challenge began an hour ago, locked.
+		string boot = ToTheMap(() => Global.ChallengeTriggerTime = DateTime.Now.AddHours(-1).ToString());
+
+		string popup = Play.Commands("wait 1.5", "show");
+		Assert.True(Global.isChallangeUnlocked[0]);
+		Assert.Contains("ChallengeModePopup/CoinCost: 500", popup);
+		string map = Play.Commands("click ChallengeCloseButton", "show");
+		Assert.Contains("City_1/ChallengeButton/TimeText: 3d:22h:5", map);
+		Assert.DoesNotContain("EXCEPTION", boot + popup + map);
+	}
+
+	[Fact]
+	public void AWonChallengeHoldsTheNextPickThroughItsDaysThenTheNextWeeksIsSet()
+	{
+		// Won (paid on the level map, its city cleared) in the challenge that began an hour ago.
+		ToTheMap(() =>
+		{
+			Global.ChallengeTriggerTime = DateTime.Now.AddHours(-1).ToString();
+			CitySelectionState.IsChallengeForCurrentWeekCompleted = true;
+			PlayerPrefsX.SetBool("isChallangeCompleted0", true);
+		});
+		Assert.Equal(-1, Global.cityIDForEnableChallenge);
+
+		// Eight days after that challenge began.
+		string data = Application.persistentDataPath;
+		Play.Commands("quit");
+		string later = Play.ReturningPlayer(() => Global.ChallengeTriggerTime = DateTime.Now.AddDays(-8).ToString(), data);
+		Assert.Equal(0, Global.cityIDForEnableChallenge);
+		Assert.False(CitySelectionState.IsChallengeForCurrentWeekCompleted);
+		DateTime start = Convert.ToDateTime(Global.ChallengeTriggerTime);
+		Assert.Equal(DayOfWeek.Friday, start.DayOfWeek);
+		Assert.InRange((start - DateTime.Now).TotalDays, 0, 7);
+		Assert.DoesNotContain("EXCEPTION", later);
+	}
+
+	[Fact]
+	public void AChallengeWonBeforeARestartIsPaidForItsOwnCityOnce()
+	{
+		// Pizza Street's challenge, its 15 levels won before the restart (its timer marked it complete,
+		// so no new draw picks it); the city saved then is the one the level map pays.
+		ToTheMap(() =>
+		{
+			PlayerPrefs.SetInt("cityIDForEnableChallenge", 1);
+			PlayerPrefsX.SetBool("CUL1", true);
+			PlayerPrefsX.SetBool("isChallangeCompleted1", true);
+			for (int i = 15; i < 30; i++)
+				PlayerPrefs.SetInt("starsChallangeAchievedPerLevel" + i, Global.Shuffle(2));
+		});
+		string[] toLevelMap = { "click City_1/Unlocked/Signboard/Frame/Play", "wait 1", "click StatPlayButton", "wait 2", "show" };
+		string paid = Play.Commands(toLevelMap);
+		Assert.Contains("MenuHUD/TotalCoins: 2200", paid);
+
+		string data = Application.persistentDataPath;
+		Play.Commands("quit");
+		Play.ReturningPlayer(null, data);
+		string again = Play.Commands(toLevelMap);
+		Assert.Contains("MenuHUD/TotalCoins: 2200", again);
+		Assert.DoesNotContain("EXCEPTION", paid + again);
+	}
 }

@@ -22,6 +22,8 @@ static class Play
 		Global.isGamePlayState = false;
 		// And in the first city, as a new process starts (the challenge announcement shows that city's reward).
 		Global.cityID = 0;
+		// The challenge city needs no reset: it is saved in the data folder, so a new folder has none
+		// and a given one keeps its player's.
 		Global.loadCitySelectionStateFromIngame = false;
 		Global.loadLevelSelectionScreen = false;
 		Global.loadInteriorUpgradeScreen = false;
@@ -38,7 +40,6 @@ static class Play
 	public static string ReturningPlayer(Action setup = null, string dataPath = null)
 	{
 		dataPath = Fresh(dataPath);
-		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
 		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
 		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
 		PlayerPrefsX.SetBool("IsPersistentStarterPackShownOnce", true);
