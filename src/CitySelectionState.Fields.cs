@@ -377,6 +377,23 @@ public partial class CitySelectionState : MenuState
         {
             PersistentStarterPackSystem.instance.CloseOfferPopup();
         }
+        else if (ChineseNewYearEvent.instance.chineseOfferPopUp.activeSelf)
+        {
+            ChineseNewYearEvent.instance.DisableChineseOfferPopUp(false);
+        }
+        else if (ChineseNewYearEvent.instance.chineseOfferEventEndPopup.activeSelf)
+        {
+            ChineseNewYearEvent.instance.DisableEventOverPopUp();
+        }
+        else if (MenuSystem.instance.GetComponent<SettingScript>().enabled)
+        {
+            // The language popup sits over settings, so it closes first.
+            SettingScript settings = MenuSystem.instance.GetComponent<SettingScript>();
+            if (settings.languageSelectPopup.activeSelf)
+                settings.OnCloseLanguageSelectionPopUp();
+            else
+                settings.OnSettingsBack();
+        }
         else if (customerSupportPopup.activeSelf)
         {
             DisableCustomerSupportPopup();

@@ -108,6 +108,25 @@ public class CityMapTests
 	}
 
 	[Fact]
+	public void TheBackKeyClosesTheServersOfferPopupsAndTheSettingsBeforeLeavingTheMap()
+	{
+		IAPMenuUIElements.OfferShownOnce = false; // another test's map may have shown it
+		ToTheMap();
+		string offers = Play.Commands("wait 3", "key Escape", "key Escape", "show");
+		Assert.DoesNotContain("OfferPopup/Title", offers);
+		Assert.DoesNotContain("OfferEndedPopup/", offers);
+		Assert.Contains("state: CitySelectionState", offers);
+
+		SettingScript settings = MenuSystem.instance.GetComponent<SettingScript>();
+		Play.Commands("CitySelectionState.OnClickSettingButton");
+		Assert.True(settings.enabled);
+		string closed = Play.Commands("key Escape", "show");
+		Assert.False(settings.enabled);
+		Assert.Contains("state: CitySelectionState", closed);
+		Assert.Contains("state: MainMenuState", Play.Commands("key Escape", "wait 2", "show"));
+	}
+
+	[Fact]
 	public void TheBackKeyIsIgnoredWhileTheMapMovesToTheLevelMap()
 	{
 		ToTheMap();
