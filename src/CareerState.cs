@@ -56,4 +56,13 @@ public class CareerState : MenuState
 		SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP);
 		MenuSystem.instance.changeState(backID, false);
 	}
+
+	void Update()
+	{
+		// Escape is also the Android back key. It is ignored while a Swrve in-app message shows.
+		if (Input.GetKeyDown(KeyCode.Escape) && !SwrveManager.GetInstance().IsIamEnabled)
+		{
+			OnBack();
+		}
+	}
 }

@@ -147,6 +147,7 @@ public class CityMapTests
 		ToTheMap();
 		string career = Play.Commands("CitySelectionState.OnClickFBButton", "wait 2", "show");
 		Assert.Contains("state: CareerState", career);
+		Assert.Contains("state: CitySelectionState", Play.Commands("key Escape", "show"));
 
 		ToTheMap();
 		string achievements = Play.Commands("CitySelectionState.OnClickCustomAchievementButton", "wait 2", "show");
