@@ -88,6 +88,20 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void ALevelOfACityWithALevelStarredPastItsLastBonusLevelEndsOnItsResult()
+	{
+		// Levels 1 to 37 starred: the bonus walk goes past level 36, the last bonus level.
+		int[] starred = new int[37];
+		for (int i = 0; i < starred.Length; i++) starred[i] = i + 1;
+		StartLevel(1, starred);
+
+		string end = Play.Commands("wait 100", "show");
+		Assert.Contains("state: LevelResultState", end);
+		Assert.Contains("ResultScreen/Ribbon/LevelStatus: Level failed", end);
+		Assert.DoesNotContain("EXCEPTION", end);
+	}
+
+	[Fact]
 	public void PauseStopsTheClockAndItsButtonsResumeRestartOnceAndQuit()
 	{
 		StartLevel(1);
