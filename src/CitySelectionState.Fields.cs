@@ -503,6 +503,8 @@ public partial class CitySelectionState : MenuState
 
         stats.challangestatScreen.SetActive(Global.isChallengeEnabled[cityID] && Global.isChallangeUnlocked[cityID]);
         stats.statsScreenHeading.gameObject.SetActive(!stats.challangestatScreen.activeSelf);
+        string heading = Localization.Get(cityKeys[cityID]);
+        stats.statsScreenHeading.text = Global.oldLanguageSelected == "Arabic" ? ArabicFixer.Fix(heading, false, false) : heading;
 
         // Never claimed: the bonus is ready. Claimed: the 24-hour countdown decides.
         bool claimed = !string.IsNullOrEmpty(Global.dailyBonusTimer[cityID]);

@@ -25,6 +25,7 @@ public class CityMapTests
 
 		string stat = Play.Commands("click City_1/Unlocked/Signboard/Frame/Play", "wait 1",
 			"click HelpButton1", "show");
+		Assert.Contains("StatScreenCanvas/StatScreen/StatHeading: Pasta Street", stat);
 		Assert.Contains("StatScreenCanvas/StatScreen/DailyBonusClaimButton/ClaimText: Claim", stat);
 		Assert.Contains("LevelRewardPopUpCanvas/LevelRewardPopUp/InfoText: Earn reward 24hrs", stat);
 
