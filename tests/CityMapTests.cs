@@ -25,6 +25,7 @@ public class CityMapTests
 
 		string stat = Play.Commands("click City_1/Unlocked/Signboard/Frame/Play", "wait 1",
 			"click HelpButton1", "show");
+		Assert.Contains("StatScreenCanvas/StatScreen/StatHeading: Pasta Street", stat);
 		Assert.Contains("StatScreenCanvas/StatScreen/DailyBonusClaimButton/ClaimText: Claim", stat);
 		Assert.Contains("LevelRewardPopUpCanvas/LevelRewardPopUp/InfoText: Earn reward 24hrs", stat);
 
@@ -108,6 +109,25 @@ public class CityMapTests
 	}
 
 	[Fact]
+	public void TheBackKeyClosesTheServersOfferPopupsAndTheSettingsBeforeLeavingTheMap()
+	{
+		IAPMenuUIElements.OfferShownOnce = false; // another test's map may have shown it
+		ToTheMap();
+		string offers = Play.Commands("wait 3", "key Escape", "key Escape", "show");
+		Assert.DoesNotContain("OfferPopup/Title", offers);
+		Assert.DoesNotContain("OfferEndedPopup/", offers);
+		Assert.Contains("state: CitySelectionState", offers);
+
+		SettingScript settings = MenuSystem.instance.GetComponent<SettingScript>();
+		Play.Commands("CitySelectionState.OnClickSettingButton");
+		Assert.True(settings.enabled);
+		string closed = Play.Commands("key Escape", "show");
+		Assert.False(settings.enabled);
+		Assert.Contains("state: CitySelectionState", closed);
+		Assert.Contains("state: MainMenuState", Play.Commands("key Escape", "wait 2", "show"));
+	}
+
+	[Fact]
 	public void TheBackKeyIsIgnoredWhileTheMapMovesToTheLevelMap()
 	{
 		ToTheMap();
@@ -128,6 +148,7 @@ public class CityMapTests
 		ToTheMap();
 		string career = Play.Commands("CitySelectionState.OnClickFBButton", "wait 2", "show");
 		Assert.Contains("state: CareerState", career);
+		Assert.Contains("state: CitySelectionState", Play.Commands("key Escape", "show"));
 
 		ToTheMap();
 		string achievements = Play.Commands("CitySelectionState.OnClickCustomAchievementButton", "wait 2", "show");
