@@ -58,4 +58,6 @@ public class QuestUIItems
 {
 	public GameObject claimButtonObject;
 	public Image achievementProgressBar;
+	public Text descriptionText;
+	public Text currentProgressText;
 }

@@ -159,8 +159,8 @@ public class AchievementsState : MenuState
 		case 16: missionUI[0].missionUIItems = new MissionsUIItems[NewMissionManager._newMissionLIst[16].Length];break;
 		}
 
-		// Rows are built only outside AgreementScene, Splash and MainMenu. In those scenes
-		// achievementUI holds null entries.
+		// Rows are built only outside AgreementScene, Splash and MainMenu. MainMenu has rows of
+		// its own (no mission rows); in the other two achievementUI holds null entries.
 		if (!SceneManager.GetActiveScene().name.Equals("AgreementScene"))
 		{
 			if (!SceneManager.GetActiveScene().name.Equals("Splash"))
@@ -238,6 +238,15 @@ public class AchievementsState : MenuState
 						missionUI[0].missionUIItems[i].tickObject = obj.GetComponent<UIForAchievement>().achievementUI.tickObject;
 						missionUI[0].missionUIItems[i].titleText = obj.GetComponent<UIForAchievement>().achievementUI.titleText;
 						missionUI[0].missionUIItems[i].xpText = obj.GetComponent<UIForAchievement>().achievementUI.xpText;
+					}
+				}
+				else
+				{
+					// MainMenu holds its own row under each grid child: achievement i is the row
+					// under child i.
+					for (int i = 0; i < achievementUI.Length; i++)
+					{
+						achievementUI[i] = achievementGrid.transform.GetChild(i).GetChild(0).GetComponent<UIForAchievement>().achievementUI;
 					}
 				}
 			}
@@ -2695,8 +2704,29 @@ public class AchievementsState : MenuState
 		missionGrid.localPosition = missionGridPos;
 	}
 
+	/// <summary>
+	/// One row per quest of today's set: what it asks, its progress and bar. A quest done and not
+	/// yet paid shows its claim button (paid when the window ends), and the gift box fills with
+	/// the quests done.
+	/// </summary>
 	public void SetQuestUI()
 	{
+		int done = 0;
+		for (int i = 0; i < questUI.Length && i < DailyQuestManager.currentQuests.Count; i++)
+		{
+			DailyQuest quest = DailyQuestManager.currentQuests[i];
+			questUI[i].descriptionText.text = Localization.ReplaceLocalize("quest" + quest.type + quest.subType, "$", quest.target.ToString());
+			questUI[i].currentProgressText.text = string.Concat(quest.progress, "/", quest.target);
+			questUI[i].achievementProgressBar.fillAmount = (float)quest.progress / quest.target;
+			bool toBePaid = CustomQuestManager.currentQuest[i].isUnlocked && !CustomQuestManager.currentQuest[i].isClaimed;
+			questUI[i].claimButtonObject.SetActive(toBePaid);
+			if (toBePaid)
+			{
+				questClaimIndicator++;
+				done++;
+			}
+		}
+		giftBoxFillAmount.fillAmount = (float)done / questUI.Length;
 	}
 
 	public void CloseGiftBox()

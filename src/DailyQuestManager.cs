@@ -109,6 +109,15 @@ public class DailyQuestManager : MonoBehaviour
 				Global.gcSourcedDouble = quest.rewardCoins;
 				Global.pcSourcedDouble = quest.rewardGems;
 				AnalyticsManager.instance.SendAnalyticsEvent(AnalyticsManager.AnalyticsEventName.quest_cleared);
+				// The quest of the same slot in the running set is done, with this reward (coins, or
+				// gems when it pays none): the quest window pays it when it ends.
+				if (i < CustomQuestManager.currentQuest.Length)
+				{
+					CustomQuestManager.currentQuest[i].isUnlocked = true;
+					CustomQuestManager.currentQuest[i].rewardAmount = quest.rewardCoins > 0 ? quest.rewardCoins : quest.rewardGems;
+					AchievementsState.currentQuestRewardAmount[i] = CustomQuestManager.currentQuest[i].rewardAmount;
+					Global.SaveQuestData();
+				}
 			}
 		}
 

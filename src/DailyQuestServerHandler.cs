@@ -19,6 +19,13 @@ public class DailyQuestServerHandler : MonoBehaviour
 		Instance = this;
 	}
 
+	// With quests on for this player, today's set loads as the game starts.
+	void Start()
+	{
+		if (Global.shouldActivateQuestForPlayer)
+			DownloadDataFromServer();
+	}
+
 	/// <summary>
 	/// Reads the quest data and starts today's quest set.
 	/// </summary>

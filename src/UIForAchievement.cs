@@ -73,6 +73,16 @@ public class UIForAchievement : MonoBehaviour
 		AnalyticsManager.instance.SendAnalyticsEvent(AnalyticsManager.AnalyticsEventName.currency_sourced);
 
 		MainMenuState.instance.UpdateTreasury();
-		MenuSystem.instance.GetComponent<AchievementsState>().UpdateUI();
+		AchievementsState state = MenuSystem.instance.GetComponent<AchievementsState>();
+		// The claim that the achievement tutorial asks for ends it and frees the claim buttons.
+		if (Global.m_bIsAchievementOnBoarding)
+		{
+			Global.m_bIsAchievementOnBoarding = false;
+			Global.isAchievementOnBoardingDone = true;
+			OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.achievementClaimBtn);
+			foreach (AchievementUI row in state.achievementUI)
+				row.claimButtonObject.transform.GetChild(0).GetComponent<Button>().enabled = true;
+		}
+		state.UpdateUI();
 	}
 }

@@ -160,7 +160,7 @@ public class ChallengeTests
 
 		string offline = Play.Commands("network off", "click ChallengeLevel_1/LevelButton", "wait 1", "show");
 		Assert.Contains("NotificationPopUp/NotificationTitleText: Oops", offline);
-		Assert.Contains("NotificationPopUp/NotificationText: Online to participate in challenge", offline);
+		Assert.Contains("NotificationPopUp/NotificationText: Go online to take part in the challenge.", offline);
 		Assert.Contains("state: LevelSelectionState", offline);
 		Assert.DoesNotContain("EXCEPTION", stat + levels + offline);
 	}

@@ -26,7 +26,7 @@ public class CityMapTests
 		string stat = Play.Commands("click City_1/Unlocked/Signboard/Frame/Play", "wait 1",
 			"click HelpButton1", "show");
 		Assert.Contains("StatScreenCanvas/StatScreen/DailyBonusClaimButton/ClaimText: Claim", stat);
-		Assert.Contains("LevelRewardPopUpCanvas/LevelRewardPopUp/InfoText: Earn reward 24hrs", stat);
+		Assert.Contains("LevelRewardPopUpCanvas/LevelRewardPopUp/InfoText: Come back every 24 hours to collect a reward in this street.", stat);
 
 		string map = Play.Commands("click HelpCloseButton", "click StatCloseButton", "show");
 		Assert.DoesNotContain("StatScreen/", map);
@@ -151,7 +151,7 @@ public class CityMapTests
 				Global.starsAchievedPerLevel[i] = 0;
 			Global.allLevelComplete = false;
 		}
-		Assert.Contains("AllLevelsCompletedPopUp/Text: Onboarding 106 Pasta Street", complete);
+		Assert.Contains("AllLevelsCompletedPopUp/Text: Well done! You have completed every level of Pasta Street.", complete);
 		Assert.DoesNotContain("CityMapScreen/", complete);
 		Assert.Contains("CityMapScreen/City_1/Unlocked/CityName: Pasta Street", closed);
 		Assert.True(PlayerPrefsX.GetBool("lastLevelPopUpShowedPerCity0"));
@@ -176,7 +176,7 @@ public class CityMapTests
 
 		string offline = Play.Commands("network off", "CitySelectionState.OnClickGooglePlayLogin", "show");
 		Assert.Contains("NotificationPopUp/NotificationTitleText: Oops", offline);
-		Assert.Contains("NotificationPopUp/NotificationText: Check internet connection 2", offline);
+		Assert.Contains("NotificationPopUp/NotificationText: Please check your internet connection and try again.", offline);
 	}
 
 	[Fact]

@@ -157,7 +157,7 @@ public class LevelMapTests
 		Assert.True(GameObject.Find("ChallengeLevel_1/LevelButton").activeInHierarchy);
 
 		string offline = Play.Commands("network off", "click ChallengeLevel_1/LevelButton", "wait 1", "show");
-		Assert.Contains("NotificationPopUp/NotificationText: Online to participate in challenge", offline);
+		Assert.Contains("NotificationPopUp/NotificationText: Go online to take part in the challenge.", offline);
 		Assert.Contains("state: LevelSelectionState", offline);
 
 		string started = Play.Commands("network on", "click ChallengeLevel_1/LevelButton", "wait 2", "show");

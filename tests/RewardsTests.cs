@@ -7,7 +7,7 @@ using Xunit;
 public class RewardsTests
 {
 	// Achievements are static data read once from PlayerPrefs: each test starts them unclaimed.
-	static void ResetAchievements()
+	internal static void ResetAchievements()
 	{
 		foreach (CustomAchievement a in CustomAchievementsManager.customAchievements)
 		{
@@ -45,7 +45,7 @@ public class RewardsTests
 			Assert.Equal(coins + 100, GameManager.TC);
 
 			string missions = Play.Commands("click MissionsTab/Off", "show");
-			Assert.Contains("MissionGrid/Slot1/AchievementRow(Clone)/Title: city1mission1", missions);
+			Assert.Contains("MissionGrid/Slot1/AchievementRow(Clone)/Title: Pasta Street mission 1", missions);
 			Assert.DoesNotContain("AchievementGrid/", missions);
 
 			string back = Play.Commands("key Escape", "wait 1", "show", "Time.get_timeScale");

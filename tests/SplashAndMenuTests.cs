@@ -81,11 +81,11 @@ public class SplashAndMenuTests
 
 		string noInternet = Play.Commands("MainMenuState.ShowNoInternetPopup", "show", "MainMenuState.DisableNotificationPopUp");
 		Assert.Contains("NotificationPopUp/NotificationTitleText: Oops", noInternet);
-		Assert.Contains("NotificationPopUp/NotificationText: Check internet connection 2", noInternet);
+		Assert.Contains("NotificationPopUp/NotificationText: Please check your internet connection and try again.", noInternet);
 		string server = Play.Commands("MainMenuState.ShowServerIssuePopUp", "show", "MainMenuState.DisableNotificationPopUp");
-		Assert.Contains("NotificationPopUp/NotificationText: Server connection failed", server);
+		Assert.Contains("NotificationPopUp/NotificationText: Could not connect to the server. Please try again later.", server);
 		string iap = Play.Commands("MainMenuState.ShowIAPServerIssuePopUp", "show", "MainMenuState.DisableNotificationPopUp", "show");
-		Assert.Contains("NotificationPopUp/NotificationText: Server connection failed iap", iap);
+		Assert.Contains("NotificationPopUp/NotificationText: Could not connect to the store. Please try again later.", iap);
 		Assert.Contains("scene: MainMenu", iap);
 
 		string maintenance = Play.Commands("MainMenuState.DisplayNotificationPopUp true \"Maintenance time\" \"Back soon\"",
@@ -201,7 +201,7 @@ public class SplashAndMenuTests
 		Player.Boot("Splash");
 
 		string popup = Play.Commands("network off", "wait 1", "ServerDataHandler.ShowInternetConnectionPopup", "show");
-		Assert.Contains("LoadingAnimator/LoadingText: Check internet connection 1", popup);
+		Assert.Contains("LoadingAnimator/LoadingText: Please check your internet connection.", popup);
 		Assert.True(ServerDataHandler.instance.internetConnectionPopup.activeSelf);
 		Assert.Equal(System.DateTime.Now.Date.AddDays(-1), ServerDataHandler.savedDate.Date);
 

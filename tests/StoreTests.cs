@@ -70,7 +70,7 @@ public class StoreTests : IDisposable
 		Assert.DoesNotContain("EXCEPTION", tap);
 
 		string offline = Play.Commands("network off", "click CoinPack2", "wait 1", "show");
-		Assert.Contains("NotificationPopUp/NotificationText: Check internet connection", offline);
+		Assert.Contains("NotificationPopUp/NotificationText: Please check your internet connection", offline);
 	}
 
 	[Fact]
@@ -131,7 +131,7 @@ public class StoreTests : IDisposable
 		Assert.Contains("FreePackMenu/FreePack5/InactiveButton/CoinReward: 300", follow);
 
 		string offline = Play.Commands("network off", "StoreMenuState.FreeRewardSelector 4", "wait 1", "show");
-		Assert.Contains("NotificationPopUp/NotificationText: Check internet connection", offline);
+		Assert.Contains("NotificationPopUp/NotificationText: Please check your internet connection", offline);
 		Assert.Equal(300, GameManager.TC);
 		Assert.DoesNotContain("EXCEPTION", tab + like + follow + offline);
 	}
@@ -192,7 +192,7 @@ public class StoreTests : IDisposable
 		// The unpaid answer ends the wait: no timeout popup follows a minute later.
 		string later = Play.Commands("wait 62", "show");
 		Assert.DoesNotContain("iap_dia_transaction_no_response", later);
-		Assert.DoesNotContain("Server connection failed", later);
+		Assert.DoesNotContain("Could not connect to the server", later);
 
 		Play.Commands("IAPMenuUIElements.PurchaseOffer special_offer_coin_1", "wait 3");
 		Assert.Equal(PurchaseProcessingResult.Complete, Purchaser.instance.ProcessPurchase(Paid("special_offer_coin_1")));

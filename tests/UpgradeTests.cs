@@ -17,7 +17,7 @@ public class UpgradeTests : IDisposable
 	}
 
 	// A returning player on Pasta Street's stat screen; setup runs on the fresh profile before the boot.
-	static string ToTheCity(Action setup = null)
+	internal static string ToTheCity(Action setup = null)
 	{
 		return Play.ReturningPlayer(() =>
 		{
@@ -124,7 +124,7 @@ public class UpgradeTests : IDisposable
 		string screen = Play.Commands("CitySelectionState.LoadExteriorUpgradeScreen", "wait 3",
 			"click ExteriorItem_1/Item", "show");
 		Assert.Contains("state: ExteriorUpgradeState", screen);
-		Assert.Contains("ExteriorItems/ExteriorItem_1/Name: speakers", screen);
+		Assert.Contains("ExteriorItems/ExteriorItem_1/Name: Speakers", screen);
 		Assert.Contains("ExteriorItems/ExteriorItem_1/Upgrad_Button/Coins: 500", screen);
 
 		string info = Play.Commands("click ExteriorItem_1/Help_Button", "wait 1", "show");
@@ -132,11 +132,11 @@ public class UpgradeTests : IDisposable
 
 		string closed = Play.Commands("click InfoCloseButton", "show");
 		Assert.DoesNotContain("ExteriorInfoPopUp/", closed);
-		Assert.Contains("ExteriorItem_1/Name: speakers", closed);
+		Assert.Contains("ExteriorItem_1/Name: Speakers", closed);
 		// With a slot selected, the back key only drops the selection.
 		string deselected = Play.Commands("click ExteriorItem_1/Item", "key Escape", "show");
 		Assert.Contains("state: ExteriorUpgradeState", deselected);
-		Assert.DoesNotContain("ExteriorItem_1/Name: speakers", deselected);
+		Assert.DoesNotContain("ExteriorItem_1/Name: Speakers", deselected);
 		// The next press leaves (a starter pack offer that opened with the screen closes first).
 		string back = Play.Commands("key Escape", "wait 3", "show");
 		if (back.Contains("state: ExteriorUpgradeState")) back = Play.Commands("key Escape", "wait 3", "show");
@@ -294,7 +294,7 @@ public class UpgradeTests : IDisposable
 		string intro = Play.Commands("CitySelectionState.LoadExteriorUpgradeScreen", "wait 2",
 			"click ExteriorItem_1/Item", "key Escape", "wait 1", "show");
 		Assert.Contains("state: ExteriorUpgradeState", intro);
-		Assert.DoesNotContain("ExteriorItem_1/Name: speakers", intro);
+		Assert.DoesNotContain("ExteriorItem_1/Name: Speakers", intro);
 		Assert.Equal(InGameBoardingIDs.buyExteriorUpgrades, OnBoarding.instance.currentBoardingID);
 
 		string tour = Play.Commands("click ExteriorTutorialOkButton", "wait 5", "click ExteriorTutorialSelectButton", "wait 1", "show");

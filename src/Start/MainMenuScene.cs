@@ -29,6 +29,22 @@ public static class MainMenuScene
 
 		CityMap(menu.GetComponent<CitySelectionState>(), mainMenu);
 		LevelMap(menu.GetComponent<LevelSelection>());
+		AchievementRows(menu.GetComponent<AchievementsState>());
+	}
+
+	// The menu's achievements screen holds its own row under each slot of its grid (the row of
+	// achievement i under slot i). The tutorial's claim prompt claims the first achievement.
+	private static void AchievementRows(AchievementsState state)
+	{
+		for (int i = 0; i < state.achievementGrid.childCount; i++)
+		{
+			Transform slot = state.achievementGrid.GetChild(i);
+			UIForAchievement row = Object.Instantiate(state.uiPrefab, slot).GetComponent<UIForAchievement>();
+			row.achievementUI.id = i;
+			row.achievementUI.achievementUIObject = slot.gameObject;
+			if (i == 0)
+				SceneKit.Add<Button>(SceneServices.onBoarding.inGameOnBoardingObjs[(int)InGameBoardingIDs.achievementClaimBtn]).onClick.AddListener(row.OnClickClaim);
+		}
 	}
 
 	private static void CityMap(CitySelectionState map, MainMenuState mainMenu)
@@ -160,6 +176,9 @@ public static class MainMenuScene
 		map.welcomeBackRewardPopUp = SceneKit.Screen("WelcomeBackRewardPopUp");
 		map.loadingScreen = SceneKit.Screen("CityLoadingScreen");
 		map.fortuneWheelGameObject = SceneKit.Screen("FortuneWheel", map.CityMapScreenCanvas);
+		// The wheel opens the fortune wheel screen; the trophy opens the achievements.
+		SceneKit.Add<Button>(map.fortuneWheelGameObject).onClick.AddListener(() => MenuSystem.instance.changeState(StateID.SlotMachineState, true));
+		SceneKit.Obj<Button>("CityMapAchievementButton", map.CityMapScreenCanvas).onClick.AddListener(map.OnClickCustomAchievementButton);
 		map.cruiseRoyalShip = SceneKit.Obj("CruiseRoyalShip", map.CityMapScreenCanvas, false);
 		map.cruiseRoyaltext = new Text[] { SceneKit.Label("CruiseRoyalText1", map.cruiseRoyalShip), SceneKit.Label("CruiseRoyalText2", map.cruiseRoyalShip) };
 		map.forSaleDiscountTag = SceneKit.Obj("ForSaleDiscountTag", map.CityMapScreenCanvas, false);
@@ -209,6 +228,13 @@ public static class MainMenuScene
 		return details;
 	}
 
+	private static GameObject MapButton(string name, LevelSelection levels, int index)
+	{
+		Button button = SceneKit.Obj<Button>(name, levels.levelSelectScreen);
+		button.onClick.AddListener(() => levels.OnClickLevelSelectionEvents(index));
+		return button.gameObject;
+	}
+
 	public static void LevelMap(LevelSelection levels)
 	{
 		levels.menuHUD = MenuObjects.hud;
@@ -217,6 +243,12 @@ public static class MainMenuScene
 		levels.levelSelectChallangeScreen = SceneKit.Screen("LevelSelectChallengeScreen");
 		levels.scrollGrid = SceneKit.Obj("LevelGrid", levels.levelSelectScreen).GetComponent<RectTransform>();
 		levels.levelSelectionScrollRect = SceneKit.Add<ScrollRect>(levels.levelSelectScreen);
+		// The map's buttons, each an OnClickLevelSelectionEvents index: 1 kitchen upgrades, 5 the
+		// exterior, 3 back to the city map, 4 the achievements (the mission button).
+		levels.upgradeButton = MapButton("UpgradeButton", levels, 1);
+		levels.exteriorUpgradeButton = MapButton("ExteriorUpgradeButton", levels, 5);
+		levels.BackButton = MapButton("LevelMapBackButton", levels, 3);
+		levels.AchievementButton = MapButton("AchievementButton", levels, 4);
 
 		// "Level_N" (N 1-based) holds the tappable button and the level's stars and truck.
 		levels.levelDetails = new LevelDetails[LevelsPerCity];

@@ -65,6 +65,8 @@ public static class RewardObjects
 			q.claimButtonObject = SceneKit.Obj("ClaimButton", row, false);
 			SceneKit.Obj<Button>("Button", q.claimButtonObject);
 			q.achievementProgressBar = SceneKit.Obj<Image>("ProgressBar", row);
+			q.descriptionText = SceneKit.Label("Description", row);
+			q.currentProgressText = SceneKit.Label("Progress", row);
 			state.questUI[i] = q;
 		}
 		GameObject giftBox = SceneKit.Obj("GiftBox", questTab);
@@ -134,7 +136,8 @@ public static class RewardObjects
 		}
 		slot.arrowLights = new Animator[] { SceneKit.Obj<Animator>("ArrowLight", wheel.gameObject) };
 
-		// The stake buttons (100, 200, 300): each starts the spin and turns the wheel.
+		// The stake buttons (100, 200, 300): each sets its stake index (the table it pays from),
+		// starts the spin and turns the wheel.
 		slot.buttonImages = new Image[3];
 		slot.buttonOnImages = new Sprite[3];
 		slot.buttonOffImages = new Sprite[3];
@@ -145,6 +148,8 @@ public static class RewardObjects
 			slot.buttonOffImages[i] = Resources.Load<Sprite>("SpinButtonOff" + (i + 1));
 			slot.buttonImages[i].sprite = slot.buttonOnImages[i];
 			Button button = SceneKit.Add<Button>(slot.buttonImages[i].gameObject);
+			int index = i;
+			button.onClick.AddListener(() => state.slotMachineButtonIndex = index);
 			button.onClick.AddListener(slot.DoRoll);
 			button.onClick.AddListener(wheel.TurnWheel);
 		}
