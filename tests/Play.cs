@@ -89,4 +89,17 @@ static class Play
 		}
 		return output;
 	}
+
+	/// <summary>Coins left on the counter of a kitchen where nobody can be served (no cooking step), as paying customers leave them.</summary>
+	public static void CoinsOnCounter(params int[] amounts)
+	{
+		GameManager game = UnityEngine.Object.FindObjectOfType<GameManager>();
+		for (int i = 0; i < amounts.Length; i++)
+		{
+			game.coins[i].transform.parent.gameObject.SetActive(true);
+			game.coins[i].SetActive(true);
+			game.coins[i].GetComponent<CoinValue>().amount = amounts[i];
+			game.coins[i].GetComponent<CoinValue>().placeID = i;
+		}
+	}
 }
