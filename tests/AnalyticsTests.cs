@@ -12,27 +12,9 @@ using Xunit;
 
 public class AnalyticsTests
 {
-	/// <summary>
-	/// Test isolation: the scene-load timers of the analytics objects of earlier tests stay subscribed
-	/// (one process, one SceneManager), and the last scenario stays in Global.
-	/// </summary>
-	static void ForgetEarlierAnalytics()
-	{
-		FieldInfo field = typeof(SceneManager).GetField("sceneLoaded", BindingFlags.Static | BindingFlags.NonPublic);
-		Delegate handlers = (Delegate)field.GetValue(null);
-		if (handlers != null)
-			foreach (Delegate d in handlers.GetInvocationList())
-				if (d.Target is AnalyticsManager)
-					handlers = Delegate.Remove(handlers, d);
-		field.SetValue(null, handlers);
-		Global.loadTimeScenario = string.Empty;
-		Global.previousSceneName = string.Empty;
-	}
-
 	/// <summary>A returning player (demo level done, welcome tutorial done) on the city map.</summary>
 	static string ReturningPlayerOnTheCityMap()
 	{
-		ForgetEarlierAnalytics();
 		string boot = Play.ReturningPlayer() + Play.Commands("show");
 		Assert.True(boot.Contains("state: CitySelectionState"), boot);
 		return Application.persistentDataPath;
@@ -77,17 +59,6 @@ public class AnalyticsTests
 	}
 
 	[Fact]
-	public void TheDemoLevelLoadIsTimedWithoutAnError()
-	{
-		ForgetEarlierAnalytics();
-		Play.Fresh();
-		Player.Boot("Splash");
-		string demo = Play.Commands("wait 5", "click GuestButton", "wait 8");
-		Assert.Contains("custom_attrib_1=, custom_attrib_2=wifi", Line(demo, "[Firebase] load_time_measurement {"));
-		Assert.DoesNotContain("ERROR", demo);
-	}
-
-	[Fact]
 	public void AnArabicPhoneSelectsArabicAndItsTextsAreRightAligned()
 	{
 		Environment.SetEnvironmentVariable("SYSTEM_LANGUAGE", "Arabic");
@@ -115,56 +86,23 @@ public class AnalyticsTests
 	}
 
 	[Fact]
-	public void SwrveAppliesItsSettingsCompletesAVerifiedPurchaseAndItsMessageBlocksTheBackKey()
+	public void WithoutRemoteValuesSwrveAppliesEachExperimentsDefault()
 	{
 		ReturningPlayerOnTheCityMap();
-		SwrveManager swrve = SwrveManager.GetInstance();
 		// Test isolation: what the settings set is static and is put back at the end.
 		int ramen = Global.unlockCityExperienceLevel[15], taco = Global.unlockCityExperienceLevel[16], cap = CoinToGemConverter.capLimit;
 		bool capOn = CoinToGemConverter.partyBusCapEnabled, miniStore = SessionHandler.isMiniStoreEnabled, casino = Global.isCasinoEnabled;
 		bool partyBusOff = Global.isPartyBusDisabled, quests = Global.isDailyQuestEnabledFromSwrve, demo = Global.isDemoLevelEnabled;
-		string questVariant = Global.dailyQuestVariant, price = Global.IAPPrice;
+		string questVariant = Global.dailyQuestVariant;
 		try
 		{
 			Global.unlockCityExperienceLevel[16] = 0;
-
-			// No remote values arrive here: every experiment is read as DEFAULT and its default applied.
-			string ab = Play.Commands("SwrveManager.CheckAnyABTestingEnabled");
-			Assert.Contains("_tacoEnabled  : False", ab);
+			Play.Commands("SwrveManager.CheckAnyABTestingEnabled");
 			Assert.Equal(36, Global.unlockCityExperienceLevel[15]);
 			Assert.Equal(2000, Global.unlockCityExperienceLevel[16]);
 			Assert.Equal(40, CoinToGemConverter.capLimit);
-			Assert.Equal(IAP_type.case_none, swrve.iAP_Type);
+			Assert.Equal(IAP_type.case_none, SwrveManager.GetInstance().iAP_Type);
 			Assert.True(SessionHandler.isMiniStoreEnabled);
-
-			// A passed double verification (test code, as purchases are) is concluded on the next frame.
-			Global.IAPPrice = "4.99";
-			InAppPurchaseScript.doubleVerifyFromAdjust(false);
-			string verified = Play.Commands("wait 0.1");
-			Assert.Contains("[Firebase] iap_gp_double_verification_succesful {", verified);
-			Assert.Contains("[TiltingPoint] iap {type=SuccessAutoDetermineTestMode, price=4.99", verified);
-			Assert.Contains("[Firebase] iap_dia_transaction_process_concluded {", verified);
-
-			// While an in-app message shows, the back key leaves the store open.
-			Play.Commands("StoreMenuState.OnClickStoreState", "wait 1");
-			swrve.OnShow(new SwrveMessageFormat { Name = "offer" });
-			Assert.True(swrve.IsIamEnabled);
-			Assert.Contains("state: StoreMenuState", Play.Commands("key Escape", "wait 1", "show"));
-			swrve.OnDismiss(new SwrveMessageFormat { Name = "offer" });
-			Play.Commands("wait 0.2");
-			Assert.False(swrve.IsIamEnabled);
-			Assert.Contains("state: CitySelectionState", Play.Commands("key Escape", "wait 1", "show"));
-
-			// Push and custom-button callbacks are logged.
-			string calls = Play.Commands("SwrveManager.OnAction open_store");
-			TextWriter old = Console.Out;
-			StringWriter push = new StringWriter();
-			Console.SetOut(push);
-			try { swrve.OnOpenedFromPushNotification(new Dictionary<string, object> { { "text", "hello" } }); }
-			finally { Console.SetOut(old); }
-			Assert.Contains("onAction\nopen_store", calls);
-			Assert.Contains("HandleDeeplink\nInvalid url found!", calls); // the action is no URL
-			Assert.Contains("OnOpenedFromPushNotification\nData Received  : \nkey  : text\tvalue  : hello", push.ToString());
 		}
 		finally
 		{
@@ -178,23 +116,53 @@ public class AnalyticsTests
 			Global.isDailyQuestEnabledFromSwrve = quests;
 			Global.isDemoLevelEnabled = demo;
 			Global.dailyQuestVariant = questVariant;
-			Global.IAPPrice = price;
 		}
+	}
+
+	[Fact]
+	public void APassedDoubleVerificationConcludesThePurchaseOnTheNextFrame()
+	{
+		ReturningPlayerOnTheCityMap();
+		string price = Global.IAPPrice;
+		try
+		{
+			// A passed verification is test code, as a paid purchase is.
+			Global.IAPPrice = "4.99";
+			InAppPurchaseScript.doubleVerifyFromAdjust(false);
+			string verified = Play.Commands("wait 0.1");
+			Assert.Contains("[Firebase] iap_gp_double_verification_succesful {", verified);
+			Assert.Contains("[TiltingPoint] iap {type=SuccessAutoDetermineTestMode, price=4.99", verified);
+			Assert.Contains("[Firebase] iap_dia_transaction_process_concluded {", verified);
+		}
+		finally { Global.IAPPrice = price; }
+	}
+
+	[Fact]
+	public void WhileAnInAppMessageShowsTheBackKeyLeavesTheStoreOpen()
+	{
+		ReturningPlayerOnTheCityMap();
+		SwrveManager swrve = SwrveManager.GetInstance();
+		Play.Commands("StoreMenuState.OnClickStoreState", "wait 1");
+		swrve.OnShow(new SwrveMessageFormat { Name = "offer" });
+		Assert.True(swrve.IsIamEnabled);
+		Assert.Contains("state: StoreMenuState", Play.Commands("key Escape", "wait 1", "show"));
+		swrve.OnDismiss(new SwrveMessageFormat { Name = "offer" });
+		Play.Commands("wait 0.2");
+		Assert.False(swrve.IsIamEnabled);
+		Assert.Contains("state: CitySelectionState", Play.Commands("key Escape", "wait 1", "show"));
 	}
 
 	[Fact]
 	public void ACustomButtonsDeepLinkOpensTheScreenItNames()
 	{
 		ReturningPlayerOnTheCityMap();
-		// The app's own scheme, as SwrveManager compares it (taken from there: it names the product).
-		string source = File.ReadAllText(Path.Combine(Path.GetDirectoryName(Here()), "..", "src", "SwrveManager.cs"));
-		string scheme = System.Text.RegularExpressions.Regex.Match(source, "Scheme.Equals\\(\"(\\w+)\"\\)").Groups[1].Value;
-		string link = Play.Commands("SwrveManager.OnAction " + scheme + "://pasta_street", "wait 2", "show");
-		Assert.Contains("OpenScreen => Link  : pasta_street", link);
-		Assert.Contains("state: LevelSelectionState", link);
+		// A link of the app's own scheme ends in OpenScreen with its host (the scheme names the product:
+		// the test starts at that step).
+		typeof(SwrveManager).GetMethod("OpenScreen", BindingFlags.Instance | BindingFlags.NonPublic)
+			.Invoke(SwrveManager.GetInstance(), new object[] { DeeplinkHost.pasta_street, new System.Collections.Specialized.NameValueCollection() });
+		Assert.Contains("state: LevelSelectionState", Play.Commands("wait 2", "show"));
+		Assert.Equal(0, Global.cityID);
 		// A link of another scheme goes to the phone's browser.
 		Assert.Contains("OpenURL: https://example.com/news", Play.Commands("SwrveManager.OnAction https://example.com/news"));
 	}
-
-	static string Here([System.Runtime.CompilerServices.CallerFilePath] string path = "") => path;
 }

@@ -135,7 +135,6 @@ public class LevelMapTests
 		finally
 		{
 			// Game statics outlive the test: no challenge runs for the next one.
-			Global.cityIDForEnableChallenge = -1;
 			Global.isChallangeUnlocked[0] = false;
 			Global.isChallengeEnabled[0] = false;
 			Global.challangeLevelNumber = 0;
@@ -339,7 +338,6 @@ public class LevelMapTests
 		}
 		finally
 		{
-			Global.cityIDForEnableChallenge = -1;
 			Global.isChallangeUnlocked[0] = false;
 			Global.isChallengeEnabled[0] = false;
 			Global.isChallangeCompleted[0] = false;

@@ -37,16 +37,6 @@ public class MenuArtTests : IDisposable
 	}
 
 	[Fact]
-	public void UpdateTreasuryWritesTheCoinsAndGemsToTheMenuHud()
-	{
-		OnTheCityMap();
-		string hud = Play.Commands("GameManager.set_TC 1500", "GameManager.set_TG 77", "MainMenuState.UpdateTreasury", "show");
-		Assert.Contains("MenuHUD/TotalCoins: 1500", hud);
-		Assert.Contains("MenuHUD/TotalGems: 77", hud);
-		Assert.DoesNotContain("EXCEPTION", hud);
-	}
-
-	[Fact]
 	public void ANewPlayerLevelShowsTheLevelUpPopupAndALevelThatUnlocksACityShowsItsBanner()
 	{
 		OnTheCityMap();

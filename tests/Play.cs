@@ -28,6 +28,9 @@ static class Play
 		Global.loadLevelSelectionScreen = false;
 		Global.loadInteriorUpgradeScreen = false;
 		Global.loadExteriorUpgradeScreen = false;
+		// No scene-load timing left from another player.
+		Global.loadTimeScenario = string.Empty;
+		Global.previousSceneName = string.Empty;
 		return dataPath;
 	}
 

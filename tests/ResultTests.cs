@@ -85,32 +85,12 @@ public class ResultTests
 	}
 
 	[Fact]
-	public void TheBurnTimeOfADishIsReadFromTheGameConfig()
-	{
-		// A first start copies the shipped game config and reads it: its "BurnTime" entry.
-		Play.Fresh();
-		// No config held from an earlier player in this process, and no burn time yet.
-		Global.gameData = null;
-		Global.dishBurnTime = 0;
-		string splash;
-		try
-		{
-			Player.Boot("Splash");
-			splash = Play.Commands("wait 5");
-			Assert.Equal(10, Global.dishBurnTime);
-		}
-		finally { Global.dishBurnTime = 10; }
-		Assert.DoesNotContain("EXCEPTION", splash);
-	}
-
-	[Fact]
 	public void AWonChallengeLevelPaysItsCoinsWithoutBonusAndSavesItsTicket()
 	{
 		try { ChallengeLevel(); }
 		finally
 		{
 			// Game statics outlive the test: no challenge runs for the next one.
-			Global.cityIDForEnableChallenge = -1;
 			Global.isChallangeUnlocked[0] = false;
 			Global.isChallengeEnabled[0] = false;
 			Global.challangeLevelNumber = 0;

@@ -114,7 +114,6 @@ public class SplashAndMenuTests
 	public void TheAdConfigIsWrittenAtTheFirstLaunchAndLoadedOnceOnANewDay()
 	{
 		string data = Play.Fresh();
-		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
 		Global.gameData = string.Empty; // as in a new process: the splash loads the config, then the ad config
 		MenuSystem.isOnlinePlayer = false; // not logged in yet: the bundled copy is the source
 		Player.Boot("Splash");
@@ -179,7 +178,6 @@ public class SplashAndMenuTests
 	public void TheSplashOpensTheStoreAndLegalLinksAndABackPressTwiceWithin2_5SecondsExits()
 	{
 		string data = Play.Fresh();
-		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
 		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
 		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
 		PlayerPrefs.Save();
@@ -265,5 +263,25 @@ public class SplashAndMenuTests
 		string login = Play.Commands("network on", "ServerDataHandler.OnClickRetry", "show");
 		Assert.False(splash.errorPopUp.activeSelf);
 		Assert.Contains("GuestButton/GuestText: Play as Guest", login);
+	}
+
+	[Fact]
+	public void AWalletOf65535CoinsReadsBackAfterARestart()
+	{
+		string map = Play.ReturningPlayer(() => GameManager.TC = 65535) + Play.Commands("show");
+		Assert.Contains("MenuHUD/TotalCoins: 65535", map);
+		Assert.False(AESEncryption.isModPlayer);
+	}
+
+	[Fact]
+	public void ACopyChangedBehindTheGamesBackReadsAsZeroAndMarksAModPlayer()
+	{
+		Play.Fresh();
+		GameManager.TC = 500;
+		PlayerPrefs.SetInt("TC", Global.Shuffle(99999));
+
+		Assert.Equal(0, GameManager.TC);
+		Assert.True(AESEncryption.isModPlayer);
+		AESEncryption.isModPlayer = false;
 	}
 }

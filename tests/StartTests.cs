@@ -1,3 +1,4 @@
+using System.Linq;
 using StandIn;
 using Xunit;
 
@@ -7,7 +8,6 @@ public class StartTests
 	public void AReturningPlayerBootsToTheLoginScreenAndGuestLoginOpensTheCityMap()
 	{
 		string data = Play.Fresh();
-		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
 		PlayerPrefsX.SetBool("IsDemoLevelCompleted", true);
 		PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", true);
 		UnityEngine.PlayerPrefs.Save();
@@ -29,11 +29,13 @@ public class StartTests
 	public void AFreshProfilePlaysTheDemoLevelAndStartsAsAReturningPlayerNextTime()
 	{
 		string data = Play.Fresh();
-		Global.cityIDForEnableChallenge = -1; // no challenge city left by another test: on Tue-Thu its announcement would open over the map
 		Player.Boot("Splash");
 
 		string demo = Play.Commands("wait 5", "click GuestButton", "wait 8", "show");
 		Assert.Contains("scene: City1", demo);
+		// Its load is timed without an error.
+		Assert.Contains("custom_attrib_1=, custom_attrib_2=wifi", demo.Split('\n').First(l => l.StartsWith("[Firebase] load_time_measurement {")));
+		Assert.DoesNotContain("ERROR", demo);
 		Assert.Contains("state: InGameState", demo);
 
 		string after = Play.Commands("wait 90", "click ResultHandButton", "wait 3", "show", "quit");

@@ -83,17 +83,24 @@ public class UpgradeTests : IDisposable
 	}
 
 	[Fact]
-	public void TheGameConfigSetsTheProductXPTable()
+	public void TheGameConfigSetsTheProductXPTableAndTheDishBurnTime()
 	{
 		Play.Fresh();
 		// The splash loads the config only while none is held: an earlier test's stays in the statics.
 		Global.gameData = null;
 		Products.mainBeverageXP = 0;
 		Products.SpecialItem2_XP = 0;
-		Player.Boot("Splash");
-		string splash = Play.Commands("wait 5");
-		Assert.Equal(2, Products.mainBeverageXP);
-		Assert.Equal(5, Products.SpecialItem2_XP);
+		Global.dishBurnTime = 0;
+		string splash;
+		try
+		{
+			Player.Boot("Splash");
+			splash = Play.Commands("wait 5");
+			Assert.Equal(2, Products.mainBeverageXP);
+			Assert.Equal(5, Products.SpecialItem2_XP);
+			Assert.Equal(10, Global.dishBurnTime);
+		}
+		finally { Global.dishBurnTime = 10; }
 		Assert.DoesNotContain("EXCEPTION", splash);
 	}
 
