@@ -58,6 +58,4 @@ public class AlpineKitchenManager : CityKitchen
 		item.GetComponent<SpriteRenderer>().sprite = dish == (int)IngredientTypes.Rosti
 			? RawLook(fryingPanRostiCombination, (int)Ingredients.Rosti) : RawLook(fryingPanSausageCombination, (int)Ingredients.RawSausage);
 	}
-
-	protected override string ItemUnlockedKey { get { return "AlpineItemUnlocked"; } }
 }

@@ -52,6 +52,4 @@ public class AsianKitchenManager : CityKitchen
 	}
 
 	protected override FryingPanCombination[][] Looks { get { return new FryingPanCombination[][] { fryingPanTofuCombination, fryingPanFishCombination, fryingPanSteakCombination }; } }
-
-	protected override string ItemUnlockedKey { get { return "AsianItemUnlocked"; } }
 }

@@ -47,6 +47,4 @@ public class BBQKitchenManager : CityKitchen
 	{
 		item.name = "PorkChops_Cooking";
 	}
-
-	protected override string ItemUnlockedKey { get { return "BBQItemUnlocked"; } }
 }

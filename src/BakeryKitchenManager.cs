@@ -16,8 +16,6 @@ public class BakeryKitchenManager : CityKitchen
 		instance = this;
 	}
 
-	protected override string ItemUnlockedKey { get { return "BakeryItemUnlocked"; } }
-
 	/// <summary>
 	/// Clears the kitchen for a new run: every station is emptied.
 	/// </summary>

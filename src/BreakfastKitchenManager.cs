@@ -52,6 +52,4 @@ public class BreakfastKitchenManager : CityKitchen
 	}
 
 	protected override FryingPanCombination[][] Looks { get { return new FryingPanCombination[][] { fryingPanBaconCombination, fryingPanEggCombination, fryingPanSausageCombination }; } }
-
-	protected override string ItemUnlockedKey { get { return "BreakfastItemUnlocked"; } }
 }

@@ -12,6 +12,4 @@ public class BubbleTeaKitchenManager : CityKitchen
 	{
 		instance = this;
 	}
-
-	protected override string ItemUnlockedKey { get { return "BubbleTeaItemUnlocked"; } }
 }

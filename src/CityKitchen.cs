@@ -1,18 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// What the kitchen managers of every city share: the kitchen's cooking slots (FryingPanDetails),
-/// what its stations, plates and counters hold during a level, and the items that a level
-/// unlocks. Each city's manager derives from it and adds its own instance, sprites and clean-up.
+/// What the kitchen managers of every city share: the kitchen's cooking slots (FryingPanDetails)
+/// and the items that a level unlocks. Each city's manager derives from it and adds its own instance, sprites and clean-up.
 /// </summary>
 public abstract class CityKitchen : MonoBehaviour
 {
 	// Every cooking slot of the kitchen.
 	public FryingPanDetails[] fryingPan = new FryingPanDetails[0];
-
-	// What the kitchen's stations, plates and counters hold during a level (a dish or ingredient
-	// put there): active while it is there.
-	public GameObject[] stationItems = new GameObject[0];
 
 	// Items that a level introduces, with the level (1-based in the city) that unlocks each.
 	// Entry i also sets the unlock flag i of the upgrade screen (see UnlockFlag).
@@ -27,15 +22,7 @@ public abstract class CityKitchen : MonoBehaviour
 	public static FryingPanDetails panInHand;
 
 	/// <summary>
-	/// The start of the PlayerPrefs keys that keep the city's unlocked items ("&lt;City&gt;ItemUnlocked"
-	/// followed by the item's index). A city that keeps its unlocks elsewhere overrides UnlockFlag
-	/// instead.
-	/// </summary>
-	protected virtual string ItemUnlockedKey { get { return null; } }
-
-	/// <summary>
-	/// Clears the kitchen for a new level: every pan is emptied with its cooking stopped, and
-	/// whatever sits on the stations, plates and counters is put away.
+	/// Clears the kitchen for a new level: every pan is emptied with its cooking stopped.
 	/// </summary>
 	public virtual void ResetProgress()
 	{
@@ -46,13 +33,6 @@ public abstract class CityKitchen : MonoBehaviour
 				fryingPan[i].ResetAfterPuttingInRightPlace();
 				fryingPan[i].fryingParticle.Stop();
 				fryingPan[i].fryingParticle.gameObject.SetActive(false);
-			}
-		}
-		for (int i = 0; i < stationItems.Length; i++)
-		{
-			if (stationItems[i] != null)
-			{
-				stationItems[i].SetActive(false);
 			}
 		}
 	}
@@ -133,14 +113,9 @@ public abstract class CityKitchen : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Marks item i as unlocked for the upgrade screen: kept in PlayerPrefs under ItemUnlockedKey
-	/// and the index (only an entry that has an item slot).
+	/// Marks item i as unlocked for the upgrade screen, in the flags that the city's lock code reads.
 	/// </summary>
 	protected virtual void UnlockFlag(int i)
 	{
-		if (i < unlockableItems.Length)
-		{
-			PlayerPrefs.SetInt(ItemUnlockedKey + i, 1);
-		}
 	}
 }

@@ -41,6 +41,4 @@ public class FishAndChipsKitchenManager : CityKitchen
 	}
 
 	protected override FryingPanCombination[][] Looks { get { return new FryingPanCombination[][] { fryingPanCodCombination }; } }
-
-	protected override string ItemUnlockedKey { get { return "FishAndChipsItemUnlocked"; } }
 }

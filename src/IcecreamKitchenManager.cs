@@ -17,8 +17,6 @@ public class IcecreamKitchenManager : CityKitchen
 		instance = this;
 	}
 
-	protected override string ItemUnlockedKey { get { return "IcecreamItemUnlocked"; } }
-
 	/// <summary>
 	/// Silences the kitchen's machines (at the end of a level).
 	/// </summary>

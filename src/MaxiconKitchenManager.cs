@@ -58,8 +58,6 @@ public class MaxiconKitchenManager : CityKitchen
 
 	protected override FryingPanCombination[][] Looks { get { return new FryingPanCombination[][] { fryingPanQuesadillaCombination, fryingPanChickenSteakCombination, fryingPanChickenChimichangaCombination }; } }
 
-	protected override string ItemUnlockedKey { get { return "TexMexItemUnlocked"; } }
-
 	/// <summary>
 	/// True when no dish or ingredient was left on a pan at the end of the level.
 	/// </summary>

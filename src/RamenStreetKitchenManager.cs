@@ -46,6 +46,4 @@ public class RamenStreetKitchenManager : CityKitchen
 	{
 		item.name = "Noodles_Cooking";
 	}
-
-	protected override string ItemUnlockedKey { get { return "RamenStreetItemUnlocked"; } }
 }

@@ -74,8 +74,6 @@ public class SandwichKitchenManager : CityKitchen
 		instance = this;
 	}
 
-	protected override string ItemUnlockedKey { get { return "SandwichItemUnlocked"; } }
-
 	/// <summary>
 	/// Puts every sandwich that is being carried back on its grill (level end).
 	/// </summary>

@@ -51,24 +51,14 @@ public class SpaceStreetKitchenManager : CityKitchen
 
 	protected override FryingPanCombination[][] Looks { get { return new FryingPanCombination[][] { fryingPanStarSteakCombination, fryingPanGrilledSpaceCrabCombination, fryingPanAstroBurritoCombination }; } }
 
-	protected override string ItemUnlockedKey { get { return "SpaceStreetItemUnlocked"; } }
-
 	/// <summary>
-	/// True when the level ends with no dish or ingredient left behind: every pan is empty and
-	/// nothing sits on the plates and counters.
+	/// True when the level ends with no dish or ingredient left behind: every pan is empty.
 	/// </summary>
 	public bool CheckForDishRemainAtLevelEnd()
 	{
 		for (int i = 0; i < fryingPan.Length; i++)
 		{
 			if (fryingPan[i] != null && !fryingPan[i].IsEmpty)
-			{
-				return false;
-			}
-		}
-		for (int i = 0; i < stationItems.Length; i++)
-		{
-			if (stationItems[i] != null && stationItems[i].activeSelf)
 			{
 				return false;
 			}

@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 public class TacoCooking : MonoBehaviour
 {
-	public bool isCooking = false;
-
 	/// <summary>
 	/// Stops the cooker's running timers; what it holds stays.
 	/// </summary>
@@ -14,6 +12,5 @@ public class TacoCooking : MonoBehaviour
 	{
 		CancelInvoke();
 		StopAllCoroutines();
-		isCooking = false;
 	}
 }

@@ -18,8 +18,6 @@ public class TacoKitchenManager : CityKitchen
 		instance = this;
 	}
 
-	protected override string ItemUnlockedKey { get { return "TacoItemUnlocked"; } }
-
 	/// <summary>
 	/// Ends the level's cooking: every cooker stops.
 	/// </summary>

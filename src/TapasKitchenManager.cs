@@ -56,6 +56,4 @@ public class TapasKitchenManager : CityKitchen
 	}
 
 	protected override FryingPanCombination[][] Looks { get { return new FryingPanCombination[][] { fryingPanCalamariCombination, fryingPanPatatasBravasCombination, fryingPanChickenChorizoCombination, fryingPanPadronPepperCombination }; } }
-
-	protected override string ItemUnlockedKey { get { return "TapasItemUnlocked"; } }
 }

@@ -12,6 +12,4 @@ public class WaffleKitchenManager : CityKitchen
 	{
 		instance = this;
 	}
-
-	protected override string ItemUnlockedKey { get { return "WaffleItemUnlocked"; } }
 }
