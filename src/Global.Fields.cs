@@ -75,7 +75,12 @@ public partial class Global
 	public static bool[] Lfirebase_Completed = new bool[totalCities];
 	public static int[] totalCoinsEarnedPerChallengeLocation = new int[totalCities];
 	public static int[] totalGemsEarnedPerChallengeLocation = new int[totalCities];
-	public static int challengeCountForAnalytics;
+	/// <summary>Challenges cleared in all; saved.</summary>
+	public static int challengeCountForAnalytics
+	{
+		get { return PlayerPrefs.GetInt("challengeCountForAnalytics", 0); }
+		set { PlayerPrefs.SetInt("challengeCountForAnalytics", value); }
+	}
 	public static bool ChallengeFirstTime = true;
 
 	public static bool isSeasonalEventEnabled;
@@ -150,7 +155,12 @@ public partial class Global
 	public static string currentOfferTriggerDate;
 	public static string IAPCurrencyCode;
 	public static string IAPPrice;
-	public static double totalUsdSpentOnIap;
+	/// <summary>The player's purchases in USD in all; saved.</summary>
+	public static double totalUsdSpentOnIap
+	{
+		get { return PlayerPrefs.GetFloat("totalUsdSpentOnIap", 0); }
+		set { PlayerPrefs.SetFloat("totalUsdSpentOnIap", (float)value); }
+	}
 	public static int totalOffersCompleted;
 	public static int tempPurchasesDone;
 	public static List<string> userFBAgeRange = new List<string>();
@@ -168,10 +178,25 @@ public partial class Global
 	public static bool isPlayerLevelUp;
 	public static bool isShowingDailyReward;
 	public static bool allLevelComplete;
-	public static bool isGiftBoxClaimed;
-	public static bool isGoogleplayLoggedinOnceFreenCoin;
+	/// <summary>The quest gift box pays once; saved.</summary>
+	public static bool isGiftBoxClaimed
+	{
+		get { return PlayerPrefsX.GetBool("isGiftBoxClaimed", false); }
+		set { PlayerPrefsX.SetBool("isGiftBoxClaimed", value); }
+	}
+	/// <summary>The Google Play free coins are earned once; saved.</summary>
+	public static bool isGoogleplayLoggedinOnceFreenCoin
+	{
+		get { return PlayerPrefsX.GetBool("isGoogleplayLoggedinOnceFreenCoin", false); }
+		set { PlayerPrefsX.SetBool("isGoogleplayLoggedinOnceFreenCoin", value); }
+	}
 	public static bool isSpecialOfferStarterPackAutoPitch;
-	public static bool Enable_count;
+	/// <summary>The rating popup after level 6 shows once; saved.</summary>
+	public static bool Enable_count
+	{
+		get { return PlayerPrefsX.GetBool("Enable_count", false); }
+		set { PlayerPrefsX.SetBool("Enable_count", value); }
+	}
 	public static bool m_bIsAchievementOnBoarding;
 	public static bool m_bIsRefreshFromSettings;
 	public static bool autoEnableQuestPopup;
@@ -184,13 +209,41 @@ public partial class Global
 	public static bool questFTUE;
 	public static bool questNotification;
 	public static bool isDailyQuestOpenFromOnBoarding;
-	public static bool isDailyQuestGeneralOnBoardingDone;
-	public static bool isLevelUpOnBoardingDone;
+	/// <summary>Saved, as the other onboarding flags.</summary>
+	public static bool isDailyQuestGeneralOnBoardingDone
+	{
+		get { return PlayerPrefsX.GetBool("isDailyQuestGeneralOnBoardingDone", false); }
+		set { PlayerPrefsX.SetBool("isDailyQuestGeneralOnBoardingDone", value); }
+	}
+	/// <summary>Saved, as the other onboarding flags.</summary>
+	public static bool isLevelUpOnBoardingDone
+	{
+		get { return PlayerPrefsX.GetBool("isLevelUpOnBoardingDone", false); }
+		set { PlayerPrefsX.SetBool("isLevelUpOnBoardingDone", value); }
+	}
 	public static bool isBurnedPastaOnBoardingDone;
-	public static int specificQuestLocationIndex;
-	public static bool ow_engagement_1;
-	public static bool ow_engagement_2;
-	public static bool ow_engagement_3;
+	/// <summary>The quest location's turn, moved on each quest day; saved.</summary>
+	public static int specificQuestLocationIndex
+	{
+		get { return PlayerPrefs.GetInt("specificQuestLocationIndex", 0); }
+		set { PlayerPrefs.SetInt("specificQuestLocationIndex", value); }
+	}
+	/// <summary>The engagement events fire once each; saved.</summary>
+	public static bool ow_engagement_1
+	{
+		get { return PlayerPrefsX.GetBool("ow_engagement_1", false); }
+		set { PlayerPrefsX.SetBool("ow_engagement_1", value); }
+	}
+	public static bool ow_engagement_2
+	{
+		get { return PlayerPrefsX.GetBool("ow_engagement_2", false); }
+		set { PlayerPrefsX.SetBool("ow_engagement_2", value); }
+	}
+	public static bool ow_engagement_3
+	{
+		get { return PlayerPrefsX.GetBool("ow_engagement_3", false); }
+		set { PlayerPrefsX.SetBool("ow_engagement_3", value); }
+	}
 	#endregion
 
 	#region Level run scratch

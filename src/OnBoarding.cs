@@ -28,6 +28,28 @@ public class OnBoarding : MonoBehaviour
 		instance = this;
 	}
 
+	/// <summary>
+	/// A tap on a prompt (or back while one plays) raises Global.isTapped: a step that waits for
+	/// the tap moves on to its next step, the last level-up message to the tutorial's end.
+	/// </summary>
+	void Update()
+	{
+		if (!Global.isTapped)
+			return;
+		Global.isTapped = false;
+		InGameBoardingIDs id = currentBoardingID;
+		if (id == InGameBoardingIDs.LevelSelectionTapLevel1 || id == InGameBoardingIDs.levelUpMsg1)
+		{
+			HideInGameOnBoarding(id);
+			DisplayInGameOnBoarding(id == InGameBoardingIDs.levelUpMsg1 ? InGameBoardingIDs.levelUpMsg2 : InGameBoardingIDs.LevelSelectionTapLevel1Again);
+		}
+		else if (id == InGameBoardingIDs.levelUpMsg2)
+		{
+			HideInGameOnBoarding(id);
+			Global.isLevelUpOnBoardingDone = true;
+		}
+	}
+
 	private GameObject GetObject(InGameBoardingIDs id)
 	{
 		int index = (int)id;

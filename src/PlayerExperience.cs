@@ -59,10 +59,11 @@ public static class PlayerExperience
 		{
 			PL = level;
 			Global.playerXPLevel = level;
+			ShowLevelOnPopups(level);
 		}
 	}
 
-	/// <summary>Shows PL, PX against the next level and the XP bar on the menu and in-game HUDs.</summary>
+	/// <summary>Shows PL, PX against the next level and the XP bar on the menu and in-game HUDs, and PL on the level-up popups.</summary>
 	public static void SetHUDValue()
 	{
 		MainMenuState menu = MainMenuState.instance;
@@ -85,6 +86,19 @@ public static class PlayerExperience
 			menu.inGameHudPlayerXpCurrentProgress.text = progress;
 		if (menu.inGameHudPlayerXpProgressBar != null)
 			menu.inGameHudPlayerXpProgressBar.fillAmount = fill;
+		ShowLevelOnPopups(level);
+	}
+
+	/// <summary>The level-up popups show the level reached.</summary>
+	private static void ShowLevelOnPopups(int level)
+	{
+		MainMenuState menu = MainMenuState.instance;
+		if (menu == null)
+			return;
+		if (menu.playerLevelText != null)
+			menu.playerLevelText.text = level.ToString();
+		if (menu.playerLevelTextCityUnlock != null)
+			menu.playerLevelTextCityUnlock.text = level.ToString();
 	}
 
 	/// <summary>

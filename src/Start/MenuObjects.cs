@@ -93,8 +93,13 @@ public static class MenuObjects
 		SceneServices.game.progressBarAllPatchDownloads = SceneKit.Obj<Image>("ProgressBar", state.assetDownloadingScreenWithInternet);
 		SceneServices.game.progressTextAllPatchDownloads = SceneKit.Label("ProgressText", state.assetDownloadingScreenWithInternet);
 
+		// The level-up popups: the new level and the close button (On Click DisableLevelUpButton).
 		state.playerLevelUpScreen = SceneKit.Screen("PlayerLevelUpScreen");
+		state.playerLevelText = SceneKit.Label("LevelText", state.playerLevelUpScreen);
+		SceneKit.Obj<Button>("LevelUpCloseButton", state.playerLevelUpScreen).onClick.AddListener(state.DisableLevelUpButton);
 		state.newCityUnlockLevelUpScreen = SceneKit.Screen("NewCityUnlockLevelUpScreen");
+		state.playerLevelTextCityUnlock = SceneKit.Label("LevelText", state.newCityUnlockLevelUpScreen);
+		SceneKit.Obj<Button>("CityUnlockCloseButton", state.newCityUnlockLevelUpScreen).onClick.AddListener(state.DisableLevelUpButton);
 		state.textPopUp = SceneKit.Screen("TextPopUp");
 		state.popupText = SceneKit.Label("PopupText", state.textPopUp);
 		state.textPopUpOkButtons = SceneKit.Many("TextPopUpOkButton", 3, state.textPopUp, false);

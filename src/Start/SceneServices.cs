@@ -49,8 +49,12 @@ public static class SceneServices
 		onBoarding = SceneKit.Obj<OnBoarding>("OnBoarding");
 		GameObject prompts = SceneKit.Canvas("OnBoardingPrompts", onBoarding.gameObject);
 		onBoarding.inGameOnBoardingObjs = new GameObject[264];
+		// A tap on a prompt: On Click MainMenuState.OnTapOnBoarding.
 		for (int i = 0; i < onBoarding.inGameOnBoardingObjs.Length; i++)
+		{
 			onBoarding.inGameOnBoardingObjs[i] = SceneKit.Obj("OnBoarding" + i, prompts, false);
+			SceneKit.Add<Button>(onBoarding.inGameOnBoardingObjs[i]).onClick.AddListener(() => MainMenuState.instance.OnTapOnBoarding());
+		}
 
 		SceneKit.Obj<UpgradeManager>("UpgradeManager");
 		adManager = SceneKit.Obj<AdManager>("AdManager");

@@ -1,0 +1,55 @@
+using Xunit;
+
+// Issue 17: tutorial prompts that move on when tapped, the level-up popup, tutorial flags saved with the profile.
+public class TutorialTests
+{
+	[Fact]
+	public void AfterTheDemoATapOnTheHintLetsLevel1Start()
+	{
+		// The demo is done but not the map's welcome onboarding: its hint holds the level taps.
+		string held = Play.ReturningPlayer(() => PlayerPrefsX.SetBool("isWelcomingOnBoardingDone", false)) +
+			Play.Commands("click City_1/Unlocked/Signboard/Frame/Play", "wait 1", "click StatPlayButton", "wait 2",
+				"click Level_1/LevelButton", "wait 2", "show");
+		Assert.Contains("state: LevelSelectionState", held);
+
+		// OnBoarding7 is LevelSelectionTapLevel1: the tap moves it to LevelSelectionTapLevel1Again.
+		string started = Play.Commands("click OnBoarding7", "click Level_1/LevelButton", "wait 3", "show");
+		Assert.Contains("scene: City1", started);
+		Assert.True(Global.isWelcomingOnBoardingDone);
+		Assert.DoesNotContain("EXCEPTION", held + started);
+	}
+
+	[Fact]
+	public void ALevelUpShowsTheNewLevelAndItsButtonClosesItOnceBothMessagesAreTapped()
+	{
+		Play.ReturningPlayer();
+		string up = Play.Commands("PlayerExperience.set_PX 150", "PlayerExperience.IncreaseXPForSourceAndSync",
+			"MainMenuState.ShowPlayerLevelUp", "wait 2", "click LevelUpCloseButton", "show");
+		Assert.Contains("PlayerLevelUpScreen/LevelText: 2", up);
+
+		// levelUpMsg1 (OnBoarding30) then levelUpMsg2 (OnBoarding31) end the tutorial.
+		string closed = Play.Commands("click OnBoarding30", "click OnBoarding31", "click LevelUpCloseButton", "show");
+		Assert.DoesNotContain("PlayerLevelUpScreen/", closed);
+		Assert.False(Global.isPlayerLevelUp);
+		Assert.DoesNotContain("ERROR", up + closed);
+	}
+
+	[Fact]
+	public void TheQuestTutorialStaysDoneAfterARestartAndTheNewDaysQuestsShow()
+	{
+		string data = Play.Fresh();
+		Play.ReturningPlayer(null, data);
+		Play.Commands("click City_1/Unlocked/Signboard/Frame/Play", "wait 1", "click StatPlayButton", "wait 2",
+			"click DailyQuestButton", "click QuestCloseButton", "quit");
+
+		Play.ReturningPlayer(null, data);
+		string again = Play.Commands("click City_1/Unlocked/Signboard/Frame/Play", "wait 1", "click StatPlayButton", "wait 2",
+			"LevelSelection.ShowQuestUIOnRefresh", "wait 1", "show");
+		Assert.False(OnBoarding.instance.onBoardingPlaying);
+		Assert.Contains("QuestUI/AchievementsProgress: ", again);
+
+		// The flag is the profile's: a new player has not done it.
+		Play.Fresh();
+		Assert.False(Global.isDailyQuestGeneralOnBoardingDone);
+	}
+}
