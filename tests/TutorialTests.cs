@@ -42,9 +42,9 @@ public class TutorialTests
 		Play.Commands("click City_1/Unlocked/Signboard/Frame/Play", "wait 1", "click StatPlayButton", "wait 2",
 			"click DailyQuestButton", "click QuestCloseButton", "quit");
 
-		Play.ReturningPlayer(null, data);
-		string again = Play.Commands("click City_1/Unlocked/Signboard/Frame/Play", "wait 1", "click StatPlayButton", "wait 2",
-			"LevelSelection.ShowQuestUIOnRefresh", "wait 1", "show");
+		// The next session is on a new day: the level map opens that day's quests by itself.
+		Play.ReturningPlayer(() => UnityEngine.PlayerPrefs.SetString("DailyQuestDate", ""), data);
+		string again = Play.Commands("click City_1/Unlocked/Signboard/Frame/Play", "wait 1", "click StatPlayButton", "wait 2", "show");
 		Assert.False(OnBoarding.instance.onBoardingPlaying);
 		Assert.Contains("QuestUI/AchievementsProgress: ", again);
 
