@@ -20,8 +20,6 @@ public class OnBoarding : MonoBehaviour
 	public float timeBeforeOnBoarding;
 	public bool orderedPastaFirstTime;
 	public bool burnedPastaFirstTime;
-	/// <summary>The pan whose sauce burnt for the burnt-sauce tutorial.</summary>
-	public int burntPanID = -1;
 
 	void Awake()
 	{
@@ -89,10 +87,9 @@ public class OnBoarding : MonoBehaviour
 		DisplayInGameOnBoarding(id);
 	}
 
-	/// <summary>Shows the burnt-sauce prompt for the pan whose sauce burnt.</summary>
+	/// <summary>Shows the burnt-sauce prompt (panID: the pan whose sauce burnt).</summary>
 	public void DisplayBurntSauceTutorial(int panID)
 	{
-		burntPanID = panID;
 		DisplayInGameOnBoarding(InGameBoardingIDs.sauceBurnedMsg);
 	}
 }

@@ -68,26 +68,14 @@ public class ProductUpgradeDetails
 /// upgrade level.
 /// </summary>
 [Serializable]
-public class UpgradeDetailsForKitchen
+public class UpgradeDetailsForKitchen : UpgradeDetailsForIngredients
 {
 	public string name;
 	public int id;
-	public string[] itemSpriteName;
-	public Sprite[] itemSprite;
 	public string[] itemDescription;
 	public string[] itemInfoString;
-	public Transform xpObject;
-	public GameObject itemInfo;
-	public ParticleSystem upgradeEffect;
-	public GameObject highLight;
-	public GameObject[] upgradeLevelIndicator;
-	public Image itemImage;
 	public Text itemDescriptionText;
 	public Text itemInfoText;
-	public Text coinForUpgrade;
-	public Text goldForUpgrade;
-	public Animator itemAnimator;
-	public Text xpText;
 
 	public UpgradeDetailsForKitchen()
 	{
@@ -96,7 +84,8 @@ public class UpgradeDetailsForKitchen
 
 /// <summary>
 /// One ingredient cell (a child of the ingredients grid, itemInfo's parent); laid out as the
-/// appliance cell.
+/// appliance cell. Its parts are those that every upgrade cell has: the appliance and product
+/// cells extend it.
 /// </summary>
 [Serializable]
 public class UpgradeDetailsForIngredients
@@ -124,20 +113,8 @@ public class UpgradeDetailsForIngredients
 /// the ingredient cell, plus the gem price of a special-item refill.
 /// </summary>
 [Serializable]
-public class UpgradeDetailsForProduct
+public class UpgradeDetailsForProduct : UpgradeDetailsForIngredients
 {
-	public string[] itemSpriteName;
-	public Sprite[] itemSprite;
-	public Transform xpObject;
-	public GameObject itemInfo;
-	public ParticleSystem upgradeEffect;
-	public GameObject highLight;
-	public GameObject[] upgradeLevelIndicator;
-	public Image itemImage;
-	public Text coinForUpgrade;
-	public Text goldForUpgrade;
-	public Animator itemAnimator;
-	public Text xpText;
 	public Text gemForRefill;
 
 	public UpgradeDetailsForProduct()

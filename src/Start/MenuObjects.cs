@@ -145,20 +145,11 @@ public static class MenuObjects
 		state.kitchenUpgradeDetails[0].upgradeDetailsForKitchen = new UpgradeDetailsForKitchen[8];
 		for (int i = 0; i < 8; i++)
 		{
-			UpgradeDetailsForKitchen d = new UpgradeDetailsForKitchen();
+			UpgradeDetailsForKitchen d = Cell<UpgradeDetailsForKitchen>("Appliance_" + (i + 1), state.appliancesGrid.gameObject);
 			d.id = i;
 			d.name = "appliance" + (i + 1);
-			d.itemInfo = UpgradeCell("Appliance_" + (i + 1), state.appliancesGrid.gameObject);
-			d.itemSpriteName = new string[0];
-			d.itemSprite = new Sprite[4];
 			d.itemDescription = new string[] { string.Empty };
 			d.itemInfoString = new string[] { string.Empty };
-			d.upgradeLevelIndicator = Levels(d.itemInfo);
-			d.highLight = Part(d.itemInfo, "../HighLight").gameObject;
-			d.itemImage = Part(d.itemInfo, "../Image").GetComponent<Image>();
-			d.coinForUpgrade = Part(d.itemInfo, "CoinPrice/Coins").GetComponent<Text>();
-			d.goldForUpgrade = Part(d.itemInfo, "GemPrice/Gems").GetComponent<Text>();
-			d.xpText = Part(d.itemInfo, "XP").GetComponent<Text>();
 			d.itemDescriptionText = Part(d.itemInfo, "DescriptionBox/Description").GetComponent<Text>();
 			d.itemInfoText = Part(d.itemInfo, "Info").GetComponent<Text>();
 			state.kitchenUpgradeDetails[0].upgradeDetailsForKitchen[i] = d;
@@ -167,32 +158,13 @@ public static class MenuObjects
 		state.ingredientUpgradeDetails[0].upgradeDetailsForIngredients = new UpgradeDetailsForIngredients[8];
 		for (int i = 0; i < 8; i++)
 		{
-			UpgradeDetailsForIngredients d = new UpgradeDetailsForIngredients();
-			d.itemInfo = UpgradeCell("Ingredient_" + (i + 1), state.ingredientsGrid.gameObject);
-			d.itemSpriteName = new string[0];
-			d.itemSprite = new Sprite[4];
-			d.upgradeLevelIndicator = Levels(d.itemInfo);
-			d.highLight = Part(d.itemInfo, "../HighLight").gameObject;
-			d.itemImage = Part(d.itemInfo, "../Image").GetComponent<Image>();
-			d.coinForUpgrade = Part(d.itemInfo, "CoinPrice/Coins").GetComponent<Text>();
-			d.goldForUpgrade = Part(d.itemInfo, "GemPrice/Gems").GetComponent<Text>();
-			d.xpText = Part(d.itemInfo, "XP").GetComponent<Text>();
-			state.ingredientUpgradeDetails[0].upgradeDetailsForIngredients[i] = d;
+			state.ingredientUpgradeDetails[0].upgradeDetailsForIngredients[i] = Cell<UpgradeDetailsForIngredients>("Ingredient_" + (i + 1), state.ingredientsGrid.gameObject);
 		}
 		state.productUpgradeDetails = new ProductUpgradeDetails[] { new ProductUpgradeDetails() };
 		state.productUpgradeDetails[0].upgradeDetailsForProduct = new UpgradeDetailsForProduct[6];
 		for (int i = 0; i < 6; i++)
 		{
-			UpgradeDetailsForProduct d = new UpgradeDetailsForProduct();
-			d.itemInfo = UpgradeCell("Product_" + (i + 1), productsGrid);
-			d.itemSpriteName = new string[0];
-			d.itemSprite = new Sprite[4];
-			d.upgradeLevelIndicator = Levels(d.itemInfo);
-			d.highLight = Part(d.itemInfo, "../HighLight").gameObject;
-			d.itemImage = Part(d.itemInfo, "../Image").GetComponent<Image>();
-			d.coinForUpgrade = Part(d.itemInfo, "CoinPrice/Coins").GetComponent<Text>();
-			d.goldForUpgrade = Part(d.itemInfo, "GemPrice/Gems").GetComponent<Text>();
-			d.xpText = Part(d.itemInfo, "XP").GetComponent<Text>();
+			UpgradeDetailsForProduct d = Cell<UpgradeDetailsForProduct>("Product_" + (i + 1), productsGrid);
 			d.gemForRefill = SceneKit.Label("RefillGems", d.itemInfo.transform.parent.gameObject);
 			state.productUpgradeDetails[0].upgradeDetailsForProduct[i] = d;
 		}
@@ -290,6 +262,22 @@ public static class MenuObjects
 	// the texts, the coin and gem prices (each in a holder shown or hidden with its price), the XP,
 	// the "Faster Text" note, the buy glow lit while the next level is affordable (its second-to-last
 	// child) and the new-item tag that some cities hide after a purchase (its last child).
+	/// <summary>An upgrade cell of the grid with the parts that every cell has.</summary>
+	private static T Cell<T>(string name, GameObject grid) where T : UpgradeDetailsForIngredients, new()
+	{
+		T d = new T();
+		d.itemInfo = UpgradeCell(name, grid);
+		d.itemSpriteName = new string[0];
+		d.itemSprite = new Sprite[4];
+		d.upgradeLevelIndicator = Levels(d.itemInfo);
+		d.highLight = Part(d.itemInfo, "../HighLight").gameObject;
+		d.itemImage = Part(d.itemInfo, "../Image").GetComponent<Image>();
+		d.coinForUpgrade = Part(d.itemInfo, "CoinPrice/Coins").GetComponent<Text>();
+		d.goldForUpgrade = Part(d.itemInfo, "GemPrice/Gems").GetComponent<Text>();
+		d.xpText = Part(d.itemInfo, "XP").GetComponent<Text>();
+		return d;
+	}
+
 	private static GameObject UpgradeCell(string name, GameObject grid)
 	{
 		GameObject cell = SceneKit.Obj(name, grid);
