@@ -991,6 +991,19 @@ public class ServerDataHandler : MonoBehaviour
 	#endregion
 
 	#region PUBLIC_METHODS
+	/// <summary>
+	/// The backend's answer to a login: the player plays online in the login's mode, and the splash
+	/// goes on to the next scene, with the IAP handler created first when none exists (as offline).
+	/// </summary>
+	public void OnBackendLogin()
+	{
+		Global.analytics_playerMode = PBManager.User.mode;
+		MenuSystem.isOnlinePlayer = true;
+		if (ServerIAPHandler.Instance == null && !Global.isUpdateAvailableForAndroid)
+			new GameObject("ServerIAPHandler").AddComponent<ServerIAPHandler>();
+		LoadNextScene();
+	}
+
 	public void GuestLogin()
 	{
 		Global.previousSceneName = SceneNames.Splash.ToString();

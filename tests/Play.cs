@@ -15,6 +15,8 @@ static class Play
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dataPath);
 		if (!registered) { GameStart.RegisterScenes(); registered = true; }
 		Player.Reset();
+		// The upgrade tables and levels are read once a process, from the data folder.
+		typeof(UpgradeManager).GetMethod("LoadUpgradeData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
 		// The splash loads the next scene once per process: a new player starts without that flag.
 		ServerDataHandler.sceneLoadCalled = false;
 		// Nor in a level, nor bound for a screen: the main menu opens the city map by itself only

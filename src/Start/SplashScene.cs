@@ -25,7 +25,8 @@ public static class SplashScene
 		session.serverDataConfigHandler.specialOfferGemObject = OfferCard("GemOfferCard", cards);
 		session.serverDataConfigHandler.specialOfferComboObject = OfferCard("ComboOfferCard", cards);
 		session.serverDataConfigHandler.specialOfferBonusObject = OfferCard("BonusOfferCard", cards);
-		SceneKit.Obj<PBManager>("PBManager");
+		// The backend client hands a successful login to the splash (its On Login event).
+		SceneKit.Obj<PBManager>("PBManager").onLogin.AddListener(() => ServerDataHandler.instance.OnBackendLogin());
 		// A reload from the menu (refresh, the maintenance close) logs in again: the first login's
 		// scene-load flags are cleared.
 		if (Global.m_bIsRefreshFromSettings)

@@ -1,3 +1,4 @@
+// Stands in for the Playblazer backend SDK's user: the identity the game logs in with.
 namespace Playblazer
 {
 	/// <summary>
