@@ -136,14 +136,8 @@ public static class CityScene
 			GameObject item = SceneKit.Obj("Cooking Ingredient", panObject, false);
 			SceneKit.Add<SpriteRenderer>(item);
 			item.AddComponent<IngredientDetails>();
-			FryingPanDetails pan = panObject.AddComponent<FryingPanDetails>();
-			pan.ID = i;
-			pan.isEmpty = true;
-			pan.item = item.transform;
-			pan.fryingPanRenderer = SceneKit.Add<SpriteRenderer>(panObject);
-			pan.panCollider = SceneKit.Add<BoxCollider>(panObject);
-			pan.fryingAnimation = SceneKit.Add<Animator>(panObject);
-			kitchen.fryingPan[i] = pan;
+			kitchen.fryingPan[i] = Pan(panObject, i, item);
+			kitchen.fryingPan[i].isEmpty = true;
 		}
 		foreach (FieldInfo field in kitchen.GetType().GetFields())
 		{
@@ -157,6 +151,18 @@ public static class CityScene
 					looks[level].sprite[s] = Resources.Load<Sprite>("Kitchen/" + field.Name + level + "_" + s);
 			}
 		}
+	}
+
+	// A cooking slot on panObject: its number, the item it cooks, and its look, collider and animation.
+	private static FryingPanDetails Pan(GameObject panObject, int i, GameObject item)
+	{
+		FryingPanDetails pan = panObject.AddComponent<FryingPanDetails>();
+		pan.ID = i;
+		pan.item = item.transform;
+		pan.fryingPanRenderer = SceneKit.Add<SpriteRenderer>(panObject);
+		pan.panCollider = SceneKit.Add<BoxCollider>(panObject);
+		pan.fryingAnimation = SceneKit.Add<Animator>(panObject);
+		return pan;
 	}
 
 	// The kitchen's storage ("Ingredients"): one ingredient a dish, named names[i], cooking into dishes[i].
@@ -203,13 +209,7 @@ public static class CityScene
 				SceneKit.Add<SpriteRenderer>(layer);
 				layer.AddComponent<IngredientDetails>().ID = layers[j];
 			}
-			FryingPanDetails pan = grill.AddComponent<FryingPanDetails>();
-			pan.ID = i;
-			pan.item = item.transform;
-			pan.fryingPanRenderer = SceneKit.Add<SpriteRenderer>(grill);
-			pan.panCollider = SceneKit.Add<BoxCollider>(grill);
-			pan.fryingAnimation = SceneKit.Add<Animator>(grill);
-			kitchen.fryingPan[i] = pan;
+			kitchen.fryingPan[i] = Pan(grill, i, item);
 		}
 	}
 
