@@ -992,13 +992,16 @@ public class ServerDataHandler : MonoBehaviour
 
 	#region PUBLIC_METHODS
 	/// <summary>
-	/// The backend's answer to a login: the player plays online in the login's mode, and the splash
-	/// goes on to the next scene, with the IAP handler created first when none exists (as offline).
+	/// The backend's answer to a login: the player plays online in the login's mode (a new day's ad
+	/// config then loads), and the splash goes on to the next scene, with the IAP handler created
+	/// first when none exists (as offline).
 	/// </summary>
 	public void OnBackendLogin()
 	{
 		Global.analytics_playerMode = PBManager.User.mode;
 		MenuSystem.isOnlinePlayer = true;
+		// Online now: a new day's ad config comes from the server.
+		checkToDownloadAdConfig();
 		if (ServerIAPHandler.Instance == null && !Global.isUpdateAvailableForAndroid)
 			new GameObject("ServerIAPHandler").AddComponent<ServerIAPHandler>();
 		LoadNextScene();

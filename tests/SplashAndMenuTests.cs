@@ -122,15 +122,15 @@ public class SplashAndMenuTests
 		Assert.Contains("\"ads\"", saved);
 		Assert.True(ServerDataHandler.IsAdDataLoaded);
 
-		// A day later, for a player logged in online: the server's ad config is loaded and the day saved.
+		// A day later, once the player has logged in online: the server's ad config is loaded and the day saved.
 		PlayerPrefs.SetString("currentDay", string.Empty + System.DateTime.Now.AddDays(-1));
 		PlayerPrefs.Save();
 		Play.Fresh(data);
 		Global.gameData = string.Empty;
-		MenuSystem.isOnlinePlayer = true;
+		MenuSystem.isOnlinePlayer = false;
 		ServerDataHandler.reachedCounter = string.Empty;
 		Player.Boot("Splash");
-		Play.Commands("wait 4");
+		Play.Commands("wait 5", "click GuestButton", "wait 1");
 		Assert.Contains("10 11 12 18 ", ServerDataHandler.reachedCounter);
 		Assert.Equal(System.DateTime.Now.Date, System.Convert.ToDateTime(PlayerPrefs.GetString("currentDay")).Date);
 
