@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// What the kitchen managers of every city share: the kitchen's cooking slots (FryingPanDetails)
-/// and the items that a level unlocks. Each city's manager derives from it and adds its own instance, sprites and clean-up.
+/// What the kitchen managers of every city share: the kitchen's cooking slots (FryingPanDetails),
+/// its storage and the items that a level unlocks. Each city's manager derives from it and adds its
+/// own instance, sprites and clean-up.
 /// </summary>
 public abstract class CityKitchen : MonoBehaviour
 {
