@@ -63,16 +63,38 @@ public abstract class CityKitchen : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Takes the cooked dish of pan in hand; a raw or burnt item stays where it is.
+	/// Takes the cooked or burnt dish of pan in hand; a raw item stays where it is.
 	/// </summary>
 	public void Take(FryingPanDetails pan)
 	{
-		if (pan.isEmpty || pan.transform.GetChild(0).GetComponent<IngredientDetails>().ID < 0)
+		if (pan.isEmpty || (pan.transform.GetChild(0).GetComponent<IngredientDetails>().ID < 0 && !IsBurnt(pan)))
 			return;
 		if (panInHand != null && panInHand != pan)
 			panInHand.ResetAfterPuttingInWrongPlace();
 		pan.isIngredientInHand = true;
 		panInHand = pan;
+	}
+
+	/// <summary>
+	/// The kitchen's dustbin: the dish in hand, cooked or burnt, is thrown away and its pan emptied to
+	/// cook again. The burnt sauce of the burnt-sauce tutorial ends that tutorial.
+	/// </summary>
+	public void ThrowAway()
+	{
+		FryingPanDetails pan = panInHand;
+		if (pan == null)
+			return;
+		panInHand = null;
+		bool burnt = IsBurnt(pan);
+		pan.ResetAfterPuttingInRightPlace();
+		if (burnt)
+			OnBoarding.instance.EndBurntSauceTutorial();
+	}
+
+	// The cooking steps name a burnt item "..._Burn..." ("Ingredient1_Burn0", "Quesadilla_Burnt").
+	private static bool IsBurnt(FryingPanDetails pan)
+	{
+		return pan.transform.GetChild(0).name.Contains("_Burn");
 	}
 
 	/// <summary>

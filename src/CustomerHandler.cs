@@ -72,8 +72,10 @@ public class CustomerHandler : MonoBehaviour
 	{
 		if (MenuSystem.instance.CurrentStateID != StateID.InGameState || (OnBoarding.instance != null && OnBoarding.instance.disableTimer))
 		{
-			// A held game does not age: the start moves on with the clock.
-			startTime = Time.time - time;
+			// A held game does not age: the start moves on with the clock. A tutorial's hold
+			// (disableTimer) moves it on once, by the time held, where the tutorial ends.
+			if (OnBoarding.instance == null || !OnBoarding.instance.disableTimer)
+				startTime = Time.time - time;
 			return;
 		}
 		time = Time.time - startTime;

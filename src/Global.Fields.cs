@@ -230,7 +230,12 @@ public partial class Global
 		get { return PlayerPrefsX.GetBool("isLevelUpOnBoardingDone", false); }
 		set { PlayerPrefsX.SetBool("isLevelUpOnBoardingDone", value); }
 	}
-	public static bool isBurnedPastaOnBoardingDone;
+	/// <summary>The burnt-sauce tutorial shows once per player; saved, as the other onboarding flags.</summary>
+	public static bool isBurnedPastaOnBoardingDone
+	{
+		get { return PlayerPrefsX.GetBool("isBurnedPastaOnBoardingDone", false); }
+		set { PlayerPrefsX.SetBool("isBurnedPastaOnBoardingDone", value); }
+	}
 	/// <summary>The quest location's turn, moved on each quest day; saved.</summary>
 	public static int specificQuestLocationIndex
 	{

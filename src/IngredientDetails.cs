@@ -7,7 +7,7 @@ using UnityEngine.EventSystems;
 /// sandwich layer, the bottom bread). price is what the item earns, taken from the ingredient's
 /// upgrade table at its current level. In the kitchen's storage it names the dish that the
 /// ingredient cooks into: a tap there puts it raw on a free pan, a tap on a pan's item takes the
-/// cooked dish in hand.
+/// cooked or burnt dish in hand.
 /// </summary>
 public class IngredientDetails : MonoBehaviour, IPointerClickHandler
 {

@@ -46,6 +46,11 @@ public class OnBoarding : MonoBehaviour
 			HideInGameOnBoarding(id);
 			Global.isLevelUpOnBoardingDone = true;
 		}
+		else if (id == InGameBoardingIDs.sauceBurnedMsg)
+		{
+			HideInGameOnBoarding(id);
+			DisplayInGameOnBoarding(InGameBoardingIDs.dropSauceInDustbinMsg);
+		}
 	}
 
 	private GameObject GetObject(InGameBoardingIDs id)
@@ -91,5 +96,23 @@ public class OnBoarding : MonoBehaviour
 	public void DisplayBurntSauceTutorial(int panID)
 	{
 		DisplayInGameOnBoarding(InGameBoardingIDs.sauceBurnedMsg);
+	}
+
+	/// <summary>
+	/// Ends the burnt-sauce tutorial once its burnt sauce is in the dustbin, as the ran-out-of-cheesecake
+	/// hint ends: the level clock is moved on by the time the game was held, and cooking and the
+	/// customers go on. It shows once per player.
+	/// </summary>
+	public void EndBurntSauceTutorial()
+	{
+		if (!burnedPastaFirstTime)
+			return;
+		burnedPastaFirstTime = false;
+		HideInGameOnBoarding(InGameBoardingIDs.sauceBurnedMsg);
+		HideInGameOnBoarding(InGameBoardingIDs.dropSauceInDustbinMsg);
+		CustomerHandler.instance.startTime += (Time.time - timeBeforeOnBoarding);
+		onBoardingPlaying = false;
+		disableTimer = false;
+		Global.isBurnedPastaOnBoardingDone = true;
 	}
 }

@@ -376,4 +376,18 @@ public class LevelTests
 		Assert.True(GameManager.coinsCollected > 2 * LevelData.coinsPerCustomer);
 		Assert.DoesNotContain("EXCEPTION", start + play);
 	}
+
+	[Fact]
+	public void ABurntDishThrownInTheDustbinEmptiesItsPanWhichCooksAgain()
+	{
+		StartCityLevel(3, 1);
+		FryingPanDetails pan = MaxiconKitchenManager.instance.fryingPan[0];
+		string burnt = Play.Commands("click Ingredients/Quesadilla", "wait 30", "click Pan1/Quesadilla_Burnt");
+		Assert.True(pan.isIngredientInHand);
+		string thrown = Play.Commands("click Dustbin");
+		Assert.True(pan.isEmpty);
+		string again = Play.Commands("click Ingredients/Quesadilla", "wait 8", "click Pan1/Quesadilla");
+		Assert.Same(pan, CityKitchen.panInHand);
+		Assert.DoesNotContain("ERROR", burnt + thrown + again);
+	}
 }

@@ -52,4 +52,28 @@ public class TutorialTests
 		Play.Fresh();
 		Assert.False(Global.isDailyQuestGeneralOnBoardingDone);
 	}
+
+	[Fact]
+	public void TheBurntSauceTutorialHoldsTheLevelUntilTheSauceIsInTheDustbin()
+	{
+		LevelTests.StartCityLevel(1, 1);
+		OnBoarding onBoarding = OnBoarding.instance;
+		Play.Commands("click Ingredients/RedSauce", "wait 20");
+		Assert.True(onBoarding.disableTimer);
+		float held = CustomerHandler.instance.time;
+
+		// The prompt's tap shows the dustbin step; the burnt sauce thrown away ends the hold.
+		string taps = Play.Commands("wait 5", "click OnBoarding" + (int)InGameBoardingIDs.sauceBurnedMsg);
+		Assert.True(onBoarding.inGameOnBoardingObjs[(int)InGameBoardingIDs.dropSauceInDustbinMsg].activeSelf);
+		taps += Play.Commands("click Pan1/Ingredient1_Burn0", "click Dustbin", "wait 2");
+		Assert.False(onBoarding.disableTimer || onBoarding.onBoardingPlaying);
+		Assert.False(onBoarding.inGameOnBoardingObjs[(int)InGameBoardingIDs.dropSauceInDustbinMsg].activeSelf);
+		Assert.True(KitchenManager.instance.fryingPan[0].isEmpty);
+		Assert.InRange(CustomerHandler.instance.time - held, 1.8f, 2.2f);
+		Assert.True(Global.isBurnedPastaOnBoardingDone);
+		Assert.DoesNotContain("ERROR", taps);
+
+		Play.Fresh();
+		Assert.False(Global.isBurnedPastaOnBoardingDone);
+	}
 }

@@ -108,6 +108,11 @@ public static class CityScene
 		SceneKit.Obj<SpecialItem2>("SpecialItem2");
 
 		Component kitchen = SceneKit.Obj("Kitchen").AddComponent(Kitchens[cityID]);
+		// The kitchen's dustbin (UpgradeMenuState's specialItemDustBin): a tap throws the dish in hand away.
+		GameObject dustbin = SceneKit.Obj("Dustbin", kitchen.gameObject);
+		SceneKit.Add<BoxCollider>(dustbin);
+		SceneKit.Add<Button>(dustbin).onClick.AddListener(((CityKitchen)kitchen).ThrowAway);
+		menu.GetComponent<UpgradeMenuState>().specialItemDustBin = dustbin;
 		if (kitchen is KitchenManager)
 			PastaKitchen((KitchenManager)kitchen);
 		else if (kitchen is TacoKitchenManager)
