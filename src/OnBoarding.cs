@@ -46,6 +46,26 @@ public class OnBoarding : MonoBehaviour
 			HideInGameOnBoarding(id);
 			Global.isLevelUpOnBoardingDone = true;
 		}
+		else if (id == InGameBoardingIDs.YouWillGet3QuestsEveryday || id == InGameBoardingIDs.GreatWorkCompletedFirstQuest)
+		{
+			// The quest introduction and the first quest's praise point at the trophy.
+			HideInGameOnBoarding(id);
+			DisplayInGameOnBoarding(id == InGameBoardingIDs.YouWillGet3QuestsEveryday ? InGameBoardingIDs.TapOnTheTrohpyToSeeYourQuests : InGameBoardingIDs.TapOnTheTrophyToClaimYour1stQuest);
+		}
+		else if (id == InGameBoardingIDs.EachQuestBarShows || id == InGameBoardingIDs.EachQuestBarShowsOffline)
+		{
+			HideInGameOnBoarding(id);
+		}
+		else if (id == InGameBoardingIDs.youCanServeCheeseCakeUI || id == InGameBoardingIDs.onceCheeseCakeMsgUI)
+		{
+			HideInGameOnBoarding(id);
+			Global.isCheeseCakeOnBoardingDone = true;
+		}
+		else if (id == InGameBoardingIDs.youCanServeBruschettaUI || id == InGameBoardingIDs.onceBruschettaMsgUI)
+		{
+			HideInGameOnBoarding(id);
+			Global.isBruschettaOnBoardingDone = true;
+		}
 	}
 
 	private GameObject GetObject(InGameBoardingIDs id)

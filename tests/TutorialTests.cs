@@ -1,6 +1,7 @@
 using Xunit;
 
 // Issue 17: tutorial prompts that move on when tapped, the level-up popup, tutorial flags saved with the profile.
+// Issue 28: the quest introduction, the first quest's claim and the special items' hints move on when tapped.
 public class TutorialTests
 {
 	[Fact]
@@ -51,5 +52,60 @@ public class TutorialTests
 		// The flag is the profile's: a new player has not done it.
 		Play.Fresh();
 		Assert.False(Global.isDailyQuestGeneralOnBoardingDone);
+	}
+
+	[Fact]
+	public void TheQuestIntroductionLeadsThroughTheTrophyToTheQuestTabThenLevel1AndStaysDone()
+	{
+		string data = Play.Fresh();
+		Play.ReturningPlayer(() => { Global.shouldActivateQuestForPlayer = true; PlayerPrefsX.SetBool("CUL1", true); }, data);
+		string held = Play.Commands("click City_2/Unlocked/Signboard/Frame/Play", "wait 1", "click StatPlayButton", "wait 2",
+			"click Level_1/LevelButton", "wait 1", "show");
+		Assert.Contains("state: LevelSelectionState", held);
+
+		// OnBoarding18 YouWillGet3QuestsEveryday, then the trophy; OnBoarding1 EachQuestBarShows ends it.
+		string quests = Play.Commands("click OnBoarding18", "click AchievementButton", "wait 1", "click OnBoarding1", "click QuestsTab/Off", "show");
+		Assert.Contains("QuestTab/QuestRow1/Description: ", quests);
+		string level = Play.Commands("click AchievementCloseButton", "wait 1", "click DailyQuestButton", "click QuestCloseButton",
+			"click Level_1/LevelButton", "wait 3", "show", "quit");
+		Assert.Contains("scene: City2", level);
+
+		Play.ReturningPlayer(null, data);
+		// The next launch: the introduction is done.
+		Play.Commands("click City_2/Unlocked/Signboard/Frame/Play", "wait 1", "click StatPlayButton", "wait 2");
+		Assert.False(OnBoarding.instance.onBoardingPlaying);
+		Assert.DoesNotContain("EXCEPTION", held + quests + level);
+	}
+
+	[Fact]
+	public void AfterALevelTheFirstQuestDoneLeadsToTheResultScreensTrophyAndItsClaim()
+	{
+		UpgradeTests.ToTheCity(() => { Global.shouldActivateQuestForPlayer = Global.IsQuestActivatedOnBoardingDone = Global.isUpgradeScreenOnBoardingDone = true; GameManager.TC = 100000; });
+		// Two kitchen upgrades complete a quest; the level then ends on the result screen.
+		string result = Play.Commands("click StatPlayButton", "wait 2", "click DailyQuestButton", "click QuestCloseButton", "click UpgradeButton", "wait 3",
+			"UpgradeMenuState.OnApplianceBuyClick 2", "UpgradeMenuState.OnClickUpgradeType 1", "UpgradeMenuState.OnIngredientsBuyClick 0",
+			"key Escape", "wait 3", "click Level_1/LevelButton", "wait 3", "wait 95");
+
+		// OnBoarding4 GreatWorkCompletedFirstQuest, then OnBoarding15 points at the trophy.
+		string claim = Play.Commands("click OnBoarding4", "click Missions/Frame/MissionButton", "wait 1", "click QuestsTab/Off", "show");
+		Assert.Contains("QuestTab/QuestRow3/Progress: 2/2", claim);
+		Assert.True(Global.IsQuestClaimedOnBoardingDone);
+		Assert.False(OnBoarding.instance.onBoardingPlaying);
+		Assert.DoesNotContain("EXCEPTION", result + claim);
+	}
+
+	[Fact]
+	public void ATapClosesASpecialItemsHintAndTheNextOneShowsItsShortText()
+	{
+		UpgradeTests.ToTheCity(() => { Global.isUpgradeScreenOnBoardingDone = true; GameManager.TC = 5000; GameManager.TG = 100; });
+		// OnBoarding57 youCanServeCheeseCakeUI: once tapped, the screen's buys go through.
+		Play.Commands("CitySelectionState.LoadInteriorUpgradeScreen", "wait 3", "UpgradeMenuState.UnlockSpecialItems 5",
+			"click OnBoarding57", "UpgradeMenuState.OnApplianceBuyClick 1");
+		Assert.Equal(4800, GameManager.TC);
+
+		// The bruschetta's hint is then the short one, OnBoarding32 onceBruschettaMsgUI.
+		string bruschetta = Play.Commands("UpgradeMenuState.UnlockSpecialItems 4", "click OnBoarding32");
+		Assert.DoesNotContain("ERROR", bruschetta);
+		Assert.True(Global.isBruschettaOnBoardingDone);
 	}
 }

@@ -632,6 +632,7 @@ public static class MenuObjects
 		state.totalBalanceLabel = SceneKit.Label("TotalBalance", state.totalEarnings);
 		state.rewardAmount = SceneKit.Label("RewardAmount", state.totalEarnings);
 		state.missionButton = SceneKit.Obj<Button>("MissionButton", SceneKit.Obj("Frame", SceneKit.Obj("Missions", state.resultScreen)));
+		SceneKit.Add<ResultScreenAnimation>(state.resultScreen).missionButton = state.missionButton;
 		state.RateUspopup = SceneKit.Screen("RateUsPopup");
 		state.resultScreenStars = SceneKit.Many("ResultStar", 3, state.resultScreen, false);
 		state.starParticles = new ParticleSystem[3];
