@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -43,6 +44,34 @@ public class CustomQuestManager : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
+		// The saved quest set: what a window's end pays (AchievementsState reads the reward of a
+		// done quest from its currentQuestRewardAmount).
+		currentRunningQuests = currentQuest = CreateQuests();
+		for (int i = 0; i < currentQuest.Length; i++)
+			AchievementsState.currentQuestRewardAmount[i] = currentQuest[i].rewardAmount;
+	}
+
+	/// <summary>
+	/// The quest clock of this scene. With quests on, a player without a quest set gets one as the
+	/// scene starts (quests done before the quest screen opens count in it). Once the server time is
+	/// known and the quest screen is open (it shows the countdown, and a window's end pays only while
+	/// it is current), AchievementsState's clock currentServerDateTimeForQuest takes the server time,
+	/// a window starts when none runs (online only, AssignServerTime), and the clock's coroutine
+	/// SetCurrentServerTimeForQuest starts: it waits for a stored server time and for
+	/// waitForInitialization, then ticks and runs the window's countdown.
+	/// </summary>
+	IEnumerator Start()
+	{
+		if (isEligibleForQuest && !isQuestStarted)
+			InitQuest();
+		AchievementsState achievements = FindObjectOfType<AchievementsState>();
+		yield return new WaitUntil(() => SessionHandler.isServerTimeFetched && MenuSystem.instance.CurrentStateID == StateID.AchievementState);
+		AchievementsState.currentServerDateTimeForQuest = SessionHandler.instance.currentTimeFromServer;
+		Global.serverTimeForQuest = AchievementsState.currentServerDateTimeForQuest.ToString();
+		if (isEligibleForQuest)
+			achievements.AssignServerTime();
+		AchievementsState.waitForInitialization = true;
+		achievements.StartCoroutine("SetCurrentServerTimeForQuest");
 	}
 
 	/// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -13,6 +14,9 @@ public class AchievementQuestWheelTests : IDisposable
 		Global.m_bIsAchievementOnBoarding = false;
 		// A new day's quest set asks the next map to open the quest list.
 		DailyQuestManager.isShowDailyQuestUIOnRefresh = false;
+		// The quest clock's server time and an ended window's popup request.
+		Global.serverTimeForQuest = null;
+		Global.autoEnableQuestPopup = false;
 	}
 
 	[Fact]
@@ -87,13 +91,9 @@ public class AchievementQuestWheelTests : IDisposable
 			Assert.True(MenuSystem.instance.GetComponent<AchievementsState>().questUI[2].claimButtonObject.activeSelf);
 
 			// The quest window ends: the quest done pays its 2 gems.
-			DateTime now = DateTime.Now;
-			AchievementsState.currentServerDateTimeForQuest = now;
-			Global.serverTimeForQuest = now.ToString();
-			CustomQuestManager.startQuestTimer = now.AddHours(-25).ToString();
-			CustomQuestManager.isQuestStarted = true;
+			CustomQuestManager.startQuestTimer = DateTime.Now.AddHours(-25).ToString();
 			int gems = GameManager.TG;
-			string paid = Play.Commands("AchievementsState.StartQuestTimer", "wait 1", "show");
+			string paid = Play.Commands("wait 1", "show");
 			Assert.Equal(gems + 2, GameManager.TG);
 			Assert.Contains("You earned 0 Coins, 2 Gems", paid);
 			Assert.DoesNotContain("EXCEPTION", bought + quests + paid);
@@ -106,6 +106,40 @@ public class AchievementQuestWheelTests : IDisposable
 			Global.specificQuestLocationIndex = location;
 			Array.Clear(AchievementsState.currentQuestRewardAmount, 0, 3);
 		}
+	}
+
+	// Issue 29: the quest clock starts once the server time is known and the quest screen is open.
+	[Fact]
+	public void WithQuestsOnANewDaysWindowCountsDownOnTheQuestTab()
+	{
+		Play.ReturningPlayer(() => Global.shouldActivateQuestForPlayer = true);
+		string first = Play.Commands("CitySelectionState.OnClickCustomAchievementButton", "wait 1", "click QuestsTab/Off", "show");
+		string later = Play.Commands("wait 2", "show");
+		Match start = Regex.Match(first, @"QuestTab/QuestTimer: (23h:59m:5\ds)\n");
+		Match next = Regex.Match(later, @"QuestTab/QuestTimer: (\S+)\n");
+		Assert.True(start.Success, first);
+		Assert.True(string.CompareOrdinal(start.Groups[1].Value, next.Groups[1].Value) > 0, next.Value);
+		Assert.DoesNotContain("EXCEPTION", first + later);
+	}
+
+	[Fact]
+	public void AWindowSavedOverADayAgoEndsOnTheQuestTabAndPaysItsDoneQuest()
+	{
+		Play.ReturningPlayer(() =>
+		{
+			Global.shouldActivateQuestForPlayer = true;
+			PlayerPrefs.SetString("startQuestTimer", DateTime.Now.AddHours(-25).ToString());
+			PlayerPrefs.SetInt("isQuestStarted", 1);
+			PlayerPrefs.SetInt("QuestUnlocked0", 1);
+			PlayerPrefs.SetInt("currentQuestRewardAmount0", 200);
+		});
+		int coins = GameManager.TC;
+		string paid = Play.Commands("CitySelectionState.OnClickCustomAchievementButton", "wait 1", "click QuestsTab/Off", "wait 1", "show");
+		Assert.Equal(coins + 200, GameManager.TC);
+		Assert.Contains("NotificationText: Quest claimed\\nYou earned 200 Coins, 0 Gems", paid);
+		Assert.False(MenuSystem.instance.GetComponent<AchievementsState>().questUI[0].claimButtonObject.activeSelf);
+		Assert.True(DateTime.Now - Convert.ToDateTime(CustomQuestManager.startQuestTimer) < TimeSpan.FromMinutes(1));
+		Assert.DoesNotContain("EXCEPTION", paid);
 	}
 
 	[Fact]

@@ -126,9 +126,6 @@ public class RewardsTests
 			int coins = GameManager.TC, gems = GameManager.TG;
 
 			string open = Play.Commands("LevelSelection.OnClickLevelSelectionEvents 4", "wait 1", "click QuestsTab/Off");
-			AchievementsState screen = MenuSystem.instance.GetComponent<AchievementsState>();
-			AchievementsState.waitForInitialization = true;
-			screen.StartCoroutine("SetCurrentServerTimeForQuest");
 			string counting = Play.Commands("wait 1.5", "click GiftBoxHelpButton", "show");
 			Assert.Contains("state: AchievementState", counting);
 			Assert.Matches(@"QuestTab/QuestTimer: 00h:00m:0[1-4]s\n", counting);
@@ -154,7 +151,6 @@ public class RewardsTests
 			Global.autoEnableQuestPopup = false;
 			Global.serverTimeForQuest = null;
 			Global.specificQuestLocationIndex = location;
-			AchievementsState.waitForInitialization = false;
 		}
 	}
 }
