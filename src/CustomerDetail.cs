@@ -26,6 +26,8 @@ public class CustomerDetail
 	public int CoinAmount;
 	/// <summary>The dish the customer orders (the IngredientDetails.ID of a cooked dish).</summary>
 	public int OrderedItem;
+	/// <summary>The special item ordered beside the dish (Products.SpecialItem1 or SpecialItem2), -1 when none.</summary>
+	public int OrderedSpecialItem = -1;
 
 	public CustomerDetail Copy()
 	{

@@ -3,7 +3,8 @@
  * level clock (time), sends each customer in at its arrival time and lets it leave when its
  * patience runs out. customerDetails holds the live values and customerDetailsForTotal the
  * values each customer started with, both indexed by CustomerDetail.Id. The customers order the
- * kitchen's dishes in turn, and a served one leaves its coins on the counter.
+ * kitchen's dishes in turn, and a served one leaves its coins on the counter. In Pasta Street
+ * every other customer also orders one of the special items unlocked on the upgrade screen.
  */
 using System;
 using System.Collections.Generic;
@@ -48,6 +49,8 @@ public class CustomerHandler : MonoBehaviour
 		else
 			LevelData.Load(Global.cityID, Global.levelNumber);
 		IngredientDetails[] menu = FindObjectOfType<CityKitchen>().ingredients;
+		List<int> specials = KitchenManager.instance != null ? KitchenManager.UnlockedSpecialItems() : new List<int>();
+		KitchenManager.specialItemInHand = -1;
 		customerDetails.Clear();
 		customerDetailsForTotal.Clear();
 		for (int i = 0; i < LevelData.maxCustomer; i++)
@@ -59,6 +62,8 @@ public class CustomerHandler : MonoBehaviour
 			detail.NumberOfItemOrdered = LevelData.itemsPerCustomer;
 			detail.CoinAmount = LevelData.coinsPerCustomer;
 			detail.OrderedItem = menu.Length > 0 ? menu[i % menu.Length].ID : -1;
+			detail.IsOrderedSpecialItem = specials.Count > 0 && i % 2 == 0;
+			detail.OrderedSpecialItem = detail.IsOrderedSpecialItem ? specials[i / 2 % specials.Count] : -1;
 			customerDetails.Add(detail);
 			customerDetailsForTotal.Add(detail.Copy());
 		}
@@ -86,19 +91,19 @@ public class CustomerHandler : MonoBehaviour
 				if (detail.SpawnTime <= time && time < LevelData.levelTimer)
 					SendCustomerIn(detail);
 			}
-			else if (detail.IsOrdered && !detail.IsServed && !detail.IsWaitingTimeOver)
+			else if (detail.IsOrdered && !detail.IsWaitingTimeOver && !detail.IsWaitingTimeOverForSpecialItem
+				&& (!detail.IsServed || (detail.IsOrderedSpecialItem && !detail.IsServedSpecialItem)))
 			{
+				// Out of patience, the customer leaves what is still unserved.
 				detail.WaitingTime -= Time.deltaTime;
 				if (detail.WaitingTime <= 0f)
 				{
 					detail.WaitingTime = 0f;
-					detail.IsWaitingTimeOver = true;
+					detail.IsWaitingTimeOver = !detail.IsServed;
+					detail.IsWaitingTimeOverForSpecialItem = detail.IsOrderedSpecialItem && !detail.IsServedSpecialItem;
 					MoveCustomer customer = FindCustomerOf(detail);
 					if (customer != null)
-					{
-						customer.isGoing = true;
-						customer.target = customer.customerGoingTarget[1];
-					}
+						Leave(customer, detail);
 				}
 			}
 		}
@@ -122,6 +127,15 @@ public class CustomerHandler : MonoBehaviour
 				Text order = Customers[i].GetComponentInChildren<Text>(true);
 				if (order != null && dish != null)
 					order.text = dish.name;
+				// The special item's bubble beside it names the item (the upgrade screen's product).
+				customer.DestroySpecialItem();
+				if (detail.IsOrderedSpecialItem)
+				{
+					customer.specialItem = new GameObject("SpecialOrder");
+					customer.specialItem.transform.SetParent(Customers[i].transform, false);
+					customer.specialItem.AddComponent<Text>().text = UpgradeManager.productUpgradePerCity[Global.cityID]
+						.productUpgrade[detail.OrderedSpecialItem == Products.SpecialItem1 ? 4 : 5].productName;
+				}
 				customer.isGoing = false;
 				customer.target = customer.customerGoingTarget[0];
 				Customers[i].SetActive(true);
@@ -146,9 +160,8 @@ public class CustomerHandler : MonoBehaviour
 
 	/// <summary>
 	/// Hands customer the dish in hand. The dish it ordered, brought while it waits at the counter,
-	/// empties the pan; once all its items are served it leaves its coins (with a coin of tip for
-	/// each second of patience left) and the level's XP on its counter place and walks out. Any
-	/// other dish is refused and goes back on its pan.
+	/// empties the pan; once all its items (and a special item it ordered) are served it pays and
+	/// walks out. Any other dish is refused and goes back on its pan.
 	/// </summary>
 	public void Serve(MoveCustomer customer)
 	{
@@ -169,15 +182,59 @@ public class CustomerHandler : MonoBehaviour
 			return;
 		detail.IsServed = true;
 		Global.noOfCustomersServedInCurrentLevel++;
-		int tip = (int)detail.WaitingTime;
-		Global.tipEarnedInCurrentLevel += tip;
-		CoinValue coin = GameManager.instance.coins[customer.customerNumber].GetComponent<CoinValue>();
-		coin.transform.parent.gameObject.SetActive(true);
-		coin.gameObject.SetActive(true);
-		coin.amount += detail.CoinAmount + tip;
-		coin.XP += LevelData.xpPerCustomer;
-		coin.placeID = customer.customerNumber;
-		coin.customerID = detail.Id;
+		if (!detail.IsOrderedSpecialItem || detail.IsServedSpecialItem)
+			Leave(customer, detail);
+	}
+
+	/// <summary>
+	/// Hands customer the special item in hand. The one it ordered beside its dish, brought while
+	/// it waits at the counter, is served (a cheesecake is taken off the tray); a customer whose
+	/// dish is served too pays and walks out. Any other special item goes back.
+	/// </summary>
+	public void ServeSpecialItem(MoveCustomer customer)
+	{
+		int item = KitchenManager.specialItemInHand;
+		KitchenManager.specialItemInHand = -1;
+		CustomerDetail detail = customer.customerDetail.Count > 0 ? customer.customerDetail[0] : null;
+		if (detail == null || !detail.IsOrdered || detail.IsWaitingTimeOver || detail.IsWaitingTimeOverForSpecialItem
+			|| !detail.IsOrderedSpecialItem || detail.IsServedSpecialItem || item != detail.OrderedSpecialItem)
+			return;
+		detail.IsServedSpecialItem = true;
+		customer.DestroySpecialItem();
+		if (item == Products.SpecialItem2)
+		{
+			Global.SI_2_Count--;
+			SpecialItem2.instance.ShowCount();
+		}
+		if (detail.IsServed)
+			Leave(customer, detail);
+	}
+
+	/// <summary>
+	/// Walks customer out. A customer served its dish first leaves its coins (with a coin of tip
+	/// for each second of patience left, and a served special item's price) and the level's XP on
+	/// its counter place.
+	/// </summary>
+	private void Leave(MoveCustomer customer, CustomerDetail detail)
+	{
+		if (detail.IsServed)
+		{
+			int tip = (int)detail.WaitingTime;
+			Global.tipEarnedInCurrentLevel += tip;
+			CoinValue coin = GameManager.instance.coins[customer.customerNumber].GetComponent<CoinValue>();
+			coin.transform.parent.gameObject.SetActive(true);
+			coin.gameObject.SetActive(true);
+			coin.amount += detail.CoinAmount + tip;
+			coin.XP += LevelData.xpPerCustomer;
+			if (detail.IsServedSpecialItem)
+			{
+				bool cheesecake = detail.OrderedSpecialItem == Products.SpecialItem2;
+				coin.amount += cheesecake ? Products.SpecialItem2_Price : Products.SpecialItem1_Price;
+				coin.XP += cheesecake ? Products.SpecialItem2_XP : Products.SpecialItem1_XP;
+			}
+			coin.placeID = customer.customerNumber;
+			coin.customerID = detail.Id;
+		}
 		customer.isGoing = true;
 		customer.target = customer.customerGoingTarget[1];
 	}

@@ -1,10 +1,11 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// The kitchen of the pasta city (city 0): its sauce pans (FryingPanDetails), the sauce sprites
-/// they show, the storage counters the white-sauce tutorial locks, and the refill button of the
-/// city's special item. Items of the kitchen unlock as the player reaches the level that
-/// introduces them.
+/// they show, the storage counters the white-sauce tutorial locks, the city's special items (the
+/// bruschetta and the cheesecake, unlocked for gems on the upgrade screen) and the refill button of
+/// the cheesecake. Items of the kitchen unlock as the player reaches the level that introduces them.
 /// </summary>
 public class KitchenManager : CityKitchen
 {
@@ -25,9 +26,38 @@ public class KitchenManager : CityKitchen
 
 	public GameObject refillSpecialItem2;
 
+	/// <summary>The special item the player carries (Products.SpecialItem1 or SpecialItem2), or -1.</summary>
+	public static int specialItemInHand = -1;
+
 	void Awake()
 	{
 		instance = this;
+	}
+
+	/// <summary>The special items unlocked on the upgrade screen, which customers order beside their dish.</summary>
+	public static List<int> UnlockedSpecialItems()
+	{
+		List<int> items = new List<int>();
+		if (Global.IsSpecialItem_1_Unlocked == 1)
+			items.Add(Products.SpecialItem1);
+		if (Global.IsSpecialItem_2_Unlocked == 1)
+			items.Add(Products.SpecialItem2);
+		return items;
+	}
+
+	/// <summary>
+	/// Takes an unlocked special item in hand (a tap on its tray); a dish in hand goes back on its pan.
+	/// </summary>
+	public void TakeSpecialItem(int item)
+	{
+		if (!UnlockedSpecialItems().Contains(item))
+			return;
+		if (panInHand != null)
+		{
+			panInHand.ResetAfterPuttingInWrongPlace();
+			panInHand = null;
+		}
+		specialItemInHand = item;
 	}
 
 	/// <summary>

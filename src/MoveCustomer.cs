@@ -1,7 +1,7 @@
 /*
  * Walks one customer: to customerGoingTarget[0] (the counter), where it orders, and out to
  * customerGoingTarget[1] once it is going. Leaving frees the object for the next customer. A tap
- * hands it the dish in hand.
+ * hands it the special item in hand, else the dish in hand.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -52,7 +52,10 @@ public class MoveCustomer : MonoBehaviour, IPointerClickHandler
 
 	public void OnPointerClick(PointerEventData eventData)
 	{
-		CustomerHandler.instance.Serve(this);
+		if (KitchenManager.specialItemInHand >= 0)
+			CustomerHandler.instance.ServeSpecialItem(this);
+		else
+			CustomerHandler.instance.Serve(this);
 	}
 
 	public void DestroySpecialItem()

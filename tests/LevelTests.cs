@@ -48,6 +48,7 @@ public class LevelTests
 		Assert.Contains("state: InGameState", start);
 		Assert.Matches(@"InGameHUD/Timer: 01:(2\d|30)\n", start);
 		Assert.Contains("InGameHUD/CustomersLeft: 4", start);
+		Assert.DoesNotContain("SpecialOrder", start);
 
 		string later = Play.Commands("wait 10", "show");
 		Assert.Matches(@"InGameHUD/Timer: 01:(1\d|20)\n", later);
@@ -338,6 +339,27 @@ public class LevelTests
 		Assert.Equal(2, coin.XP);
 		Assert.True(GameObject.Find("Customer1").GetComponent<MoveCustomer>().isGoing);
 		Assert.DoesNotContain("EXCEPTION", wrong + served);
+	}
+
+	[Fact]
+	public void ACustomerOrdersTheUnlockedCheesecakeAndPaysOnceItAndItsDishAreServed()
+	{
+		string start = StartCityLevel(1, 1, () => { Global.IsSpecialItem_2_Unlocked = 1; Global.SI_2_Count = UpgradeManager.maxSI2; });
+		Assert.Contains("Street/Customer1/SpecialOrder: Cheese Cake", start);
+		CustomerDetail first = CustomerHandler.instance.customerDetails[0];
+		string play = Play.Serve(0);
+		Assert.True(first.IsServed);
+		Assert.False(GameManager.instance.coins[0].activeInHierarchy);
+
+		play += Play.Commands("click SpecialItem2", "click Customer1", "show");
+		Assert.True(first.IsServedSpecialItem);
+		Assert.DoesNotContain("SpecialOrder", play.Substring(play.LastIndexOf("scene:")));
+		Assert.Equal(UpgradeManager.maxSI2 - 1, Global.SI_2_Count);
+		Assert.False(GameObject.Find("SpecialItem2").transform.GetChild(UpgradeManager.maxSI2 - 1).gameObject.activeSelf);
+		CoinValue coin = GameManager.instance.coins[0].GetComponent<CoinValue>();
+		Assert.Equal(53 + Global.tipEarnedInCurrentLevel + Products.SpecialItem2_Price, coin.amount);
+		Assert.Equal(2 + Products.SpecialItem2_XP, coin.XP);
+		Assert.DoesNotContain("EXCEPTION", start + play);
 	}
 
 	[Fact]

@@ -227,21 +227,26 @@ public class UpgradeTests : IDisposable
 	[Fact]
 	public void TheCheesecakeIsRefilledForGemsFromTheRefillPopupInALevel()
 	{
-		ToTheCity(() => { Global.isUpgradeScreenOnBoardingDone = true; GameManager.TG = 10; });
+		ToTheCity(() => { Global.isUpgradeScreenOnBoardingDone = true; GameManager.TG = 10; Global.IsSpecialItem_2_Unlocked = 1; Global.SI_2_Count = 0; });
 		string level = Play.Commands("click StatPlayButton", "wait 2", "click DailyQuestButton", "click QuestCloseButton",
 			"click Level_1/LevelButton", "wait 5", "show");
 		Assert.Contains("state: InGameState", level);
 
-		// The cheesecakes run out: the tray's tap opens the refill popup.
-		Global.SI_2_Count = 0;
-		string popup = Play.Commands("UpgradeMenuState.EnableRefillPopupForSpecialItem2", "show");
+		// The cheesecakes ran out: the tray's tap shows the hint, holding the game, and the refill popup.
+		string popup = Play.Commands("click SpecialItem2", "show");
 		Assert.Contains("RefillPopup/RefillButton/GemCost: 2", popup);
+		Assert.Equal(InGameBoardingIDs.ranOutOfCheeseCakes, OnBoarding.instance.currentBoardingID);
+		Assert.Equal(0f, Time.timeScale);
 
 		string refilled = Play.Commands("click RefillButton", "wait 1", "show");
 		Assert.Contains("[Swrve] purchase {item=special_item.pasta_street.cheese_cake.during_gameplay, currency=Gem, cost=2, quantity=1}", refilled);
 		Assert.Contains("MenuHUD/TotalGems: 8", refilled);
 		Assert.DoesNotContain("RefillPopup/", refilled);
 		Assert.Equal(UpgradeManager.maxSI2, Global.SI_2_Count);
+		Assert.True(Global.isRanOutOfCheeseOnBoardingDone && !OnBoarding.instance.onBoardingPlaying && Time.timeScale == 1f);
+		// The next cheesecake is taken in hand.
+		refilled += Play.Commands("click SpecialItem2");
+		Assert.Equal(Products.SpecialItem2, KitchenManager.specialItemInHand);
 		Assert.DoesNotContain("EXCEPTION", level + popup + refilled);
 	}
 

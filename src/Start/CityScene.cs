@@ -243,5 +243,8 @@ public static class CityScene
 		kitchen.storage = SceneKit.Many("Storage", 2, kitchen.gameObject);
 		foreach (GameObject storage in kitchen.storage)
 			SceneKit.Add<BoxCollider>(storage);
+		// The special items: the bruschetta's plate, and a piece on the cheesecake tray for each of the most it holds.
+		SceneKit.Obj<Button>("Bruschetta", kitchen.gameObject).onClick.AddListener(() => kitchen.TakeSpecialItem(Products.SpecialItem1));
+		SceneKit.Many("CheeseCake", UpgradeManager.maxSI2, GameObject.Find("SpecialItem2"));
 	}
 }
