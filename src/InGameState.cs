@@ -46,4 +46,11 @@ public class InGameState : MenuState
 	{
 		enabled = false;
 	}
+
+	void Update()
+	{
+		// During onboarding, back is passed on as a tap, as on the menu screens.
+		if (Input.GetKeyDown(KeyCode.Escape) && OnBoarding.instance.onBoardingPlaying)
+			Global.isTapped = true;
+	}
 }

@@ -63,8 +63,8 @@ public class TutorialTests
 		Assert.True(onBoarding.disableTimer);
 		float held = CustomerHandler.instance.time;
 
-		// The prompt's tap shows the dustbin step; the burnt sauce thrown away ends the hold.
-		string taps = Play.Commands("wait 5", "click OnBoarding" + (int)InGameBoardingIDs.sauceBurnedMsg);
+		// Back, as a tap on the prompt, shows the dustbin step; the burnt sauce thrown away ends the hold.
+		string taps = Play.Commands("wait 5", "key Escape", "wait 0.1");
 		Assert.True(onBoarding.inGameOnBoardingObjs[(int)InGameBoardingIDs.dropSauceInDustbinMsg].activeSelf);
 		taps += Play.Commands("click Pan1/Ingredient1_Burn0", "click Dustbin", "wait 2");
 		Assert.False(onBoarding.disableTimer || onBoarding.onBoardingPlaying);
