@@ -105,16 +105,14 @@ public class RewardsTests
 		Play.ReturningPlayer();
 		string map = Play.Commands("click City_1/Unlocked/Signboard/Frame/Play", "wait 1", "click StatPlayButton", "wait 2",
 			"click DailyQuestButton", "click QuestCloseButton");
-		// What the quest server would have answered: quests on, a window 5 s from its end, the
-		// first quest (200 coins) and the third (2 gems) done.
-		DateTime now = DateTime.Now;
+		// What the quest server would have answered: quests on, the first quest (200 coins) and the
+		// third (2 gems) done; no window yet.
 		Play.Commands("PlayerPrefsX.SetBool shouldActivateQuestForPlayer true");
 		int location = Global.specificQuestLocationIndex;
 		try
 		{
-			AchievementsState.currentServerDateTimeForQuest = now;
-			Global.serverTimeForQuest = now.ToString();
-			CustomQuestManager.startQuestTimer = now.AddHours(-24).AddSeconds(5).ToString();
+			Global.serverTimeForQuest = null;
+			CustomQuestManager.startQuestTimer = string.Empty;
 			CustomQuestManager.isQuestStarted = true;
 			int[] rewards = { 200, 300, 2 };
 			for (int i = 0; i < 3; i++)
@@ -125,11 +123,17 @@ public class RewardsTests
 			}
 			int coins = GameManager.TC, gems = GameManager.TG;
 
-			string open = Play.Commands("LevelSelection.OnClickLevelSelectionEvents 4", "wait 1", "click QuestsTab/Off");
+			// The screen's opening sets the quest clock to the server time (Global.serverTimeForQuest) and
+			// opens a window there; that window is moved back to end 5 s after the opening.
+			string open = Play.Commands("LevelSelection.OnClickLevelSelectionEvents 4");
+			Assert.Equal(Global.serverTimeForQuest, CustomQuestManager.startQuestTimer);
+			CustomQuestManager.startQuestTimer = Convert.ToDateTime(Global.serverTimeForQuest).AddHours(-24).AddSeconds(5).ToString();
+			open += Play.Commands("wait 1", "click QuestsTab/Off");
 			string counting = Play.Commands("wait 1.5", "click GiftBoxHelpButton", "show");
 			Assert.Contains("state: AchievementState", counting);
-			Assert.Matches(@"QuestTab/QuestTimer: 00h:00m:0[1-4]s\n", counting);
-			Assert.Matches(@"GiftBoxHelpPopup/GiftBoxTimer: .*Time left: 00h:00m:0[1-4]s", counting);
+			// 2.5 s after the opening the clock has ticked three times: 1 to 2 s are left of the window.
+			Assert.Matches(@"QuestTab/QuestTimer: 00h:00m:0[12]s\n", counting);
+			Assert.Matches(@"GiftBoxHelpPopup/GiftBoxTimer: .*Time left: 00h:00m:0[12]s", counting);
 			string closed = Play.Commands("key Escape", "show");
 			Assert.DoesNotContain("GiftBoxHelpPopup", closed);
 			Assert.Contains("state: AchievementState", closed);
