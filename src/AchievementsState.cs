@@ -496,7 +496,7 @@ public class AchievementsState : MenuState
 		if (Global.shouldActivateQuestForPlayer)
 		{
 
-		DateTime timerStartDate = Convert.ToDateTime(CustomQuestManager.startQuestTimer);
+		DateTime timerStartDate = string.IsNullOrEmpty(CustomQuestManager.startQuestTimer) ? DateTime.MinValue : Convert.ToDateTime(CustomQuestManager.startQuestTimer);
 		TimeSpan installTime = TimeSpan.FromHours(24);
 
 		preTick = tick;
@@ -614,7 +614,7 @@ public class AchievementsState : MenuState
 						// as coins.
 						if (currentQuestRewardAmount[i] < 10)
 						{
-							fillChestGems = currentQuestRewardAmount[i];
+							fillChestGems += currentQuestRewardAmount[i];
 						}
 						else
 						{
@@ -2950,7 +2950,7 @@ public class AchievementsState : MenuState
 						{
 							if (currentQuestRewardAmount[i] < 10)
 							{
-								gems = currentQuestRewardAmount[i];
+								gems += currentQuestRewardAmount[i];
 							}
 							else
 							{
