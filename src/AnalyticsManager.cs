@@ -406,7 +406,7 @@ public class AnalyticsManager : MonoBehaviour
     public static AnalyticsManager instance;
     /// <summary>
     /// Only the first instance becomes the persistent singleton and resets the language. The
-    /// sceneLoaded subscription and CalculateTrackerID below run for every instance that wakes.
+    /// sceneLoaded subscription and CalculateTrackerID below run only for that instance.
     /// </summary>
     private void Awake()
     {
@@ -417,6 +417,8 @@ public class AnalyticsManager : MonoBehaviour
             DontDestroyOnLoad(this);
             ResettingLanguage();
         }
+        if (instance != this)
+            return;
         // Anonymous handler, so it cannot be unsubscribed later. It measures load time only when a
         // previous scene name has been recorded.
         SceneManager.sceneLoaded += delegate (Scene arg0, LoadSceneMode arg1)
