@@ -514,7 +514,7 @@ public partial class CitySelectionState : MenuState
             // and show the unlocked one.
             cities[Global.cityID].itemLocked.SetActive(!Global.citiesUnlocked[Global.cityID]);
             cities[Global.cityID].itemUnlocked.SetActive(Global.citiesUnlocked[Global.cityID]);
-            if (!string.IsNullOrEmpty(Global.LocationDiscountStartTimeNew) && Global.cityID == 6) {
+            if (!string.IsNullOrEmpty(Global.LocationDiscountStartTimeNew) && Global.cityID == 6 && !Global.IsLocationDiscountTimerExpiredNew) {
                 GameManager.TC -= Global.unlockCityCoinsRequired[Global.cityID] / 2;
                 GameManager.TG -= Global.unlockCityGemsRequired[Global.cityID] / 2;
                 PlayerExperience.IncreaseXPForSourceAndSync();
