@@ -91,9 +91,9 @@ public partial class CitySelectionState : MenuState
 
                         string timer = string.Format("{0}d:{1}h:{2}m", days, hours, minutes);
 
-                        // Days are not included here. For 45h30m left this gives 21*3600 + 30*60 =
-                        // 77400, against a total of 345600, so the bar fill is about 0.22.
-                        float curSec = (float)hours * 3600 + (float)minutes * 60 + (float)seconds;
+                        // Days are included here. For 45h30m left this gives 86400 + 21*3600 + 30*60 =
+                        // 163800, against a total of 345600, so the bar fill is about 0.47.
+                        float curSec = (float)days * 86400 + (float)hours * 3600 + (float)minutes * 60 + (float)seconds;
                         float totalSec = (float)Global.challangeElapsedTime * 3600;
 
                         if ((int)MenuSystem.instance.CurrentStateID == (int)StateID.CitySelectionState)
@@ -140,7 +140,7 @@ public partial class CitySelectionState : MenuState
 
                             if (totallvlComp >= 15)
                             {
-                                Global.isChallangeCompleted[Global.cityID] = true;
+                                Global.isChallangeCompleted[cityID] = true;
                                 AnalyticsManager.instance.SendAnalyticsEvent(AnalyticsManager.AnalyticsEventName.challenge_completed);
                             }
                             else
@@ -193,8 +193,8 @@ public partial class CitySelectionState : MenuState
 
                 Global.isChallangeUnlocked[Global.cityIDForEnableChallenge] = false;
 
-                if (cities[Global.cityID].challangeButton.activeSelf)
-                    cities[Global.cityID].challangeButton.SetActive(false);
+                if (cities[Global.cityIDForEnableChallenge].challangeButton.activeSelf)
+                    cities[Global.cityIDForEnableChallenge].challangeButton.SetActive(false);
 
                 Global.isChallangedtimerEnd[Global.cityIDForEnableChallenge] = true;
 
@@ -326,9 +326,9 @@ public partial class CitySelectionState : MenuState
         }
         else
         {
-            // Only the part above a whole multiple of 100 is shown. 1.25 gives 125 % 100, so
+            // Only the part above 100 is shown. 1.25 gives 125 - 100, so
             // "+25%".
-            txt_ChallengeParticipatePercentageValue.text = "+" + (Global.carnivalChallengeRewardMultipierInPercent * 100f % 100f) + "%";
+            txt_ChallengeParticipatePercentageValue.text = "+" + (Global.carnivalChallengeRewardMultipierInPercent * 100f - 100f) + "%";
         }
 
         int LevelID = cityid * Global.totalLevelsPerCity[cityid];
@@ -493,7 +493,7 @@ public partial class CitySelectionState : MenuState
                 {
                     DateTime currentTime2 = Convert.ToDateTime(Global.ServerTime);
                     TimeSpan t1 = currentTime2 - startTime;
-                    if (t1.TotalDays >= 0 && t1.TotalDays == 3)
+                    if (t1.TotalDays >= 0 && (int)t1.TotalDays == 3)
                     {
                         TopicsAndProperties.TopicsManager.GetInstance().SubscribeToTopic("challenge_mode_last_day_slackers");
                     }
@@ -775,9 +775,9 @@ public partial class CitySelectionState : MenuState
 
                     if (string.IsNullOrEmpty(Global.challangeTimer[v]))
                     {
-                        Global.challangeTimer[Global.cityIDForEnableChallenge] = string.Concat(Global.challangeStartMonth, "/",
+                        Global.challangeTimer[v] = string.Concat(Global.challangeStartMonth, "/",
                         Global.challangeStartDate, "/", Global.challangeStartYear, " ", Global.challangeStartTime).ToString();
-                        Global.SaveChallangeTimer(Global.cityIDForEnableChallenge);
+                        Global.SaveChallangeTimer(v);
                     }
 
                     if (!isChallangedtimerstarted && !string.IsNullOrEmpty(Global.challangeTimer[v]))
