@@ -158,7 +158,7 @@ public partial class CitySelectionState : MenuState
 			}
 
 			//Lfired_Enable_Send()
-			if (Global.isChallengeEnabled [Global.cityID] == true) {
+			if (Global.isChallengeEnabled [i] == true) {
 				if (Global.Lfirebase_Enabled [i] == false) {
 					Global.Lfirebase_Enabled [i] = true;
 					Global.SaveLFiredEnable ();
