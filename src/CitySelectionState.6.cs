@@ -527,7 +527,7 @@ public partial class CitySelectionState : MenuState
     if ((double) Global.carnivalChallengeRewardMultipierInPercent > 1.0)
       hasExtraReward = true;
     if (hasExtraReward)
-      this.txt_carnivalAnouncementPercentage.text = "+" + (object) (Global.carnivalChallengeRewardMultipierInPercent * 100f % 100f) + "%";
+      this.txt_carnivalAnouncementPercentage.text = "+" + (object) (Global.carnivalChallengeRewardMultipierInPercent * 100f - 100f) + "%";
     this.obj_ExtraRewardOnChallengeAnnouncement.SetActive(hasExtraReward);
     this.obj_NormalRewardOnChallengeAnnouncement.SetActive(!hasExtraReward);
     this.challengeCoinRewardText.text = Global.challengeCoinRewarded[Global.cityID].ToString();
@@ -626,8 +626,8 @@ public partial class CitySelectionState : MenuState
       string timeRemaining = days.ToString() + "d:" + (object) hours + "h:" + (object) minutes + "m";
       this.carnivalAnouncementTimerText.text = timeRemaining;
       this.carnivalAnouncementTimerTextForPopup.text = timeRemaining;
-      // The countdown ends when the hour, minute and second parts are all zero or below.
-      if (hours <= 0 && minutes <= 0 && seconds <= 0)
+      // The countdown ends when the day, hour, minute and second parts are all zero or below.
+      if (days <= 0 && hours <= 0 && minutes <= 0 && seconds <= 0)
       {
         this.canShowAnnouncementTimer = false;
         CitySelectionState.isAnnouncingFirstTimeForTheMonth = true;
