@@ -27,6 +27,12 @@ public partial class CitySelectionState : MenuState
         if (MenuSystem.isBackDisabled)
             return;
 
+        if (cityState == CityStateID.NOWHERE)
+        {
+            SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP_DISABLE);
+            return;
+        }
+
         // Disable back button to prevent state from changing multiple times
         MenuSystem.isBackDisabled = true;
 
@@ -67,7 +73,7 @@ public partial class CitySelectionState : MenuState
             case CityStateID.CITY16:
                 SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP);
                 break;
-            // The screen change above has already started even for this case.
+            // This case is refused before the screen change above.
             case CityStateID.NOWHERE:
                 SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP_DISABLE);
                 break;
@@ -130,8 +136,11 @@ public partial class CitySelectionState : MenuState
             BundleScript.instance.SeasonalAssetsDownload();
             StartCoroutine(DisplayStatScreen(cityID));
         }
-        catch (System.Exception)
-        { }
+        catch (System.Exception e)
+        {
+            Debug.LogException(e);
+            StartCoroutine(DisplayStatScreen(cityID));
+        }
 
     }
 
