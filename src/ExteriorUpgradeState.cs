@@ -863,9 +863,10 @@ public class ExteriorUpgradeState : MenuState
 			case 8:
 				// At level 0 the slot's shadow is left as it was, because only bought levels swap
 				// the sprite.
-				if (interiorUpgrade.upgradeLevel > 0)
+				InteriorUpgrade selectedUpgrade = UpgradeManager.exteriorUpgradePerCity[Global.cityID].interiorUpgrade[itemSelected];
+				if (selectedUpgrade.upgradeLevel > 0)
 				{
-					exteriorUpgradeDetails[0].exteriorUpgradeItems[itemSelected].shadowImage.sprite = exteriorUpgradeDetails[0].exteriorUpgradeItems[itemSelected].updatedShadowImage[interiorUpgrade.upgradeLevel];
+					exteriorUpgradeDetails[0].exteriorUpgradeItems[itemSelected].shadowImage.sprite = exteriorUpgradeDetails[0].exteriorUpgradeItems[itemSelected].updatedShadowImage[selectedUpgrade.upgradeLevel];
 					exteriorUpgradeDetails[0].exteriorUpgradeItems[itemSelected].shadowImage.color = new Color(1f, 1f, 1f, 1f);
 				}
 				break;
