@@ -532,7 +532,7 @@ public class FryingPanDetails : MonoBehaviour
 							{
 								transform.GetChild(0).Find("WhiteSauce").GetComponent<SpriteRenderer>().sprite = KitchenManager.instance.whiteSauceCooked[whiteSauceUpgradeLevel];
 								transform.GetChild(0).GetComponent<IngredientDetails>().ID = (int) PastaKitchenManager.Ingredients.Ingredient5;
-								IngredientUpgrade ingredientUpgradeForPrice = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int) PastaKitchenManager.Ingredients.Ingredient1];
+								IngredientUpgrade ingredientUpgradeForPrice = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int) PastaKitchenManager.Ingredients.Ingredient5];
 								transform.GetChild(0).GetComponent<IngredientDetails>().price = ingredientUpgradeForPrice.price[ingredientUpgradeForPrice.upgradeLevel];
 								
 								transform.GetChild(0).name = "Ingredient5_Cooked" + whiteSauceUpgradeLevel + "_" +  fridgeUpgradeLevel;
@@ -768,7 +768,7 @@ public class FryingPanDetails : MonoBehaviour
 			
 			transform.GetChild(0).GetComponent<SpriteRenderer>().sprite = null;
 			transform.GetChild(0).gameObject.SetActive(false);
-			if(Global.cityID == (int)City.BBQ)
+			if(Global.cityID == (int)City.BBQ || Global.cityID == (int)City.RamenStreet)
 			{
 				panCollider.enabled = true;
 			}
