@@ -49,6 +49,7 @@ public class Game : MonoBehaviour
     public static bool[] isCoroutineRunning = new bool[24];
     private Coroutine coroutineOnFocus;
     private IEnumerator[] coroutine = new IEnumerator[24];
+    private WWW[] request = new WWW[24];
     private string[] filePath = new string[] {string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
         string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
         string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
@@ -714,6 +715,7 @@ public class Game : MonoBehaviour
         {
             // Trim removes stray whitespace around the URL before the request is made.
             WWW www = new WWW(bundleURL[index].Trim());
+            request[index] = www;
             while (!www.isDone)
             {
                 if (progressBar != null && MenuSystem.CheckInternetConnection() == true)
@@ -786,6 +788,8 @@ public class Game : MonoBehaviour
             // because StopLoadingBundle clears isCoroutineRunning.
             if (string.IsNullOrEmpty(www.error) == false)
             {
+                request[index] = null;
+
                 if (MenuSystem.CheckInternetConnection() == false)
                 {
                     if (Global.citiesDownloaded[index] == false)
@@ -863,6 +867,12 @@ public class Game : MonoBehaviour
                     myBundle[index] = AssetBundle.LoadFromMemory(fileData);
                 }
             }
+
+            if (request[index] == www)
+            {
+                request[index] = null;
+            }
+            www.Dispose();
         }
         else
         {
@@ -991,6 +1001,12 @@ public class Game : MonoBehaviour
         if (coroutine[index] != null)
         {
             StopCoroutine(coroutine[index]);
+        }
+
+        if (request[index] != null)
+        {
+            request[index].Dispose();
+            request[index] = null;
         }
 
         progressBar.fillAmount = 0.0f;
