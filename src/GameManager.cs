@@ -437,7 +437,10 @@ public class GameManager : MonoBehaviour {
         {
             Global.isBoosterEnabledForUser = true;
         }
-        Global.isBoosterEnabledForUser = false;
+        else
+        {
+            Global.isBoosterEnabledForUser = false;
+        }
     }
 
     /// <summary>
