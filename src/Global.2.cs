@@ -442,9 +442,10 @@ public partial class Global
     public static void LoadPlayerLevelUpDay()
     {
         string tempDate = PlayerPrefs.GetString("currentDay", string.Empty + System.DateTime.Now);
-        // Convert.ToDateTime parses with the current culture, so the text must be read under the
-        // same culture it was written in, or parsing throws a FormatException.
-        savedDate = Convert.ToDateTime(tempDate);
+        // DateTime.TryParse parses with the current culture, so the text must be read under the
+        // same culture it was written in, or parsing fails and the clock restarts at now.
+        DateTime parsedDate;
+        savedDate = DateTime.TryParse(tempDate, out parsedDate) ? parsedDate : System.DateTime.Now;
     }
     
     /// <summary>
@@ -465,9 +466,9 @@ public partial class Global
     /// </summary>
     public static void ResetData()
     {
-        // These are the hours, minutes and seconds components of the gap, not totals. A gap of 2 h
-        // 3 min 4 s gives 2*3600 + 3*60 + 4 = 7384 seconds.
-        float totalHours = (System.DateTime.Now - savedDate).Hours;
+        // These are the hours (whole days included), minutes and seconds components of the gap. A
+        // gap of 2 h 3 min 4 s gives 2*3600 + 3*60 + 4 = 7384 seconds.
+        float totalHours = (System.DateTime.Now - savedDate).Days * 24 + (System.DateTime.Now - savedDate).Hours;
         float totalMinutes = (System.DateTime.Now - savedDate).Minutes;
         float totalSeconds = (System.DateTime.Now - savedDate).Seconds;
 
