@@ -38,7 +38,7 @@ public partial class Global : MonoBehaviour
         }
         set
         {
-            NetworkType = value;
+            // The value is derived from the current reachability, so there is nothing to store.
         }
     }
 
@@ -114,6 +114,7 @@ public partial class Global : MonoBehaviour
     {
         get
         {
+            userFBAgeRange = new List<string>();
             for (int i = 0; i < 2; i++)
             {
                 // Entries live under the keys "UFBAR0" and "UFBAR1". A missing key comes back as
