@@ -441,8 +441,11 @@ public class LevelResultState : MenuState
             missionButton.interactable = false;
         }
 
-        // The streaks are updated on every entry to this state.
-        CheckPitchButtonState(starAchieved);
+        // The streaks are updated only on the first entry for this result.
+        if (isFireAnalytics)
+        {
+            CheckPitchButtonState(starAchieved);
+        }
 
         //Mission for sad mode checking for city 4 here
         if (starAchieved > 0)
@@ -480,7 +483,7 @@ public class LevelResultState : MenuState
                     // LevelsPlayedAlpine holds level numbers each followed by "|", for example
                     // "3|4|5|". Any level with a lost customer empties it, so the string only
                     // tracks an unbroken run.
-                    if (!Global.LevelsPlayedAlpine.Contains(GameManager.levelNumber.ToString() + "|"))
+                    if (!("|" + Global.LevelsPlayedAlpine).Contains("|" + GameManager.levelNumber.ToString() + "|"))
                     {
                         Global.LevelsPlayedAlpine = Global.LevelsPlayedAlpine + GameManager.levelNumber.ToString() + "|";
                     }
@@ -2482,6 +2485,7 @@ public class LevelResultState : MenuState
                 {
                     pitchOfferButton.SetActive(true);
 
+                    pitchOfferButton.GetComponent<Button>().onClick.RemoveAllListeners();
                     pitchOfferButton.GetComponent<Button>().onClick.AddListener(() =>
                     {
                         ChineseNewYearEvent.instance.DisplayChineseOfferPopUp();
