@@ -144,6 +144,7 @@ public class MainMenuState : MenuState
 	/// been used.
 	/// </summary>
 	private List<int> textID = new List<int>();
+	private Coroutine tipCoroutine;
 
 	#endregion
 
@@ -221,7 +222,9 @@ public class MainMenuState : MenuState
 	{
 		enabled = true;
 
-		StartCoroutine(RandomTiptxt());
+		if (tipCoroutine != null)
+			StopCoroutine(tipCoroutine);
+		tipCoroutine = StartCoroutine(RandomTiptxt());
 		//Start tracking game time
 		if (!SettingScript.isReset)
 		{
@@ -265,6 +268,11 @@ public class MainMenuState : MenuState
 		// The null checks let OnExit run even when the menu objects are missing, and the city map
 		// takes the screen back.
 		enabled = false;
+		if (tipCoroutine != null)
+		{
+			StopCoroutine(tipCoroutine);
+			tipCoroutine = null;
+		}
 		if (mainMenuScreen != null)
 		{
 			mainMenuScreen.transform.parent.gameObject.SetActive(false);
@@ -429,8 +437,8 @@ public class MainMenuState : MenuState
 					playerLevelUpScreen.SetActive(false);
 					if (CityMapCanvas != null)
 					{
-						CityMapCanvas.transform.parent.gameObject.SetActive(true);
-						CityMapCanvas.SetActive(true);
+						CityMapCanvas.transform.parent.gameObject.SetActive(false);
+						CityMapCanvas.SetActive(false);
 					}
 
 
