@@ -78,6 +78,11 @@ public class PauseMenuState : MenuState
 	public override void OnExit ()
 	{
 		DailyQuestManager.showQuestUIOnRefresh -= ShowQuestUIOnRefresh;
+		if (dailyQuestCoroutine != null)
+		{
+			StopCoroutine(dailyQuestCoroutine);
+			dailyQuestCoroutine = null;
+		}
 
 		enabled = false;
 		Global.isGamePlayState = false;
@@ -278,7 +283,7 @@ public class PauseMenuState : MenuState
     }
     IEnumerator ShowDailyQuestUIOnStart()
     {
-        yield return new WaitForSeconds(0.5f);
+        yield return new WaitForSecondsRealtime(0.5f);
         ShowQuestUIOnRefresh();
     }
     public void ShowQuestUIOnRefresh()
