@@ -325,7 +325,7 @@ public class ServerDataHandler : MonoBehaviour
 		}
 		Time.timeScale = 1f;
 
-		StartCoroutine(RandomTiptxt());
+		StartCoroutine("RandomTiptxt");
 		// Counts one session per splash start.
 		gameSession++;
 		
@@ -647,9 +647,11 @@ public class ServerDataHandler : MonoBehaviour
 	public static void LoadDay()
 	{
 		// With no saved key the default is the current time, so a first run counts as the same
-		// day. The value is written and parsed with the current culture's date format.
+		// day. The value is written and parsed with the current culture's date format; text that
+		// does not parse, written under another culture, counts as the same day too.
 		string dateString = PlayerPrefs.GetString("currentDay", string.Empty + DateTime.Now);
-		savedDate = Convert.ToDateTime(dateString);
+		if (!DateTime.TryParse(dateString, out savedDate))
+			savedDate = DateTime.Now;
 	}
 
 	public static void SaveDay()
@@ -826,7 +828,7 @@ public class ServerDataHandler : MonoBehaviour
 				}
 				else
 				{
-					CancelInvoke("resetExitValue");
+					CancelInvoke("ResetExitValue");
 					pressAgainToExit.SetActive(false);
 					Invoke("ExitGame", 1f);
 				}
@@ -1013,6 +1015,9 @@ public class ServerDataHandler : MonoBehaviour
 		Global.loadTime = Time.realtimeSinceStartup;
 		instance.loadingAnimatorObject.SetActive(true);
 		instance.loadingTipsObject.SetActive(true);
+		// The tips stopped with the login screen cycle again while the login loads.
+		instance.StopCoroutine("RandomTiptxt");
+		instance.StartCoroutine("RandomTiptxt");
 		instance.facebookButtonParent.SetActive(false);
 		instance._TermsOfuse.SetActive(false);
 
