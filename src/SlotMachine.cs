@@ -833,7 +833,7 @@ public class SlotMachine : MonoBehaviour {
     {
         // Crediting depends on the title reading "winner", which GiveReward sets only on a win.
         // Calls from DoRoll or after a loss only turn the light off.
-        if (slotMachineTitleText.text == Localization.Get("winner"))
+        if (slotMachineTitleText.text == Localization.Get("winner") || slotMachineTitleText.text == ArabicSupport.ArabicFixer.Fix(Localization.Get("winner")))
         {
             rewardAnimation.SetActive(false);
             if (isCoinReward)
