@@ -45,11 +45,14 @@ public class SwrveManager : MonoBehaviour, ISwrveCustomButtonListener, ISwrveMes
 		DontDestroyOnLoad (this.gameObject);
 		if (_instance != this) {
 			Destroy (this.gameObject);
+			return;
 		}
 
 		SwrveLog.Level = SwrveLog.LogLevel.Disabled;
 		if (colliderObjectForIAM == null) {
-			colliderObjectForIAM = transform.GetComponentInChildren<Canvas>().gameObject;
+			Canvas iamCanvas = transform.GetComponentInChildren<Canvas>();
+			if (iamCanvas != null)
+				colliderObjectForIAM = iamCanvas.gameObject;
 		}
 
 		var config = new SwrveConfig {
@@ -1096,7 +1099,7 @@ public class SwrveManager : MonoBehaviour, ISwrveCustomButtonListener, ISwrveMes
 	}
 
 	public bool IsIamEnabled {
-		get { return colliderObjectForIAM.activeSelf; }
+		get { return colliderObjectForIAM != null && colliderObjectForIAM.activeSelf; }
 	}
 
 	public bool IsCMS_Enabled
