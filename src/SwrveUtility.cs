@@ -11,6 +11,6 @@ public static class SwrveUtility
 	public static string ToAnalyticsString(this string value)
 	{
 		// Example: "Level Complete" becomes "level_complete"; only spaces are replaced.
-		return value.ToLower().Replace(' ', '_');
+		return value.ToLowerInvariant().Replace(' ', '_');
 	}
 }
