@@ -238,7 +238,7 @@ public partial class UpgradeMenuState : MenuState
                 }
  
             }
-				                Global.upgradeName = "Loc1_CheeseCake";
+				                Global.upgradeName = "Loc1_Bruschetta";
 						        break;
 				        }
 			    case 13:
