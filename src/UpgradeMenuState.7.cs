@@ -412,7 +412,7 @@ public partial class UpgradeMenuState : MenuState
 	private void SaveDate()
 	{
 		// The date is stored in the current culture's DateTime text form and read back by
-		// Convert.ToDateTime under the culture active at load. These PlayerPrefs key strings are
+		// ParseSavedDate under the culture active at load. These PlayerPrefs key strings are
 		// the saved names, and each must match its Load method exactly.
 		PlayerPrefs.SetString("startDateAutoCookerTimer", startDateAutoCookerAvailableForPasta.ToString());
 	}
@@ -474,13 +474,23 @@ public partial class UpgradeMenuState : MenuState
 		PlayerPrefs.SetString("startDateAutoCookerAvailableForTapas", startDateAutoCookerAvailableForTapas.ToString());
 	}
 
+	/// <summary>
+	/// Reads a saved date in the current culture. Text written under another culture that does
+	/// not parse keeps the fallback, the field's value, as a missing key does.
+	/// </summary>
+	private static DateTime ParseSavedDate(string value, DateTime fallback)
+	{
+		DateTime result;
+		return DateTime.TryParse(value, out result) ? result : fallback;
+	}
+
 	private void LoadDate()
 	{
 		// When nothing was saved under this key, the field keeps its current value.
 		string loadDate = PlayerPrefs.GetString("startDateAutoCookerTimer", string.Empty);
 		if (!string.IsNullOrEmpty(loadDate))
 		{
-			startDateAutoCookerAvailableForPasta = Convert.ToDateTime(loadDate);
+			startDateAutoCookerAvailableForPasta = ParseSavedDate(loadDate, startDateAutoCookerAvailableForPasta);
 		}
 	}
 
@@ -489,7 +499,7 @@ public partial class UpgradeMenuState : MenuState
 		string loadDate = PlayerPrefs.GetString("startDateAutoCookerTimerTexMex", string.Empty);
 		if (!string.IsNullOrEmpty(loadDate))
 		{
-			startDateAutoCookerAvailableForTexMex = Convert.ToDateTime(loadDate);
+			startDateAutoCookerAvailableForTexMex = ParseSavedDate(loadDate, startDateAutoCookerAvailableForTexMex);
 		}
 	}
 
@@ -498,7 +508,7 @@ public partial class UpgradeMenuState : MenuState
 		string loadDate = PlayerPrefs.GetString("startDateAutoCookerTimerSpaceStreet", string.Empty);
 		if (!string.IsNullOrEmpty(loadDate))
 		{
-			startDateAutoCookerAvailableForSpaceStreet = Convert.ToDateTime(loadDate);
+			startDateAutoCookerAvailableForSpaceStreet = ParseSavedDate(loadDate, startDateAutoCookerAvailableForSpaceStreet);
 		}
 	}
 
@@ -508,7 +518,7 @@ public partial class UpgradeMenuState : MenuState
 		string loadDate = PlayerPrefs.GetString("startDateAutoCookerTimerAsian", string.Empty);
 		if (!string.IsNullOrEmpty(loadDate))
 		{
-			startDateAutoCookerAvailableForAsian = Convert.ToDateTime(loadDate);
+			startDateAutoCookerAvailableForAsian = ParseSavedDate(loadDate, startDateAutoCookerAvailableForAsian);
 		}
 	}
 
@@ -517,7 +527,7 @@ public partial class UpgradeMenuState : MenuState
 		string loadDate = PlayerPrefs.GetString("startDateAutoOvenTimerBBQ", string.Empty);
 		if (!string.IsNullOrEmpty(loadDate))
 		{
-			startDateAutoOvenAvailableForBBQ = Convert.ToDateTime(loadDate);
+			startDateAutoOvenAvailableForBBQ = ParseSavedDate(loadDate, startDateAutoOvenAvailableForBBQ);
 		}
 	}
 
@@ -526,7 +536,7 @@ public partial class UpgradeMenuState : MenuState
 		string loadDate = PlayerPrefs.GetString("startDateAutoOvenTimerRamen", string.Empty);
 		if (!string.IsNullOrEmpty(loadDate))
 		{
-			startDateAutoOvenAvailableForRamenStreet = Convert.ToDateTime(loadDate);
+			startDateAutoOvenAvailableForRamenStreet = ParseSavedDate(loadDate, startDateAutoOvenAvailableForRamenStreet);
 		}
 	}
 
@@ -535,7 +545,7 @@ public partial class UpgradeMenuState : MenuState
 		string loadDate = PlayerPrefs.GetString("startDateAutoCookerTimerTaco", string.Empty);
 		if (!string.IsNullOrEmpty(loadDate))
 		{
-			startDateAutoCookerAvailableForTacoStreet = Convert.ToDateTime(loadDate);
+			startDateAutoCookerAvailableForTacoStreet = ParseSavedDate(loadDate, startDateAutoCookerAvailableForTacoStreet);
 		}
 	}
 
@@ -544,7 +554,7 @@ public partial class UpgradeMenuState : MenuState
 		string loadDate = PlayerPrefs.GetString("startDateAutoCookerBreakFast", string.Empty);
 		if (!string.IsNullOrEmpty(loadDate))
 		{
-			startDateAutoCookerAvailableForBreakFast = Convert.ToDateTime(loadDate);
+			startDateAutoCookerAvailableForBreakFast = ParseSavedDate(loadDate, startDateAutoCookerAvailableForBreakFast);
 		}
 	}
 
@@ -553,7 +563,7 @@ public partial class UpgradeMenuState : MenuState
 		string loadDate = PlayerPrefs.GetString("startDateAutoCookerAvailableForIceCream", string.Empty);
 		if (!string.IsNullOrEmpty(loadDate))
 		{
-			startDateAutoCookerAvailableForIceCream = Convert.ToDateTime(loadDate);
+			startDateAutoCookerAvailableForIceCream = ParseSavedDate(loadDate, startDateAutoCookerAvailableForIceCream);
 		}
 	}
 
@@ -562,7 +572,7 @@ public partial class UpgradeMenuState : MenuState
 		string loadDate = PlayerPrefs.GetString("startDateAutoCookerAvailableForBubbleTea", string.Empty);
 		if (!string.IsNullOrEmpty(loadDate))
 		{
-			startDateAutoCookerAvailableForBubbleTea = Convert.ToDateTime(loadDate);
+			startDateAutoCookerAvailableForBubbleTea = ParseSavedDate(loadDate, startDateAutoCookerAvailableForBubbleTea);
 		}
 	}
 
@@ -571,7 +581,7 @@ public partial class UpgradeMenuState : MenuState
 		string loadDate = PlayerPrefs.GetString("startDateAutoCookerAvailableForAlpine", string.Empty);
 		if (!string.IsNullOrEmpty(loadDate))
 		{
-			startDateAutoCookerAvailableForAlpine = Convert.ToDateTime(loadDate);
+			startDateAutoCookerAvailableForAlpine = ParseSavedDate(loadDate, startDateAutoCookerAvailableForAlpine);
 		}
 	}
 
@@ -580,7 +590,7 @@ public partial class UpgradeMenuState : MenuState
 		string loadDate = PlayerPrefs.GetString("startDateAutoCookerAvailableForTapas", string.Empty);
 		if (!string.IsNullOrEmpty(loadDate))
 		{
-			startDateAutoCookerAvailableForTapas = Convert.ToDateTime(loadDate);
+			startDateAutoCookerAvailableForTapas = ParseSavedDate(loadDate, startDateAutoCookerAvailableForTapas);
 		}
 	}
 
