@@ -143,6 +143,28 @@ public class AchievementQuestWheelTests : IDisposable
 	}
 
 	[Fact]
+	public void AnEndedWindowsDoneGemQuestsPayTheirSum()
+	{
+		// Rewards below 10 are gems: the window's two done quests pay 2 and 3.
+		Play.ReturningPlayer(() =>
+		{
+			Global.shouldActivateQuestForPlayer = true;
+			PlayerPrefs.SetString("startQuestTimer", DateTime.Now.AddHours(-25).ToString());
+			PlayerPrefs.SetInt("isQuestStarted", 1);
+			for (int i = 0; i < 2; i++)
+			{
+				PlayerPrefs.SetInt("QuestUnlocked" + i, 1);
+				PlayerPrefs.SetInt("currentQuestRewardAmount" + i, i + 2);
+			}
+		});
+		int gems = GameManager.TG;
+		string paid = Play.Commands("CitySelectionState.OnClickCustomAchievementButton", "wait 1", "click QuestsTab/Off", "wait 1", "show");
+		Assert.Equal(gems + 5, GameManager.TG);
+		Assert.Contains("NotificationText: Quest claimed\\nYou earned 0 Coins, 5 Gems", paid);
+		Assert.DoesNotContain("EXCEPTION", paid);
+	}
+
+	[Fact]
 	public void TheMapsWheelOpensByATapAndTheThirdStakePaysFromItsOwnTable()
 	{
 		Play.ReturningPlayer(() => PlayerExperience.PL = 10);

@@ -68,6 +68,21 @@ public class ChallengeTests
 	}
 
 	[Fact]
+	public void TheAnnouncementKeepsCountingWhileWholeDaysAreLeft()
+	{
+		// The challenge starts in two days and a few seconds; the countdown is watched in the last
+		// second before exactly two days are left.
+		DateTime trigger = Convert.ToDateTime(DateTime.Now.AddDays(2).AddSeconds(3).ToString());
+		ToTheMap(() => Global.ChallengeTriggerTime = trigger.ToString());
+
+		TimeSpan left = trigger.AddDays(-2).AddSeconds(-0.6) - DateTime.Now;
+		if (left > TimeSpan.Zero) Thread.Sleep(left);
+		string counting = Play.Commands("wait 0.5", "show");
+		Assert.Contains("CarnivalAnnouncementTimerButton/Timer: 2d:0h:0m", counting);
+		Assert.False(Global.isChallangeUnlocked[0]);
+	}
+
+	[Fact]
 	public void TheCookOffPopupShowsTheBuyInAndParticipatingPaysIt()
 	{
 		// The challenge began an hour ago and the player has won 20 Pasta Street levels.
@@ -223,6 +238,28 @@ public class ChallengeTests
 		Assert.Equal(DayOfWeek.Friday, start.DayOfWeek);
 		Assert.InRange((start - DateTime.Now).TotalDays, 0, 7);
 		Assert.DoesNotContain("EXCEPTION", later);
+	}
+
+	[Fact]
+	public void AChallengeCitysFifteenWonLevelsCompleteThatCityOnceWhileAnotherIsSelected()
+	{
+		// Pizza Street's challenge runs, its 15 levels won earlier in the session (the level map read
+		// their stars); Pasta Street is the selected city.
+		string boot = ToTheMap(() =>
+		{
+			PlayerPrefs.SetInt("cityIDForEnableChallenge", 1);
+			Global.ChallengeTriggerTime = DateTime.Now.AddHours(-1).ToString();
+			PlayerPrefsX.SetBool("CUL1", true);
+			PlayerPrefsX.SetBool("isChallangeUnlocked1", true);
+			PlayerPrefsX.SetBool("isChallengeEnabled1", true);
+			for (int i = 15; i < 30; i++)
+				Global.starsAchievedPerChallangeLevel[i] = 2;
+		});
+		string later = boot + Play.Commands("wait 3");
+		Assert.Equal(0, Global.cityID);
+		Assert.True(Global.isChallangeCompleted[1]);
+		Assert.False(Global.isChallangeCompleted[0]);
+		Assert.Single(later.Split('\n'), line => line.StartsWith("[Firebase] challenge_completed"));
 	}
 
 	[Fact]

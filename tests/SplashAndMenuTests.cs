@@ -107,6 +107,8 @@ public class SplashAndMenuTests
 
 		string map = Play.Commands("click GuestButton", "wait 2", "show");
 		Assert.Contains("state: CitySelectionState", map);
+		// The reloaded splash's second analytics manager adds no second timing of the load.
+		Assert.Single(map.Split('\n'), line => line.StartsWith("[Firebase] load_time_measurement {"));
 		Assert.DoesNotContain("EXCEPTION", reload + map);
 	}
 
