@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Issue 21: achievement rows in the menu scene, the level map's buttons and the achievement
+// Achievement rows in the menu scene, the level map's buttons and the achievement
 // tutorial, daily quests that pay, the fortune wheel's stakes, English texts.
 public class AchievementQuestWheelTests : IDisposable
 {
@@ -108,7 +108,7 @@ public class AchievementQuestWheelTests : IDisposable
 		}
 	}
 
-	// Issue 29: the quest clock starts once the server time is known and the quest screen is open.
+	// The quest clock starts once the server time is known and the quest screen is open.
 	[Fact]
 	public void WithQuestsOnANewDaysWindowCountsDownOnTheQuestTab()
 	{

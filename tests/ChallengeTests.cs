@@ -4,7 +4,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// Issue 6 job 4: the weekly challenge on the city map (CitySelectionState), from a returning
+// The weekly challenge on the city map (CitySelectionState), from a returning
 // player's guest login at player level 3 with Pasta Street, the only city and so the challenge city.
 public class ChallengeTests
 {

@@ -3,7 +3,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// Issue 6: the city map (CitySelectionState), from a returning player's guest login.
+// The city map (CitySelectionState), from a returning player's guest login.
 public class CityMapTests
 {
 	// A returning player on the city map; setup runs on the fresh profile before the boot.

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 7: the level map (LevelSelection), from a returning player's guest login and the stat screen's Play.
+// The level map (LevelSelection), from a returning player's guest login and the stat screen's Play.
 public class LevelMapTests
 {
 	// A returning player on the level map of the first city; setup runs on the fresh profile before the boot.

@@ -3,7 +3,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// Issue 8: a level played from the start, its payout, the pause menu and the result buttons.
+// A level played from the start, its payout, the pause menu and the result buttons.
 public class LevelTests
 {
 	// A returning player (demo level and welcome done, the given levels of the pasta city starred)

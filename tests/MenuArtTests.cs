@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 5: the wallet on the HUD, the player level-up popup and the city art bundles.
+// The wallet on the HUD, the player level-up popup and the city art bundles.
 public class MenuArtTests : IDisposable
 {
 	/// <summary>The next test (another file's) starts as a new process would: third street locked, no bundle in memory.</summary>

@@ -3,7 +3,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// Issue 8, job 6: the result screen after a level (LevelResultState.OnEnter).
+// The result screen after a level (LevelResultState.OnEnter).
 public class ResultTests
 {
 	// A returning player whose pasta city has the given levels starred and unlocked up to

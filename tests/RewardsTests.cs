@@ -3,7 +3,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// Issue 11: the achievements screen, the daily quest window and the fortune wheel.
+// The achievements screen, the daily quest window and the fortune wheel.
 public class RewardsTests
 {
 	// Achievements are static data read once from PlayerPrefs: each test starts them unclaimed.

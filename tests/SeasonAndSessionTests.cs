@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Issue 22: the seasonal event runs inside the game config's window; each launch is a session in analytics.
+// The seasonal event runs inside the game config's window; each launch is a session in analytics.
 public class SeasonAndSessionTests
 {
 	[Fact]

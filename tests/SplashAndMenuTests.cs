@@ -2,7 +2,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// Issue 5: the splash, the main menu's screens and popups, saved progress.
+// The splash, the main menu's screens and popups, saved progress.
 public class SplashAndMenuTests
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using Xunit;
 
-// Issue 17: tutorial prompts that move on when tapped, the level-up popup, tutorial flags saved with the profile.
-// Issue 28: the quest introduction, the first quest's claim and the special items' hints move on when tapped.
+// Tutorial prompts that move on when tapped, the level-up popup, tutorial flags saved with the profile.
+// The quest introduction, the first quest's claim and the special items' hints move on when tapped.
 public class TutorialTests
 {
 	[Fact]

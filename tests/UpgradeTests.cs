@@ -4,7 +4,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// Issue 9: the kitchen upgrade screen (UpgradeMenuState) and the exterior upgrade screen
+// The kitchen upgrade screen (UpgradeMenuState) and the exterior upgrade screen
 // (ExteriorUpgradeState) of Pasta Street, from a returning player's city map.
 public class UpgradeTests : IDisposable
 {
@@ -320,7 +320,7 @@ public class UpgradeTests : IDisposable
 		Assert.DoesNotContain("EXCEPTION", intro + tour + bought);
 	}
 
-	// Issue 19: installs after a restart, the XP counter, the shortfall's buttons, special item
+	// Installs after a restart, the XP counter, the shortfall's buttons, special item
 	// prices, every city's auto-cooker and the items each city has.
 	[Fact]
 	public void AnInstallBoughtBeforeARestartCountsDownOnTheExteriorScreen()
