@@ -1563,7 +1563,7 @@ public class AnalyticsManager : MonoBehaviour
     {
         Dictionary<string, string> userProperties = new Dictionary<string, string>();
         // A null valueToSend throws here, and callers outside SendSwrveEvent have no try/catch.
-        userProperties.Add(swrveUserProperties.ToString(), ((object)valueToSend).ToString());
+        userProperties.Add(swrveUserProperties.ToString(), valueToSend.ToString());
         // Nothing is sent when the Swrve instance test fails. The property update is then lost,
         // not queued.
         if (SwrveManager.GetInstance())

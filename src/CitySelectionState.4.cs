@@ -84,10 +84,10 @@ public partial class CitySelectionState : MenuState
                         // leaves 45h30m, shown as "1d:21h:30m".
                         TimeSpan difference = time2 - time;
 
-                        int days = (int)difference.Days;
-                        int hours = (int)difference.Hours;
-                        int minutes = (int)difference.Minutes;
-                        int seconds = (int)difference.Seconds;
+                        int days = difference.Days;
+                        int hours = difference.Hours;
+                        int minutes = difference.Minutes;
+                        int seconds = difference.Seconds;
 
                         string timer = string.Format("{0}d:{1}h:{2}m", days, hours, minutes);
 
@@ -96,7 +96,7 @@ public partial class CitySelectionState : MenuState
                         float curSec = (float)days * 86400 + (float)hours * 3600 + (float)minutes * 60 + (float)seconds;
                         float totalSec = (float)Global.challangeElapsedTime * 3600;
 
-                        if ((int)MenuSystem.instance.CurrentStateID == (int)StateID.CitySelectionState)
+                        if (MenuSystem.instance.CurrentStateID == StateID.CitySelectionState)
                         {
                             stats.challangeTimer.text = timer;
                             cities[Global.cityID].TimeText.text = timer;
@@ -104,8 +104,8 @@ public partial class CitySelectionState : MenuState
                             stats.challangeTimerProgressBar.fillAmount = curSec / totalSec;
                         }
 
-                        if ((int)MenuSystem.instance.CurrentStateID == (int)StateID.LevelSelectionState
-                            || (int)MenuSystem.instance.CurrentStateID == (int)StateID.UpgradeMenuState)
+                        if (MenuSystem.instance.CurrentStateID == StateID.LevelSelectionState
+                            || MenuSystem.instance.CurrentStateID == StateID.UpgradeMenuState)
                         {
                             LevelSelection.challengeTimeRemaining = timer;
                         }
@@ -145,15 +145,15 @@ public partial class CitySelectionState : MenuState
                             }
                             else
                             {
-                                if ((int)MenuSystem.instance.CurrentStateID == (int)StateID.CitySelectionState)
+                                if (MenuSystem.instance.CurrentStateID == StateID.CitySelectionState)
                                 {
                                     ChallengeTimerEnd();
 
                                     ChallengeOverPopUp();
                                 }
-                                else if ((int)MenuSystem.instance.CurrentStateID == (int)StateID.LevelSelectionState
-                                    || (int)MenuSystem.instance.CurrentStateID == (int)StateID.UpgradeMenuState
-                                    || (int)MenuSystem.instance.CurrentStateID == (int)StateID.ExteriorUpgradeState)
+                                else if (MenuSystem.instance.CurrentStateID == StateID.LevelSelectionState
+                                    || MenuSystem.instance.CurrentStateID == StateID.UpgradeMenuState
+                                    || MenuSystem.instance.CurrentStateID == StateID.ExteriorUpgradeState)
                                 {
                                     ChallengeOverPopUp();
                                 }
@@ -236,8 +236,8 @@ public partial class CitySelectionState : MenuState
     /// </summary>
     public void ResetChallenge()
     {
-        if ((int)MenuSystem.instance.CurrentStateID == (int)StateID.CitySelectionState
-             || (int)MenuSystem.instance.CurrentStateID == (int)StateID.ExteriorUpgradeState)
+        if (MenuSystem.instance.CurrentStateID == StateID.CitySelectionState
+             || MenuSystem.instance.CurrentStateID == StateID.ExteriorUpgradeState)
         {
             if (Global.cityIDForEnableChallenge != -1 && Global.cityID == 0 && !Global.isChallangeCompleted[Global.cityIDForEnableChallenge])
             {
@@ -673,7 +673,7 @@ public partial class CitySelectionState : MenuState
             CityMapScreenCanvas.SetActive(true);
         }
 
-        if ((int)MenuSystem.instance.CurrentStateID == (int)StateID.CitySelectionState)
+        if (MenuSystem.instance.CurrentStateID == StateID.CitySelectionState)
         {
             // A pending limited-offer expiry message is shown once, and both offer flags are then
             // cleared.
@@ -691,7 +691,7 @@ public partial class CitySelectionState : MenuState
             CheckChallengeTrigger();
             settingChallengeUI();
         }
-        else if ((int)MenuSystem.instance.CurrentStateID == (int)StateID.LevelSelectionState || (int)MenuSystem.instance.CurrentStateID == (int)StateID.UpgradeMenuState || (int)MenuSystem.instance.CurrentStateID == (int)StateID.ExteriorUpgradeState)
+        else if (MenuSystem.instance.CurrentStateID == StateID.LevelSelectionState || MenuSystem.instance.CurrentStateID == StateID.UpgradeMenuState || MenuSystem.instance.CurrentStateID == StateID.ExteriorUpgradeState)
         {
             // On level or upgrade screens the popup closes by transitioning to state 0 instead of
             // refreshing the map.
@@ -740,7 +740,7 @@ public partial class CitySelectionState : MenuState
 					// appears only while the challenge is unlocked and not yet bought into.
 					if (diff.TotalDays >= 0 && diff.TotalDays < 4 && Global.isChallangeUnlocked[Global.cityIDForEnableChallenge] && !Global.isChallengeEnabled[Global.cityIDForEnableChallenge])
 					{
-                        if ((int)MenuSystem.instance.CurrentStateID == (int)StateID.CitySelectionState)
+                        if (MenuSystem.instance.CurrentStateID == StateID.CitySelectionState)
                         {
 
                             cities[Global.cityIDForEnableChallenge].challangeButton.SetActive(true);

@@ -383,7 +383,7 @@ public partial class CitySelectionState : MenuState
     SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP);
     // When closed from the level selection screen, that screen is entered again instead of relying
     // on the city map.
-    if (MenuSystem.instance.CurrentStateID == StateID.LevelSelectionState && (bool) ((UnityEngine.Object) MenuSystem.instance.GetComponent<LevelSelection>()))
+    if (MenuSystem.instance.CurrentStateID == StateID.LevelSelectionState && MenuSystem.instance.GetComponent<LevelSelection>())
       MenuSystem.instance.GetComponent<LevelSelection>().OnEnter();
     this.customerSupportPopup.transform.parent.gameObject.SetActive(false);
     this.customerSupportPopup.SetActive(false);
@@ -469,7 +469,7 @@ public partial class CitySelectionState : MenuState
     Global.gcSourced = "0";
     Global.pcSourced = Global.welcomeBackRewardAmount.ToString();
     Global.gcSourcedDouble = 0.0;
-    Global.pcSourcedDouble = (double) Global.welcomeBackRewardAmount;
+    Global.pcSourcedDouble = Global.welcomeBackRewardAmount;
     Global.monetizedGCCollection = Global.monetizedGCCollection;
     Global.monetizedPCCollection += Global.welcomeBackRewardAmount;
     Global.sourceName = "null";
@@ -524,10 +524,10 @@ public partial class CitySelectionState : MenuState
   private void DisplayChallengePopUp()
   {
     bool hasExtraReward = false;
-    if ((double) Global.carnivalChallengeRewardMultipierInPercent > 1.0)
+    if (Global.carnivalChallengeRewardMultipierInPercent > 1f)
       hasExtraReward = true;
     if (hasExtraReward)
-      this.txt_carnivalAnouncementPercentage.text = "+" + (object) (Global.carnivalChallengeRewardMultipierInPercent * 100f - 100f) + "%";
+      this.txt_carnivalAnouncementPercentage.text = "+" + (Global.carnivalChallengeRewardMultipierInPercent * 100f - 100f) + "%";
     this.obj_ExtraRewardOnChallengeAnnouncement.SetActive(hasExtraReward);
     this.obj_NormalRewardOnChallengeAnnouncement.SetActive(!hasExtraReward);
     this.challengeCoinRewardText.text = Global.challengeCoinRewarded[Global.cityID].ToString();
@@ -595,12 +595,12 @@ public partial class CitySelectionState : MenuState
   /// </summary>
   private IEnumerator CheckForAnnouncementPopupAndTimer()
   {
-    yield return (object) new WaitUntil((Func<bool>) (() =>
+    yield return new WaitUntil(() =>
     {
       if (!OnBoarding.instance.onBoardingPlaying && !DailyQuestUIHandler.isDailyQuestAnimationPlaying)
         return !DailyQuestUIHandler.Instance.isUIActive;
       return false;
-    }));
+    });
     this.carnivalAnouncementTimerButton.SetActive(true);
     // The popup opens automatically once per announcement window. The flag is set back to true
     // when the countdown ends, so the next window opens it again.
@@ -611,7 +611,7 @@ public partial class CitySelectionState : MenuState
     }
     while (this.canShowAnnouncementTimer)
     {
-      yield return (object) new WaitForSeconds(0.2f);
+      yield return new WaitForSeconds(0.2f);
       TimeSpan timeSpan;
       if (MenuSystem.CheckInternetConnection())
         timeSpan = this.endDateCarnivalAnnouncement - SessionHandler.instance.currentTimeFromServer;
@@ -623,7 +623,7 @@ public partial class CitySelectionState : MenuState
       int seconds = timeSpan.Seconds;
       // Seconds are left out of the shown text. A remaining time of 1 day 3 h 20 m 45 s shows as
       // "1d:3h:20m".
-      string timeRemaining = days.ToString() + "d:" + (object) hours + "h:" + (object) minutes + "m";
+      string timeRemaining = days.ToString() + "d:" + hours + "h:" + minutes + "m";
       this.carnivalAnouncementTimerText.text = timeRemaining;
       this.carnivalAnouncementTimerTextForPopup.text = timeRemaining;
       // The countdown ends when the day, hour, minute and second parts are all zero or below.
@@ -651,7 +651,7 @@ public partial class CitySelectionState : MenuState
   {
     while (!string.IsNullOrEmpty(Global.LocationDiscountStartTimeNew))
     {
-      yield return (object) new WaitForSeconds(1f);
+      yield return new WaitForSeconds(1f);
       // The discount lasts 8 hours from its start time. A start at 09:00 expires at 17:00.
       DateTime expiryTime = Convert.ToDateTime(Global.LocationDiscountStartTimeNew).AddHours(8.0);
       TimeSpan timeSpan = expiryTime - DateTime.Now;
@@ -659,7 +659,7 @@ public partial class CitySelectionState : MenuState
       int hours = timeSpan.Hours;
       int minutes = timeSpan.Minutes;
       int seconds = timeSpan.Seconds;
-      this.cityUnlockPopUpDiscountTimer.text = days.ToString() + "d:" + (object) hours + "h:" + (object) minutes + "m";
+      this.cityUnlockPopUpDiscountTimer.text = days.ToString() + "d:" + hours + "h:" + minutes + "m";
       if (hours <= 0 && minutes <= 0 && seconds <= 0)
       {
         this.forSaleDiscountTag.SetActive(false);
