@@ -26,33 +26,33 @@ public partial class CitySelectionState : MenuState
                 // The flag is set before the count below, so the new city is included. Three
                 // cities already unlocked gives a total of 4.
                 Global.citiesUnlocked[Global.cityID] = true;
-                int num = 0;
+                int totalLocationsOpened = 0;
                 // Every true entry is counted, not just the newest. The total therefore stays
                 // correct even if locations were unlocked out of order.
                 for (int i = 0; i < Global.citiesUnlocked.Length; i++) {
                     if (Global.citiesUnlocked[i]) {
-                        num++;
+                        totalLocationsOpened++;
                     }
                 }
-                TopicsAndProperties.PropertiesManager.GetInstance().SetPlayerTotalLocationsOpened(num);
-                AnalyticsManager.instance.SendSwrveUserProperties(SwrveUserProperties.total_locations_bought, num.ToString());
+                TopicsAndProperties.PropertiesManager.GetInstance().SetPlayerTotalLocationsOpened(totalLocationsOpened);
+                AnalyticsManager.instance.SendSwrveUserProperties(SwrveUserProperties.total_locations_bought, totalLocationsOpened.ToString());
                 // This must be set before the eligibility loop below, which compares each entry
                 // against it.
                 Global.LatestUnlockedCityID = Global.cityID;
                 // Challenge selection runs only while ChallengeFirstTime is set and no seasonal
                 // event is running or conflicting with challenges.
                 if (Global.ChallengeFirstTime && !SeasonalEventManager.isSeasonalEventRunning && !SeasonalEventManager.isConflictsWithChallenge) {
-                    bool flag = false;
+                    bool isEligibleForChallenge = false;
                     for (int j = 0; j < citiesEligibleForChallengeArray.Length; j++) {
                         if (citiesEligibleForChallengeArray[j] == Global.LatestUnlockedCityID) {
-                            flag = true;
+                            isEligibleForChallenge = true;
                             break;
                         }
                     }
                     // A challenge city is chosen only when none is set yet (-1). An existing
                     // selection is never replaced by this unlock.
                     if (Global.cityIDForEnableChallenge == -1) {
-                        if (flag) {
+                        if (isEligibleForChallenge) {
                             Global.cityIDForEnableChallenge = Global.LatestUnlockedCityID;
                         }
                         else {
@@ -464,29 +464,29 @@ public partial class CitySelectionState : MenuState
             // The flag is set before the count below, so the new city is included. For example, 3
             // unlocked before the tap gives 4.
             Global.citiesUnlocked[Global.cityID] = true;
-            int num2 = 0;
+            int totalLocationsOpened = 0;
             for (int k = 0; k < Global.citiesUnlocked.Length; k++) {
                 if (Global.citiesUnlocked[k]) {
-                    num2++;
+                    totalLocationsOpened++;
                 }
             }
-            TopicsAndProperties.PropertiesManager.GetInstance().SetPlayerTotalLocationsOpened(num2);
-            AnalyticsManager.instance.SendSwrveUserProperties(SwrveUserProperties.total_locations_bought, num2.ToString());
+            TopicsAndProperties.PropertiesManager.GetInstance().SetPlayerTotalLocationsOpened(totalLocationsOpened);
+            AnalyticsManager.instance.SendSwrveUserProperties(SwrveUserProperties.total_locations_bought, totalLocationsOpened.ToString());
             // This must be set before the eligibility loop below, which compares each entry
             // against it.
             Global.LatestUnlockedCityID = Global.cityID;
             // Challenge selection runs only while ChallengeFirstTime is set and no seasonal event
             // is running or conflicting with challenges.
             if (Global.ChallengeFirstTime && !SeasonalEventManager.isSeasonalEventRunning && !SeasonalEventManager.isConflictsWithChallenge) {
-                bool flag2 = false;
+                bool isEligibleForChallenge = false;
                 for (int l = 0; l < citiesEligibleForChallengeArray.Length; l++) {
                     if (citiesEligibleForChallengeArray[l] == Global.LatestUnlockedCityID) {
-                        flag2 = true;
+                        isEligibleForChallenge = true;
                         break;
                     }
                 }
                 if (Global.cityIDForEnableChallenge == -1) {
-                    if (flag2) {
+                    if (isEligibleForChallenge) {
                         Global.cityIDForEnableChallenge = Global.LatestUnlockedCityID;
                     }
                     else {

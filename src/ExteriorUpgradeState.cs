@@ -233,7 +233,7 @@ public class ExteriorUpgradeState : MenuState
 		{
 			UpdateExteriorItemForAllCities(Global.cityID, i);
 		}
-		bool flag = false;
+		bool hasRepeats = false;
 		// The names come from the slots, which the refresh loops above have just set from the
 		// upgrade records, so this step has to come after them.
 		itemNameForAnalytics = new string[exteriorUpgradeDetails[0].exteriorUpgradeItems.Length];
@@ -246,18 +246,18 @@ public class ExteriorUpgradeState : MenuState
 		// gets "1", and at k=2 "bench2" no longer equals "bench3".
 		for (int k = 0; k < itemNameForAnalytics.Length; k++)
 		{
-			flag = false;
-			int num = 1;
+			hasRepeats = false;
+			int copyNumber = 1;
 			for (int l = k + 1; l < itemNameForAnalytics.Length; l++)
 			{
 				if (itemNameForAnalytics[k].Equals(itemNameForAnalytics[l]))
 				{
-					num++;
-					itemNameForAnalytics[l] += num;
-					flag = true;
+					copyNumber++;
+					itemNameForAnalytics[l] += copyNumber;
+					hasRepeats = true;
 				}
 			}
-			if (flag)
+			if (hasRepeats)
 			{
 				itemNameForAnalytics[k] += "1";
 			}

@@ -58,19 +58,19 @@ public class Line : MonoBehaviour
         }
 
         List<Tile> tileList = new List<Tile>();
-        int num = 0;
+        int nextIdx = 0;
         int length = this.items.Length;
         for (int index = 1; index < this.items.Length; ++index)
         {
             tileList.Add(this.items[index]);
-            this.items[index].idx = num++;
+            this.items[index].idx = nextIdx++;
         }
         // The old first tile gets the last index. MoveTo(length) first places it at position 6
         // (for six tiles) before the tween brings it to 5.
         for (int index = 0; index < 1; ++index)
         {
             tileList.Add(this.items[index]);
-            this.items[index].idx = num++;
+            this.items[index].idx = nextIdx++;
             this.items[index].MoveTo(length++);
         }
         this.items = tileList.ToArray();
