@@ -16,10 +16,10 @@ public class Game : MonoBehaviour
     public string[] bundleURL;
     private static Game _instance;
 
-    public static AssetBundle[] myBundle = new AssetBundle[17];
-    public static bool[] isLoaded = new bool[24];
-    public static List<SpriteAsset>[] spriteAsset = new List<SpriteAsset>[17];
-    public static Dictionary<string, Sprite>[] spriteDict = new Dictionary<string, Sprite>[24];
+    public static AssetBundle[] myBundle = new AssetBundle[Global.totalCities];
+    public static bool[] isLoaded = new bool[Global.totalBundleSlots];
+    public static List<SpriteAsset>[] spriteAsset = new List<SpriteAsset>[Global.totalCities];
+    public static Dictionary<string, Sprite>[] spriteDict = new Dictionary<string, Sprite>[Global.totalBundleSlots];
 
     public GameObject[] gameplayPrefab;
     public GameObject[] exteriorPrefab;
@@ -29,7 +29,7 @@ public class Game : MonoBehaviour
     /// <summary>
     /// Progress of each city's current request from 0 to 1, summed in CalculateDownloadProgress.
     /// </summary>
-    private static float[] downloadProgress = new float[24];
+    private static float[] downloadProgress = new float[Global.totalBundleSlots];
     private int currentIndex;
 
     public UnityEngine.UI.Image progressBar;
@@ -46,10 +46,10 @@ public class Game : MonoBehaviour
     /// <summary>
     /// Per-city guard read by StartLoadingBundle and cleared by StopLoadingBundle.
     /// </summary>
-    public static bool[] isCoroutineRunning = new bool[24];
+    public static bool[] isCoroutineRunning = new bool[Global.totalBundleSlots];
     private Coroutine coroutineOnFocus;
-    private IEnumerator[] coroutine = new IEnumerator[24];
-    private WWW[] request = new WWW[24];
+    private IEnumerator[] coroutine = new IEnumerator[Global.totalBundleSlots];
+    private WWW[] request = new WWW[Global.totalBundleSlots];
     private string[] filePath = new string[] {string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
         string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
         string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
@@ -89,7 +89,7 @@ public class Game : MonoBehaviour
     /// Saved version of each city's bundle. A downloaded city whose value differs from
     /// Global.bundleVersion gets downloaded again.
     /// </summary>
-    public static int[] bundleVersion = new int[17];
+    public static int[] bundleVersion = new int[Global.totalCities];
     public static int downloadCounter = 0;
     public static float progressCounter = 0.0f;
 
