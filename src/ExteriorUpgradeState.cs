@@ -233,7 +233,7 @@ public class ExteriorUpgradeState : MenuState
 		{
 			UpdateExteriorItemForAllCities(Global.cityID, i);
 		}
-		bool flag = false;
+		bool hasRepeats = false;
 		// The names come from the slots, which the refresh loops above have just set from the
 		// upgrade records, so this step has to come after them.
 		itemNameForAnalytics = new string[exteriorUpgradeDetails[0].exteriorUpgradeItems.Length];
@@ -246,18 +246,18 @@ public class ExteriorUpgradeState : MenuState
 		// gets "1", and at k=2 "bench2" no longer equals "bench3".
 		for (int k = 0; k < itemNameForAnalytics.Length; k++)
 		{
-			flag = false;
-			int num = 1;
+			hasRepeats = false;
+			int copyNumber = 1;
 			for (int l = k + 1; l < itemNameForAnalytics.Length; l++)
 			{
 				if (itemNameForAnalytics[k].Equals(itemNameForAnalytics[l]))
 				{
-					num++;
-					itemNameForAnalytics[l] += num;
-					flag = true;
+					copyNumber++;
+					itemNameForAnalytics[l] += copyNumber;
+					hasRepeats = true;
 				}
 			}
-			if (flag)
+			if (hasRepeats)
 			{
 				itemNameForAnalytics[k] += "1";
 			}
@@ -863,9 +863,10 @@ public class ExteriorUpgradeState : MenuState
 			case 8:
 				// At level 0 the slot's shadow is left as it was, because only bought levels swap
 				// the sprite.
-				if (interiorUpgrade.upgradeLevel > 0)
+				InteriorUpgrade selectedUpgrade = UpgradeManager.exteriorUpgradePerCity[Global.cityID].interiorUpgrade[itemSelected];
+				if (selectedUpgrade.upgradeLevel > 0)
 				{
-					exteriorUpgradeDetails[0].exteriorUpgradeItems[itemSelected].shadowImage.sprite = exteriorUpgradeDetails[0].exteriorUpgradeItems[itemSelected].updatedShadowImage[interiorUpgrade.upgradeLevel];
+					exteriorUpgradeDetails[0].exteriorUpgradeItems[itemSelected].shadowImage.sprite = exteriorUpgradeDetails[0].exteriorUpgradeItems[itemSelected].updatedShadowImage[selectedUpgrade.upgradeLevel];
 					exteriorUpgradeDetails[0].exteriorUpgradeItems[itemSelected].shadowImage.color = new Color(1f, 1f, 1f, 1f);
 				}
 				break;

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Issue 21: achievement rows in the menu scene, the level map's buttons and the achievement
+// Achievement rows in the menu scene, the level map's buttons and the achievement
 // tutorial, daily quests that pay, the fortune wheel's stakes, English texts.
 public class AchievementQuestWheelTests : IDisposable
 {
@@ -108,7 +108,7 @@ public class AchievementQuestWheelTests : IDisposable
 		}
 	}
 
-	// Issue 29: the quest clock starts once the server time is known and the quest screen is open.
+	// The quest clock starts once the server time is known and the quest screen is open.
 	[Fact]
 	public void WithQuestsOnANewDaysWindowCountsDownOnTheQuestTab()
 	{
@@ -139,6 +139,28 @@ public class AchievementQuestWheelTests : IDisposable
 		Assert.Contains("NotificationText: Quest claimed\\nYou earned 200 Coins, 0 Gems", paid);
 		Assert.False(MenuSystem.instance.GetComponent<AchievementsState>().questUI[0].claimButtonObject.activeSelf);
 		Assert.True(DateTime.Now - Convert.ToDateTime(CustomQuestManager.startQuestTimer) < TimeSpan.FromMinutes(1));
+		Assert.DoesNotContain("EXCEPTION", paid);
+	}
+
+	[Fact]
+	public void AnEndedWindowsDoneGemQuestsPayTheirSum()
+	{
+		// Rewards below 10 are gems: the window's two done quests pay 2 and 3.
+		Play.ReturningPlayer(() =>
+		{
+			Global.shouldActivateQuestForPlayer = true;
+			PlayerPrefs.SetString("startQuestTimer", DateTime.Now.AddHours(-25).ToString());
+			PlayerPrefs.SetInt("isQuestStarted", 1);
+			for (int i = 0; i < 2; i++)
+			{
+				PlayerPrefs.SetInt("QuestUnlocked" + i, 1);
+				PlayerPrefs.SetInt("currentQuestRewardAmount" + i, i + 2);
+			}
+		});
+		int gems = GameManager.TG;
+		string paid = Play.Commands("CitySelectionState.OnClickCustomAchievementButton", "wait 1", "click QuestsTab/Off", "wait 1", "show");
+		Assert.Equal(gems + 5, GameManager.TG);
+		Assert.Contains("NotificationText: Quest claimed\\nYou earned 0 Coins, 5 Gems", paid);
 		Assert.DoesNotContain("EXCEPTION", paid);
 	}
 

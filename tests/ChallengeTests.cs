@@ -4,7 +4,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// Issue 6 job 4: the weekly challenge on the city map (CitySelectionState), from a returning
+// The weekly challenge on the city map (CitySelectionState), from a returning
 // player's guest login at player level 3 with Pasta Street, the only city and so the challenge city.
 public class ChallengeTests
 {
@@ -65,6 +65,21 @@ public class ChallengeTests
 		Assert.True(Global.isChallangeUnlocked[0]);
 		Assert.Contains("City_1/ChallengeButton/TimeText: 3d:23h:59m", started);
 		Assert.DoesNotContain("EXCEPTION", announced + started);
+	}
+
+	[Fact]
+	public void TheAnnouncementKeepsCountingWhileWholeDaysAreLeft()
+	{
+		// The challenge starts in two days and a few seconds; the countdown is watched in the last
+		// second before exactly two days are left.
+		DateTime trigger = Convert.ToDateTime(DateTime.Now.AddDays(2).AddSeconds(3).ToString());
+		ToTheMap(() => Global.ChallengeTriggerTime = trigger.ToString());
+
+		TimeSpan left = trigger.AddDays(-2).AddSeconds(-0.6) - DateTime.Now;
+		if (left > TimeSpan.Zero) Thread.Sleep(left);
+		string counting = Play.Commands("wait 0.5", "show");
+		Assert.Contains("CarnivalAnnouncementTimerButton/Timer: 2d:0h:0m", counting);
+		Assert.False(Global.isChallangeUnlocked[0]);
 	}
 
 	[Fact]
@@ -223,6 +238,28 @@ public class ChallengeTests
 		Assert.Equal(DayOfWeek.Friday, start.DayOfWeek);
 		Assert.InRange((start - DateTime.Now).TotalDays, 0, 7);
 		Assert.DoesNotContain("EXCEPTION", later);
+	}
+
+	[Fact]
+	public void AChallengeCitysFifteenWonLevelsCompleteThatCityOnceWhileAnotherIsSelected()
+	{
+		// Pizza Street's challenge runs, its 15 levels won earlier in the session (the level map read
+		// their stars); Pasta Street is the selected city.
+		string boot = ToTheMap(() =>
+		{
+			PlayerPrefs.SetInt("cityIDForEnableChallenge", 1);
+			Global.ChallengeTriggerTime = DateTime.Now.AddHours(-1).ToString();
+			PlayerPrefsX.SetBool("CUL1", true);
+			PlayerPrefsX.SetBool("isChallangeUnlocked1", true);
+			PlayerPrefsX.SetBool("isChallengeEnabled1", true);
+			for (int i = 15; i < 30; i++)
+				Global.starsAchievedPerChallangeLevel[i] = 2;
+		});
+		string later = boot + Play.Commands("wait 3");
+		Assert.Equal(0, Global.cityID);
+		Assert.True(Global.isChallangeCompleted[1]);
+		Assert.False(Global.isChallangeCompleted[0]);
+		Assert.Single(later.Split('\n'), line => line.StartsWith("[Firebase] challenge_completed"));
 	}
 
 	[Fact]

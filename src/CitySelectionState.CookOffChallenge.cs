@@ -84,19 +84,19 @@ public partial class CitySelectionState : MenuState
                         // leaves 45h30m, shown as "1d:21h:30m".
                         TimeSpan difference = time2 - time;
 
-                        int days = (int)difference.Days;
-                        int hours = (int)difference.Hours;
-                        int minutes = (int)difference.Minutes;
-                        int seconds = (int)difference.Seconds;
+                        int days = difference.Days;
+                        int hours = difference.Hours;
+                        int minutes = difference.Minutes;
+                        int seconds = difference.Seconds;
 
                         string timer = string.Format("{0}d:{1}h:{2}m", days, hours, minutes);
 
-                        // Days are not included here. For 45h30m left this gives 21*3600 + 30*60 =
-                        // 77400, against a total of 345600, so the bar fill is about 0.22.
-                        float curSec = (float)hours * 3600 + (float)minutes * 60 + (float)seconds;
+                        // Days are included here. For 45h30m left this gives 86400 + 21*3600 + 30*60 =
+                        // 163800, against a total of 345600, so the bar fill is about 0.47.
+                        float curSec = (float)days * 86400 + (float)hours * 3600 + (float)minutes * 60 + (float)seconds;
                         float totalSec = (float)Global.challangeElapsedTime * 3600;
 
-                        if ((int)MenuSystem.instance.CurrentStateID == (int)StateID.CitySelectionState)
+                        if (MenuSystem.instance.CurrentStateID == StateID.CitySelectionState)
                         {
                             stats.challangeTimer.text = timer;
                             cities[Global.cityID].TimeText.text = timer;
@@ -104,8 +104,8 @@ public partial class CitySelectionState : MenuState
                             stats.challangeTimerProgressBar.fillAmount = curSec / totalSec;
                         }
 
-                        if ((int)MenuSystem.instance.CurrentStateID == (int)StateID.LevelSelectionState
-                            || (int)MenuSystem.instance.CurrentStateID == (int)StateID.UpgradeMenuState)
+                        if (MenuSystem.instance.CurrentStateID == StateID.LevelSelectionState
+                            || MenuSystem.instance.CurrentStateID == StateID.UpgradeMenuState)
                         {
                             LevelSelection.challengeTimeRemaining = timer;
                         }
@@ -140,20 +140,20 @@ public partial class CitySelectionState : MenuState
 
                             if (totallvlComp >= 15)
                             {
-                                Global.isChallangeCompleted[Global.cityID] = true;
+                                Global.isChallangeCompleted[cityID] = true;
                                 AnalyticsManager.instance.SendAnalyticsEvent(AnalyticsManager.AnalyticsEventName.challenge_completed);
                             }
                             else
                             {
-                                if ((int)MenuSystem.instance.CurrentStateID == (int)StateID.CitySelectionState)
+                                if (MenuSystem.instance.CurrentStateID == StateID.CitySelectionState)
                                 {
                                     ChallengeTimerEnd();
 
                                     ChallengeOverPopUp();
                                 }
-                                else if ((int)MenuSystem.instance.CurrentStateID == (int)StateID.LevelSelectionState
-                                    || (int)MenuSystem.instance.CurrentStateID == (int)StateID.UpgradeMenuState
-                                    || (int)MenuSystem.instance.CurrentStateID == (int)StateID.ExteriorUpgradeState)
+                                else if (MenuSystem.instance.CurrentStateID == StateID.LevelSelectionState
+                                    || MenuSystem.instance.CurrentStateID == StateID.UpgradeMenuState
+                                    || MenuSystem.instance.CurrentStateID == StateID.ExteriorUpgradeState)
                                 {
                                     ChallengeOverPopUp();
                                 }
@@ -193,8 +193,8 @@ public partial class CitySelectionState : MenuState
 
                 Global.isChallangeUnlocked[Global.cityIDForEnableChallenge] = false;
 
-                if (cities[Global.cityID].challangeButton.activeSelf)
-                    cities[Global.cityID].challangeButton.SetActive(false);
+                if (cities[Global.cityIDForEnableChallenge].challangeButton.activeSelf)
+                    cities[Global.cityIDForEnableChallenge].challangeButton.SetActive(false);
 
                 Global.isChallangedtimerEnd[Global.cityIDForEnableChallenge] = true;
 
@@ -236,8 +236,8 @@ public partial class CitySelectionState : MenuState
     /// </summary>
     public void ResetChallenge()
     {
-        if ((int)MenuSystem.instance.CurrentStateID == (int)StateID.CitySelectionState
-             || (int)MenuSystem.instance.CurrentStateID == (int)StateID.ExteriorUpgradeState)
+        if (MenuSystem.instance.CurrentStateID == StateID.CitySelectionState
+             || MenuSystem.instance.CurrentStateID == StateID.ExteriorUpgradeState)
         {
             if (Global.cityIDForEnableChallenge != -1 && Global.cityID == 0 && !Global.isChallangeCompleted[Global.cityIDForEnableChallenge])
             {
@@ -326,9 +326,9 @@ public partial class CitySelectionState : MenuState
         }
         else
         {
-            // Only the part above a whole multiple of 100 is shown. 1.25 gives 125 % 100, so
+            // Only the part above 100 is shown. 1.25 gives 125 - 100, so
             // "+25%".
-            txt_ChallengeParticipatePercentageValue.text = "+" + (Global.carnivalChallengeRewardMultipierInPercent * 100f % 100f) + "%";
+            txt_ChallengeParticipatePercentageValue.text = "+" + (Global.carnivalChallengeRewardMultipierInPercent * 100f - 100f) + "%";
         }
 
         int LevelID = cityid * Global.totalLevelsPerCity[cityid];
@@ -493,7 +493,7 @@ public partial class CitySelectionState : MenuState
                 {
                     DateTime currentTime2 = Convert.ToDateTime(Global.ServerTime);
                     TimeSpan t1 = currentTime2 - startTime;
-                    if (t1.TotalDays >= 0 && t1.TotalDays == 3)
+                    if (t1.TotalDays >= 0 && (int)t1.TotalDays == 3)
                     {
                         TopicsAndProperties.TopicsManager.GetInstance().SubscribeToTopic("challenge_mode_last_day_slackers");
                     }
@@ -673,7 +673,7 @@ public partial class CitySelectionState : MenuState
             CityMapScreenCanvas.SetActive(true);
         }
 
-        if ((int)MenuSystem.instance.CurrentStateID == (int)StateID.CitySelectionState)
+        if (MenuSystem.instance.CurrentStateID == StateID.CitySelectionState)
         {
             // A pending limited-offer expiry message is shown once, and both offer flags are then
             // cleared.
@@ -691,7 +691,7 @@ public partial class CitySelectionState : MenuState
             CheckChallengeTrigger();
             settingChallengeUI();
         }
-        else if ((int)MenuSystem.instance.CurrentStateID == (int)StateID.LevelSelectionState || (int)MenuSystem.instance.CurrentStateID == (int)StateID.UpgradeMenuState || (int)MenuSystem.instance.CurrentStateID == (int)StateID.ExteriorUpgradeState)
+        else if (MenuSystem.instance.CurrentStateID == StateID.LevelSelectionState || MenuSystem.instance.CurrentStateID == StateID.UpgradeMenuState || MenuSystem.instance.CurrentStateID == StateID.ExteriorUpgradeState)
         {
             // On level or upgrade screens the popup closes by transitioning to state 0 instead of
             // refreshing the map.
@@ -740,7 +740,7 @@ public partial class CitySelectionState : MenuState
 					// appears only while the challenge is unlocked and not yet bought into.
 					if (diff.TotalDays >= 0 && diff.TotalDays < 4 && Global.isChallangeUnlocked[Global.cityIDForEnableChallenge] && !Global.isChallengeEnabled[Global.cityIDForEnableChallenge])
 					{
-                        if ((int)MenuSystem.instance.CurrentStateID == (int)StateID.CitySelectionState)
+                        if (MenuSystem.instance.CurrentStateID == StateID.CitySelectionState)
                         {
 
                             cities[Global.cityIDForEnableChallenge].challangeButton.SetActive(true);
@@ -775,9 +775,9 @@ public partial class CitySelectionState : MenuState
 
                     if (string.IsNullOrEmpty(Global.challangeTimer[v]))
                     {
-                        Global.challangeTimer[Global.cityIDForEnableChallenge] = string.Concat(Global.challangeStartMonth, "/",
+                        Global.challangeTimer[v] = string.Concat(Global.challangeStartMonth, "/",
                         Global.challangeStartDate, "/", Global.challangeStartYear, " ", Global.challangeStartTime).ToString();
-                        Global.SaveChallangeTimer(Global.cityIDForEnableChallenge);
+                        Global.SaveChallangeTimer(v);
                     }
 
                     if (!isChallangedtimerstarted && !string.IsNullOrEmpty(Global.challangeTimer[v]))
