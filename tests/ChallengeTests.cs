@@ -75,7 +75,7 @@ public class ChallengeTests
 		DateTime trigger = Convert.ToDateTime(DateTime.Now.AddDays(2).AddSeconds(3).ToString());
 		ToTheMap(() => Global.ChallengeTriggerTime = trigger.ToString());
 
-		TimeSpan left = trigger.AddDays(-2).AddSeconds(-0.6) - DateTime.Now;
+		TimeSpan left = trigger.AddDays(-2).AddSeconds(-0.9) - DateTime.Now;
 		if (left > TimeSpan.Zero) Thread.Sleep(left);
 		string counting = Play.Commands("wait 0.5", "show");
 		Assert.Contains("CarnivalAnnouncementTimerButton/Timer: 2d:0h:0m", counting);
