@@ -212,10 +212,10 @@ public class LevelSelection : MenuState
                 challengeRewardPopup.SetActive(true);
                 challengeRewardPopup.GetComponent<Canvas>().sortingOrder = 53;
                 productObjects.SetActive(true);
-                challengeRewardCoinText.text = (Global.challengeCoinRewarded[Global.cityID] * Global.carnivalChallengeRewardMultipierInPercent).ToString();
-                challengeRewardGemText.text = (Global.challengeGemRewarded[Global.cityID] * Global.carnivalChallengeRewardMultipierInPercent).ToString();
+                challengeRewardCoinText.text = (Global.challengeCoinRewarded[Global.cityIDForEnableChallenge] * Global.carnivalChallengeRewardMultipierInPercent).ToString();
+                challengeRewardGemText.text = (Global.challengeGemRewarded[Global.cityIDForEnableChallenge] * Global.carnivalChallengeRewardMultipierInPercent).ToString();
 
-                Global.isChallangeCompleted[Global.cityID] = true;
+                Global.isChallangeCompleted[Global.cityIDForEnableChallenge] = true;
                 Global.IsChallengeTimerStarted = false;
 
                 Global.levelGamedata = null;
@@ -938,7 +938,8 @@ public class LevelSelection : MenuState
             else
             {
                 smokeEffect.gameObject.SetActive(false);
-                levelDetails[Global.currentLevelNo[Global.cityID]].truckObj.SetActive(false);
+                // currentLevelNo is pinned to the level count here, one past the last level.
+                levelDetails[totalLevels - 1].truckObj.SetActive(false);
                 teleportEffect.gameObject.SetActive(false);
             }
         }
@@ -1084,7 +1085,7 @@ public class LevelSelection : MenuState
 
             if (Global.cityID == 9)
             {
-                tempPos = new Vector2(challengeLevelDetails[Global.currentLevelNo[Global.cityID]].truckObj.transform.localPosition.x, challengeLevelDetails[Global.currentLevelNo[Global.cityID]].truckObj.transform.localPosition.y + 130f);
+                tempPos = new Vector2(challengeLevelDetails[Global.seasonalEventCurrentLevelNo].truckObj.transform.localPosition.x, challengeLevelDetails[Global.seasonalEventCurrentLevelNo].truckObj.transform.localPosition.y + 130f);
                 smokeEffect.gameObject.SetActive(false);
             }
             else
@@ -1256,7 +1257,7 @@ public class LevelSelection : MenuState
         else
         {
             smokeEffect.gameObject.SetActive(false);
-            challengeLevelDetails[Global.challangeCurrentLevelNo[Global.cityID]].truckObj.SetActive(false);
+            challengeLevelDetails[Global.challangeCurrentLevelNo[Global.cityID] - 1].truckObj.SetActive(false);
             teleportEffect.gameObject.SetActive(false);
         }
     }
@@ -1675,7 +1676,7 @@ public class LevelSelection : MenuState
             if (Global.cityID == 14)
                 totalLevels = 30;
             
-            if (CitySelectionState.levelCompleted != totalLevels)
+            if (CitySelectionState.levelCompleted != totalLevels && Global.currentLevelNo[Global.cityID] != totalLevels)
             {
 
                 teleportEffect.transform.localPosition = new Vector2(levelDetails[Global.currentLevelNo[Global.cityID]].truckObj.transform.localPosition.x, levelDetails[Global.currentLevelNo[Global.cityID]].truckObj.transform.localPosition.y + 26f);
@@ -1890,7 +1891,7 @@ public class LevelSelection : MenuState
             Global.tipEarnedInCurrentLevel = 0;
             GetComponent<InGameState>().bgOverlay.SetActive(true);
 
-            if (Global.isChallengeEnabled[Global.cityID] && Global.isChallengeEnabled[Global.cityID] && !CitySelectionState.isPlayButtonClicked)
+            if (Global.isChallengeEnabled[Global.cityID] && Global.isChallangeUnlocked[Global.cityID] && !CitySelectionState.isPlayButtonClicked)
             {
                 Global.challangeLevelNumber = levelNo + 1;
                 GameManager.challangeLevelNumber = levelNo + Global.cityID * Global.totalChallengeLevelsPerCity[Global.cityID];

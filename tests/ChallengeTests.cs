@@ -278,6 +278,9 @@ public class ChallengeTests
 		string[] toLevelMap = { "click City_1/Unlocked/Signboard/Frame/Play", "wait 1", "click StatPlayButton", "wait 2", "show" };
 		string paid = Play.Commands(toLevelMap);
 		Assert.Contains("MenuHUD/TotalCoins: 2200", paid);
+		// The reward popup shows what was paid, and only the challenge's own city is marked complete.
+		Assert.Equal("2200", UnityEngine.Object.FindObjectOfType<LevelSelection>().challengeRewardCoinText.text);
+		Assert.False(Global.isChallangeCompleted[0]);
 
 		string data = Application.persistentDataPath;
 		Play.Commands("quit");

@@ -281,6 +281,58 @@ public class LevelMapTests
 	}
 
 	[Fact]
+	public void TheSeasonalMapStartsItsLevelWhileTheCitysChallengeIsEnabledButLocked()
+	{
+		try
+		{
+			ToTheLevelMap(null, () => EnterTheSeasonalEvent(2));
+			Global.isChallengeEnabled[0] = true;
+			string started = Play.Commands("CitySelectionState.SetIsPlayButtonClicked false", "click ChallengeLevel_3/LevelButton", "wait 2", "show");
+			Assert.Contains("[Properties] last_level_played=3", started);
+			Assert.Equal(3, Global.seasonalEventLevelNo);
+			Assert.DoesNotContain("EXCEPTION", started);
+		}
+		finally { Global.isChallengeEnabled[0] = false; EndTheSeasonalEvent(); }
+	}
+
+	[Fact]
+	public void AFinishedCitysMapAndCity9sSeasonalMapPlaceTheTruckOnTheirOwnLevels()
+	{
+		// Every level of the first city starred, its truck past the last one: the map opens and closes.
+		string map = ToTheLevelMap(() =>
+		{
+			for (int i = 0; i < 40; i++) Global.starsAchievedPerLevel[i] = 3;
+			Global.SaveStarsAchievedPerLevel();
+			Global.currentLevelNo[0] = Global.nextLevelNo[0] = 40;
+			Global.SaveCurrentLevelOfCities();
+		});
+		Assert.Contains("state: LevelSelectionState", map);
+		string left = Play.Commands("LevelSelection.OnClickLevelSelectionEvents 3", "wait 2", "show");
+		Assert.Contains("state: CitySelectionState", left);
+
+		// City 9's seasonal map, its regular truck on level 21: the event's truck stays on the event's levels.
+		try
+		{
+			Global.cityID = 9;
+			Global.currentLevelNo[9] = 20;
+			Global.SaveCurrentLevelOfCities();
+			EnterTheSeasonalEvent(2);
+			string seasonal = Play.Commands("LevelSelection.OnEnter", "wait 1");
+			Assert.Equal(1, Global.seasonalEventCurrentLevelNo);
+			Assert.DoesNotContain("EXCEPTION", map + left + seasonal);
+		}
+		finally
+		{
+			EndTheSeasonalEvent();
+			Global.cityID = 0;
+			// Statics a later player's first save would write back.
+			Array.Clear(Global.starsAchievedPerLevel, 0, 40);
+			Array.Clear(Global.currentLevelNo, 0, Global.currentLevelNo.Length);
+			Array.Clear(Global.nextLevelNo, 0, Global.nextLevelNo.Length);
+		}
+	}
+
+	[Fact]
 	public void TheCompletedSeasonalEventShowsItsRewardAndEscapeClaimsIt()
 	{
 		try
