@@ -886,14 +886,14 @@ public class StoreMenuState : MenuState
 				DailyQuestUIHandler.Instance.go_GrandRewardPopUp.activeInHierarchy)
 				return;
 		}
-		if (MenuSystem.instance.CurrentStateID == StateID.InGameState)
-		{
-			Time.timeScale = 0f;
-		}
 		if (CitySelectionState.instance.isbubbleTeaOnboardingEnabled)
 			return;
 		if (MenuSystem.isBackDisabled)
 			return;
+		if (MenuSystem.instance.CurrentStateID == StateID.InGameState)
+		{
+			Time.timeScale = 0f;
+		}
 
 		Debug.LogWarning("--> OnClickStoreState <--");
 
@@ -1197,7 +1197,9 @@ public class StoreMenuState : MenuState
 			case 4:
 				if (MenuSystem.CheckInternetConnection())
 				{
-					
+					// As with the page like, the follow reward is granted once.
+					if (isTwitterFollowed)
+						break;
 					Global.totalCoinsEarnedThroughoutTheGame += freePackCoinValues[4];
 					Global.totalGemsEarnedThroughoutTheGame += freePackGemValues[4];
 					GameManager.TC += freePackCoinValues[4];

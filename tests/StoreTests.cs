@@ -59,6 +59,26 @@ public class StoreTests : IDisposable
 	}
 
 	[Fact]
+	public void InALevelTheStoreHoldsTheClockUntilClosedAndATapHeldBackLeavesItRunning()
+	{
+		Assert.Contains("state: InGameState", LevelTests.StartCityLevel(1, 1));
+		// A tap while a transition holds back taps does not open the store, and the level goes on.
+		MenuSystem.isBackDisabled = true;
+		string held = Play.Commands("StoreMenuState.OnClickStoreState", "show");
+		MenuSystem.isBackDisabled = false;
+		Assert.Contains("state: InGameState", held);
+		Assert.Equal(1f, Time.timeScale);
+
+		string open = Play.Commands("StoreMenuState.OnClickStoreState", "wait 1", "show");
+		Assert.Contains("state: StoreMenuState", open);
+		Assert.Equal(0f, Time.timeScale);
+		string closed = Play.Commands("StoreMenuState.OnStoreClose", "wait 1", "show");
+		Assert.Contains("state: InGameState", closed);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.DoesNotContain("EXCEPTION", held + open + closed);
+	}
+
+	[Fact]
 	public void ATappedCoinPackIsAnsweredUnpaidAndOfflineTheTapShowsTheNoInternetPopup()
 	{
 		Play.ReturningPlayer();
@@ -129,11 +149,15 @@ public class StoreTests : IDisposable
 		Assert.Equal(300, GameManager.TC);
 		Assert.Equal(3, GameManager.TG);
 		Assert.Contains("FreePackMenu/FreePack5/InactiveButton/CoinReward: 300", follow);
+		// A second tap on the follow pays nothing more.
+		string again = Play.Commands("StoreMenuState.FreeRewardSelector 4", "wait 1");
+		Assert.Equal(300, GameManager.TC);
+		Assert.DoesNotContain("OpenURL", again);
 
 		string offline = Play.Commands("network off", "StoreMenuState.FreeRewardSelector 4", "wait 1", "show");
 		Assert.Contains("NotificationPopUp/NotificationText: Please check your internet connection", offline);
 		Assert.Equal(300, GameManager.TC);
-		Assert.DoesNotContain("EXCEPTION", tab + like + follow + offline);
+		Assert.DoesNotContain("EXCEPTION", tab + like + follow + again + offline);
 	}
 
 	[Fact]
