@@ -783,11 +783,13 @@ public class Game : MonoBehaviour
                 yield return null;
             }
 
-            // On a failed request, the offline screens are shown if the connection is gone, and
-            // then the download is stopped and started again. StartLoadingBundle can restart it
-            // because StopLoadingBundle clears isCoroutineRunning.
+            // On a failed request, after a second, the offline screens are shown if the
+            // connection is gone, and then the download is stopped and started again.
+            // StartLoadingBundle can restart it because StopLoadingBundle clears
+            // isCoroutineRunning.
             if (string.IsNullOrEmpty(www.error) == false)
             {
+                yield return new WaitForSecondsRealtime(1.0f);
                 request[index] = null;
 
                 if (MenuSystem.CheckInternetConnection() == false)

@@ -131,6 +131,23 @@ public class MenuArtTests : IDisposable
 	}
 
 	[Fact]
+	public void AFailedDownloadIsTriedAgainASecondLaterAndGoesOnOnceTheServerAnswers()
+	{
+		string data = OnTheCityMap(null, true);
+		string url = Game.instance.bundleURL[2];
+		Game.instance.bundleURL[2] = url + "-missing";
+		string failing = Play.Commands("click City_3/Unlocked/Signboard/Frame/Play", "wait 2", "show");
+		Assert.Contains("WithInternet/ProgressText: Progress- 0%", failing);
+		Assert.False(Global.citiesDownloaded[2]);
+
+		Game.instance.bundleURL[2] = url;
+		string back = Play.Commands("wait 2", "show");
+		Assert.Contains("StatScreen/StatPlayButton/PlayText: Play", back);
+		Assert.True(File.Exists(Path.Combine(data, "assetCity3")));
+		Assert.DoesNotContain("EXCEPTION", failing + back);
+	}
+
+	[Fact]
 	public void ADownloadCutByTheAppLosingFocusStartsOverWhenTheAppIsBack()
 	{
 		string data = OnTheCityMap(null, true);
